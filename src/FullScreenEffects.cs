@@ -1,0 +1,48 @@
+using UnityEngine;
+using PAC.Save;
+using PAC.GUI;
+using PAC.EventSystem;
+using PAC.Utility;
+using PAC.TransitionSystem;
+
+/// <summary>
+/// Screen overlay meant to follow the turn count.
+/// </summary>
+[AddComponentMenu("PAC/Gui/Windows/Full Screen Effects")]
+class FullScreenEffects : NguiWindow 
+{
+	public ObjectFader Darkener;
+	public Camera GameCamera;
+	public int startFadeValue = 10;
+    /// <summary>
+    /// Reduced by each turn change's difference, so a difference of 3 takes 50 to 47.
+    /// </summary>
+    public float counter = 50;
+    private float currentIntensityValue;
+
+	protected override void AddMessageHandlers ()
+	{
+		base.AddMessageHandlers ();
+		EventManager.Instance.Subscribe<TurnCountChanged>(onTurnCountUpdated);
+	}
+	
+		
+	protected override void DoStart()
+	{
+		base.DoStart();
+		Darkener.Alpha = 0.0f;
+		if (GameCamera == null)
+		{
+			GameCamera = Camera.main;
+		}
+	}
+
+    private void onTurnCountUpdated(TurnCountChanged theEvent)
+    {
+        counter-= theEvent.Difference;
+
+        // The value written here is the stored intensity field, which this code never assigns.
+        GameCamera.GetComponent<ScreenOverlay>().intensity = currentIntensityValue;
+    }
+
+}
