@@ -1,0 +1,7 @@
+namespace PAC.Animation
+{
+    public class AnimationCompletedEvent
+    {
+        public AnimationCompletedEvent(string animationID, string clipName) { }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PAC.Animation
+{
+    public class ClumsyParticleFader : UnityEngine.MonoBehaviour
+    {
+        public void Fade(float from, float to, float duration) { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PAC.Animation
+{
+    public interface IAnimation
+    {
+        void Play(string clipName);
+        void Stop();
+    }
+}

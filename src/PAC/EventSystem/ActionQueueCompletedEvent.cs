@@ -1,0 +1,6 @@
+namespace PAC.EventSystem
+{
+    public class ActionQueueCompletedEvent
+    {
+    }
+}

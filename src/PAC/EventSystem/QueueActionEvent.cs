@@ -1,0 +1,7 @@
+namespace PAC.EventSystem
+{
+    public class QueueActionEvent
+    {
+        public QueueActionEvent(object action) { }
+    }
+}

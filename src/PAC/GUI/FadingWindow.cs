@@ -1,0 +1,7 @@
+namespace PAC.GUI
+{
+    public class FadingWindow : PAC.GUI.GuiWindow
+    {
+        protected void SetAlpha(float alpha) { }
+    }
+}

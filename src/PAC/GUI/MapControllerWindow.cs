@@ -1,0 +1,6 @@
+namespace PAC.GUI
+{
+    public class MapControllerWindow : PAC.GUI.GuiWindow
+    {
+    }
+}

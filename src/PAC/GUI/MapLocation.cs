@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PAC.GUI
+{
+    public class MapLocation : UnityEngine.MonoBehaviour
+    {
+        public string UniqueID { get; }
+    }
+}

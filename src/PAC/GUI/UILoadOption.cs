@@ -1,0 +1,4 @@
+namespace PAC.GUI
+{
+    public enum UILoadOption { Restart, LOAD }
+}

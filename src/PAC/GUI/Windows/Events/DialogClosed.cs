@@ -1,0 +1,7 @@
+namespace PAC.GUI.Windows.Events
+{
+    public class DialogClosed
+    {
+        public string DialogID { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.GUI.Windows.Events
+{
+    public class DialogLaunched
+    {
+        public string DialogID { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PAC.GUI.Windows.Events
+{
+    public class EventGlowAllPressed
+    {
+    }
+}

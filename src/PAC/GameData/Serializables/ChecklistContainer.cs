@@ -1,0 +1,6 @@
+namespace PAC.GameData.Serializables
+{
+    public class ChecklistContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

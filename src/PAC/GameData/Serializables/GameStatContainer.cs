@@ -1,0 +1,6 @@
+namespace PAC.GameData.Serializables
+{
+    public class GameStatContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

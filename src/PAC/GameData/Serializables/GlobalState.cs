@@ -1,0 +1,7 @@
+namespace PAC.GameData.Serializables
+{
+    public class GlobalState
+    {
+        public string Value { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.GameData.Serializables
+{
+    public class ItemInstance
+    {
+        public int UseCount { get; }
+    }
+}

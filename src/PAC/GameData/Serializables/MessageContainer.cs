@@ -1,0 +1,6 @@
+namespace PAC.GameData.Serializables
+{
+    public class MessageContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

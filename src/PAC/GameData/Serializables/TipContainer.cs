@@ -1,0 +1,6 @@
+namespace PAC.GameData.Serializables
+{
+    public class TipContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

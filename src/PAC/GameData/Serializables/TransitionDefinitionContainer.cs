@@ -1,0 +1,6 @@
+namespace PAC.GameData.Serializables
+{
+    public class TransitionDefinitionContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace PAC.Input
+{
+    public enum CommandType { Null, Use, Eat }
+}

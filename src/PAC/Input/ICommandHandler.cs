@@ -1,0 +1,7 @@
+namespace PAC.Input
+{
+    public interface ICommandHandler
+    {
+        bool ActionsInProgress { get; }
+    }
+}

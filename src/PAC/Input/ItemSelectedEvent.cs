@@ -1,0 +1,6 @@
+namespace PAC.Input
+{
+    public class ItemSelectedEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.Main
+{
+    public interface INewGameCreator
+    {
+        void CreateGame(NewGameData data);
+    }
+}

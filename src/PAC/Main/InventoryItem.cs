@@ -1,0 +1,7 @@
+namespace PAC.Main
+{
+    public class InventoryItem
+    {
+        public string UniqueID { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.Main
+{
+    public class ItemStaticData
+    {
+        public string ID { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.Main
+{
+    public class NguiInterface
+    {
+        public NguiInterface() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PAC.Main
+{
+    public class SceneChangeCompleteEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PAC.PostProcess
+{
+    public interface IEffect
+    {
+        void Update();
+        void Activate();
+        void Deactivate();
+    }
+}

@@ -1,0 +1,6 @@
+namespace PAC.Save
+{
+    public class GameUnloading
+    {
+    }
+}

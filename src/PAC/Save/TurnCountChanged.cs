@@ -1,0 +1,7 @@
+namespace PAC.Save
+{
+    public class TurnCountChanged
+    {
+        public int Difference { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.Scene.Handlers
+{
+    public class SceneTransitionHandler
+    {
+        public void Start() { }
+    }
+}

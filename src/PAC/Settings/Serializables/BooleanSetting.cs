@@ -1,0 +1,7 @@
+namespace PAC.Settings.Serializables
+{
+    public class BooleanSetting
+    {
+        public bool Value { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PAC.Settings.Serializables
+{
+    public class FloatSetting
+    {
+        public float Value { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using PAC.GameData.Serializables;
+
+namespace PAC.Settings.Serializables
+{
+    public class SettingsContainer : PAC.GameData.Serializables.IContainer
+    {
+    }
+}

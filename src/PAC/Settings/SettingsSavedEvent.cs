@@ -1,0 +1,6 @@
+namespace PAC.Settings
+{
+    public class SettingsSavedEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PAC.TransitionSystem
+{
+    public class TransitionReadyEvent
+    {
+    }
+}

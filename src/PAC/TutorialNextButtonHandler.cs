@@ -1,0 +1,5 @@
+using PAC.GUI.Objects;
+
+public class TutorialNextButtonHandler : PAC.GUI.Objects.PacButton
+{
+}

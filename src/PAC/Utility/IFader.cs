@@ -1,0 +1,6 @@
+namespace PAC.Utility
+{
+    public interface IFader
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PAC.Utility
+{
+    public class ObjectFader : UnityEngine.MonoBehaviour
+    {
+        public float Alpha { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PAC.Utility
+{
+    public class TextLabel : UILabel
+    {
+    }
+}

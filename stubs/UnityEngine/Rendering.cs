@@ -1,0 +1,322 @@
+// Stand-in for the Unity engine's rendering (Camera, Renderer, Material, Shader, textures, Graphics): keeps state and pixels, draws nothing.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine;
+
+public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+public sealed class Camera : Behaviour
+{
+    public bool orthographic { get; set; }
+    public float orthographicSize { get; set; } = 5f;
+    public float fieldOfView { get; set; } = 60f;
+    public float depth { get; set; }
+    public int cullingMask { get; set; } = -1;
+    public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+    public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
+    public RenderTexture targetTexture { get; set; }
+    // Stand-in only: how many times Render was called.
+    public int renderCount { get; private set; }
+
+    // Enabled cameras on active objects, by depth.
+    public static Camera[] allCameras
+    {
+        get
+        {
+            List<Camera> cameras = new List<Camera>(FindObjectsOfType<Camera>()).FindAll(c => c.enabled);
+            cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+            return cameras.ToArray();
+        }
+    }
+
+    public static Camera main => Array.Find(allCameras, c => c.tag == "MainCamera");
+    public int pixelWidth => (object)targetTexture != null ? targetTexture.width : Screen.width;
+    public int pixelHeight => (object)targetTexture != null ? targetTexture.height : Screen.height;
+    public Rect pixelRect => new Rect(0f, 0f, pixelWidth, pixelHeight);
+    public float aspect => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
+
+    // Fills the target texture with the background colour.
+    public void Render()
+    {
+        renderCount++;
+        if ((object)targetTexture != null)
+            Array.Fill(targetTexture.Pixels, backgroundColor);
+    }
+
+    // An orthographic view: the screen centre is the camera position and orthographicSize is half
+    // the visible height in world units.
+    public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
+    public Vector3 WorldToScreenPoint(Vector3 p) => Vector3.Scale(WorldToViewportPoint(p), new Vector3(pixelWidth, pixelHeight, 1f));
+    public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));
+    public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)), transform.rotation * Vector3.forward);
+
+    public Vector3 WorldToViewportPoint(Vector3 p)
+    {
+        Vector3 c = transform.position;
+        return new Vector3((p.x - c.x) / (2f * orthographicSize * aspect) + 0.5f, (p.y - c.y) / (2f * orthographicSize) + 0.5f, p.z - c.z);
+    }
+
+    public Vector3 ViewportToWorldPoint(Vector3 p)
+    {
+        Vector3 c = transform.position;
+        return new Vector3(c.x + (p.x - 0.5f) * 2f * orthographicSize * aspect, c.y + (p.y - 0.5f) * 2f * orthographicSize, c.z + p.z);
+    }
+}
+
+public class Renderer : Component
+{
+    private Material[] m_materials = new Material[0];
+    [NonSerialized] private bool m_instanced;
+
+    public bool enabled { get; set; } = true;
+    public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
+    public bool isVisible => enabled && m_gameObject.activeInHierarchy;
+
+    public Material[] sharedMaterials
+    {
+        get => (Material[])m_materials.Clone();
+        set { m_materials = (Material[])value.Clone(); m_instanced = false; }
+    }
+
+    public Material sharedMaterial
+    {
+        get => m_materials.Length > 0 ? m_materials[0] : null;
+        set { sharedMaterials = new[] { value }; }
+    }
+
+    // This renderer's own copy of its shared material(s), made on first access.
+    public Material material
+    {
+        get => materials[0];
+        set { sharedMaterial = value; m_instanced = true; }
+    }
+
+    public Material[] materials
+    {
+        get
+        {
+            if (m_materials.Length == 0)
+                m_materials = new[] { new Material(Shader.Find("Diffuse")) };
+            if (!m_instanced)
+                m_materials = Array.ConvertAll(m_materials, m => (object)m == null ? null : new Material(m) { name = m.name + " (Instance)" });
+            m_instanced = true;
+            return (Material[])m_materials.Clone();
+        }
+        set { sharedMaterials = value; m_instanced = true; }
+    }
+}
+
+public class MeshRenderer : Renderer { }
+
+public class SkinnedMeshRenderer : Renderer { }
+
+public sealed class Shader : Object
+{
+    private static readonly Dictionary<string, Shader> s_shaders = new Dictionary<string, Shader>();
+
+    public static Shader Find(string name)
+    {
+        if (!s_shaders.TryGetValue(name, out Shader shader))
+            s_shaders[name] = shader = new Shader { name = name };
+        return shader;
+    }
+}
+
+// Property values are kept by name so that they can be read back; "_Color" starts white.
+public class Material : Object
+{
+    private readonly Dictionary<string, Color> m_colors = new Dictionary<string, Color> { ["_Color"] = Color.white };
+    private readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
+    private readonly Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
+
+    public Material(Shader shader)
+    {
+        this.shader = shader;
+        name = shader?.name ?? string.Empty;
+    }
+
+    public Material(Material source)
+    {
+        shader = source.shader;
+        name = source.name;
+        m_colors = new Dictionary<string, Color>(source.m_colors);
+        m_floats = new Dictionary<string, float>(source.m_floats);
+        m_textures = new Dictionary<string, Texture>(source.m_textures);
+    }
+
+    public Shader shader { get; set; }
+    public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+    public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+    public void SetColor(string propertyName, Color color) => m_colors[propertyName] = color;
+    public Color GetColor(string propertyName) => m_colors.GetValueOrDefault(propertyName);
+    public void SetFloat(string propertyName, float value) => m_floats[propertyName] = value;
+    public float GetFloat(string propertyName) => m_floats.GetValueOrDefault(propertyName);
+    public void SetTexture(string propertyName, Texture texture) => m_textures[propertyName] = texture;
+    public Texture GetTexture(string propertyName) => m_textures.GetValueOrDefault(propertyName);
+    public bool HasProperty(string propertyName) => propertyName == "_MainTex" || m_colors.ContainsKey(propertyName) || m_floats.ContainsKey(propertyName) || m_textures.ContainsKey(propertyName);
+
+    internal override Object CloneAsset() => new Material(this) { name = name + "(Clone)" };
+}
+
+public class Texture : Object
+{
+    internal int m_width, m_height;
+    private Color[] m_pixels;
+
+    public int width => m_width;
+    public int height => m_height;
+
+    internal Color[] Pixels { get => m_pixels ?? (m_pixels = new Color[m_width * m_height]); set => m_pixels = value; }
+
+    internal Color Pixel(int x, int y) => m_width == 0 || m_height == 0 ? default(Color) : Pixels[Math.Clamp(y, 0, m_height - 1) * m_width + Math.Clamp(x, 0, m_width - 1)];
+}
+
+public class Texture2D : Texture
+{
+    public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+
+    public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+    {
+        m_width = width;
+        m_height = height;
+        this.format = format;
+    }
+
+    public TextureFormat format { get; private set; }
+
+    public Color GetPixel(int x, int y) => Pixel(x, y);
+    public Color[] GetPixels() => (Color[])Pixels.Clone();
+    public void SetPixels(Color[] colors) => Array.Copy(colors, Pixels, Math.Min(colors.Length, Pixels.Length));
+    public void Apply() { }
+
+    public void SetPixel(int x, int y, Color color)
+    {
+        if (x >= 0 && y >= 0 && x < m_width && y < m_height)
+            Pixels[y * m_width + x] = color;
+    }
+
+    public bool Resize(int width, int height)
+    {
+        m_width = width;
+        m_height = height;
+        Pixels = null;
+        return true;
+    }
+
+    // Copies a rectangle of RenderTexture.active (the screen, black, when there is none) to (destX, destY).
+    public void ReadPixels(Rect source, int destX, int destY)
+    {
+        RenderTexture from = RenderTexture.active;
+        for (int y = 0; y < (int)source.height; y++)
+        {
+            for (int x = 0; x < (int)source.width; x++)
+                SetPixel(destX + x, destY + y, (object)from == null ? Color.black : from.Pixel((int)source.x + x, (int)source.y + y));
+        }
+    }
+
+    // A real PNG: 8-bit RGB (RGBA unless the format is RGB24), top row first, zlib data, CRC-32 per chunk.
+    public byte[] EncodeToPNG()
+    {
+        int channels = format == TextureFormat.RGB24 ? 3 : 4, i = 0;
+        byte[] raw = new byte[m_height * (1 + m_width * channels)];
+        for (int y = m_height - 1; y >= 0; y--)
+        {
+            raw[i++] = 0;
+            for (int x = 0; x < m_width; x++)
+            {
+                Color c = Pixel(x, y);
+                raw[i++] = ToByte(c.r);
+                raw[i++] = ToByte(c.g);
+                raw[i++] = ToByte(c.b);
+                if (channels == 4)
+                    raw[i++] = ToByte(c.a);
+            }
+        }
+        MemoryStream data = new MemoryStream(), png = new MemoryStream();
+        using (ZLibStream z = new ZLibStream(data, CompressionLevel.Optimal, true))
+            z.Write(raw, 0, raw.Length);
+        png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+        byte[] header = new byte[13];
+        BigEndian(header, 0, (uint)m_width);
+        BigEndian(header, 4, (uint)m_height);
+        header[8] = 8;
+        header[9] = (byte)(channels == 4 ? 6 : 2);
+        WriteChunk(png, "IHDR", header);
+        WriteChunk(png, "IDAT", data.ToArray());
+        WriteChunk(png, "IEND", new byte[0]);
+        return png.ToArray();
+    }
+
+    private static byte ToByte(float f) => (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
+
+    private static void BigEndian(byte[] buffer, int offset, uint value)
+    {
+        for (int k = 0; k < 4; k++)
+            buffer[offset + k] = (byte)(value >> (24 - 8 * k));
+    }
+
+    private static void WriteChunk(Stream png, string type, byte[] data)
+    {
+        byte[] chunk = new byte[data.Length + 12];
+        BigEndian(chunk, 0, (uint)data.Length);
+        for (int k = 0; k < 4; k++)
+            chunk[4 + k] = (byte)type[k];
+        data.CopyTo(chunk, 8);
+        uint crc = 0xFFFFFFFF;
+        for (int k = 4; k < data.Length + 8; k++)
+        {
+            crc ^= chunk[k];
+            for (int bit = 0; bit < 8; bit++)
+                crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+        }
+        BigEndian(chunk, data.Length + 8, ~crc);
+        png.Write(chunk);
+    }
+}
+
+public sealed class RenderTexture : Texture
+{
+    public RenderTexture(int width, int height, int depth)
+    {
+        m_width = width;
+        m_height = height;
+        this.depth = depth;
+    }
+
+    public static RenderTexture active { get; set; }
+    public int depth { get; set; }
+
+    public bool Create() => Pixels != null;
+    public void Release() => Pixels = null;
+    public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) => new RenderTexture(width, height, depthBuffer);
+
+    public static void ReleaseTemporary(RenderTexture temp)
+    {
+        temp?.Release();
+        if ((object)temp != null)
+            temp.m_destroyed = true;
+    }
+}
+
+public sealed class Graphics
+{
+    // Copies source's pixels into dest, scaled to its size (nearest pixel); a null dest is the
+    // screen, which keeps nothing.
+    public static void Blit(Texture source, RenderTexture dest, Material mat = null)
+    {
+        if ((object)dest == null || (object)source == null)
+            return;
+        Color[] to = dest.Pixels;
+        for (int y = 0; y < dest.height; y++)
+        {
+            for (int x = 0; x < dest.width; x++)
+                to[y * dest.width + x] = source.Pixel(x * source.width / dest.width, y * source.height / dest.height);
+        }
+    }
+}
