@@ -1,9 +1,18 @@
+using UnityEngine;
+
 namespace PAC.Settings
 {
     public class GameResolution
     {
-        public static GameResolution NativeResolution { get; }
-        public int Width { get; }
-        public int Height { get; }
+        /// <summary>
+        /// The screen's own size.
+        /// </summary>
+        public static GameResolution NativeResolution
+        {
+            get { return new GameResolution { Width = Screen.width, Height = Screen.height }; }
+        }
+
+        public int Width { get; private set; }
+        public int Height { get; private set; }
     }
 }

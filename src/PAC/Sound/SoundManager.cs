@@ -1,20 +1,130 @@
-using PAC.Sound.Serializables;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using PAC.Main;
+using PAC.Sound.Serializables;
+using UnityEngine;
 
 namespace PAC.Sound
 {
+    /// <summary>
+    /// The clips of the sound data. A clip is loaded when first asked for, onto an object kept across scene loads.
+    /// </summary>
     public class SoundManager
     {
-        private static SoundManager s_instance;
-        public static SoundManager Instance { get { if (s_instance == null) { s_instance = new SoundManager(); } return s_instance; } }
-        public void Initialize(SoundContainer container) { }
-        public void Play(string clipID, float volume = 0, bool loop = false) { }
-        public void FadeClip(string clipID, float targetVolume, float duration, bool stopWhenDone) { }
-        public bool isClipAlreadyLoaded(string clipID) { return default; }
-        public ISoundClip GetLoadedClip(string clipID) { return default; }
-        public ISoundClip LoadClip(string clipID) { return default; }
-        public ISoundClip GetOrLoadClip(string clipID) { return default; }
-        public List<ISoundClip> GetAvailableClips(SoundManager.SearchCriteria criteria, string value) { return default; }
         public enum SearchCriteria { ByTag }
+
+        private static SoundManager s_instance;
+        private readonly Dictionary<string, SoundClip> m_clips = new Dictionary<string, SoundClip>();
+        private GameObject m_holder;
+
+        public static SoundManager Instance
+        {
+            get
+            {
+                if (s_instance == null)
+                {
+                    s_instance = new SoundManager();
+                }
+                return s_instance;
+            }
+        }
+
+        public void Initialize(SoundContainer container)
+        {
+            foreach (SoundData data in container.Sounds)
+            {
+                m_clips[data.ID] = new SoundClip(data);
+            }
+        }
+
+        public void Play(string clipID, float volume = 1f, bool loop = false)
+        {
+            SoundClip clip = (SoundClip)LoadClip(clipID);
+            if (clip != null)
+            {
+                clip.Volume = volume;
+                clip.Source.loop = loop;
+                clip.Play();
+            }
+        }
+
+        /// <summary>
+        /// Fades the clip's volume to the target over the duration, starting it first when it is silent and the
+        /// target is not; a later fade of the same clip takes over.
+        /// </summary>
+        public void FadeClip(string clipID, float targetVolume, float duration, bool stopWhenDone)
+        {
+            SoundClip clip = (SoundClip)LoadClip(clipID);
+            if (clip == null)
+            {
+                return;
+            }
+            if (!clip.isPlaying && targetVolume > 0f)
+            {
+                clip.Volume = 0f;
+                clip.Play();
+            }
+            GameController.Instance.StartCoroutine(Fade(clip, ++clip.m_fade, targetVolume, duration, stopWhenDone));
+        }
+
+        private IEnumerator Fade(SoundClip clip, int fade, float targetVolume, float duration, bool stopWhenDone)
+        {
+            float start = clip.Volume;
+            for (float t = 0f; t < duration; )
+            {
+                yield return null;
+                if (clip.m_fade != fade)
+                {
+                    yield break;
+                }
+                t += Time.deltaTime;
+                clip.Volume = Mathf.Lerp(start, targetVolume, t / duration);
+            }
+            if (stopWhenDone)
+            {
+                clip.Source.Stop();
+            }
+        }
+
+        public bool isClipAlreadyLoaded(string clipID)
+        {
+            return GetLoadedClip(clipID) != null;
+        }
+
+        public ISoundClip GetLoadedClip(string clipID)
+        {
+            SoundClip clip;
+            return m_clips.TryGetValue(clipID, out clip) && clip.isLoaded ? clip : null;
+        }
+
+        /// <summary>
+        /// The clip of that ID, loaded (null when the sound data has no such clip).
+        /// </summary>
+        public ISoundClip LoadClip(string clipID)
+        {
+            SoundClip clip;
+            if (!m_clips.TryGetValue(clipID, out clip))
+            {
+                return null;
+            }
+            if (m_holder == null)
+            {
+                m_holder = new GameObject("SoundManager");
+                UnityEngine.Object.DontDestroyOnLoad(m_holder);
+            }
+            clip.Load(m_holder);
+            return clip;
+        }
+
+        public ISoundClip GetOrLoadClip(string clipID)
+        {
+            return GetLoadedClip(clipID) ?? LoadClip(clipID);
+        }
+
+        public List<ISoundClip> GetAvailableClips(SearchCriteria criteria, string value)
+        {
+            return m_clips.Values.Where(clip => clip.Tag == value).ToList<ISoundClip>();
+        }
     }
 }

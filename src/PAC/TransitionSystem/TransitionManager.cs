@@ -2,10 +2,30 @@ using PAC.GameData.Serializables;
 
 namespace PAC.TransitionSystem
 {
+    /// <summary>
+    /// Keeps the transition definitions of the data.
+    /// </summary>
     public class TransitionManager
     {
         private static TransitionManager s_instance;
-        public static TransitionManager Instance { get { if (s_instance == null) { s_instance = new TransitionManager(); } return s_instance; } }
-        public void Initialize(TransitionDefinitionContainer definitions) { }
+
+        public static TransitionManager Instance
+        {
+            get
+            {
+                if (s_instance == null)
+                {
+                    s_instance = new TransitionManager();
+                }
+                return s_instance;
+            }
+        }
+
+        public TransitionDefinitionContainer Definitions { get; private set; }
+
+        public void Initialize(TransitionDefinitionContainer definitions)
+        {
+            Definitions = definitions;
+        }
     }
 }

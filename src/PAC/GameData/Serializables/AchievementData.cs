@@ -1,10 +1,12 @@
+using System.Xml.Serialization;
+
 namespace PAC.GameData.Serializables
 {
     public class AchievementData
     {
-        public string ID { get; }
-        public string Title { get; }
-        public string Description { get; }
-        public string ImageID { get; }
+        [XmlAttribute] public string ID { get; set; }
+        [XmlAttribute] public string Title { get; set; }
+        [XmlAttribute] public string Description { get; set; }
+        [XmlAttribute] public string ImageID { get; set; }
     }
 }

@@ -1,6 +1,19 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
 namespace PAC.GameData.Serializables
 {
-    public class MessageContainer : PAC.GameData.Serializables.IContainer
+    /// <summary>
+    /// The default strings: one text per message ID.
+    /// </summary>
+    public class MessageContainer : IContainer
     {
+        [XmlElement("Message")] public List<Message> Messages = new List<Message>();
+    }
+
+    public class Message
+    {
+        [XmlAttribute] public string ID;
+        [XmlText] public string Text;
     }
 }

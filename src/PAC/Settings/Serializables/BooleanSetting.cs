@@ -1,7 +1,9 @@
+using System.Xml.Serialization;
+
 namespace PAC.Settings.Serializables
 {
-    public class BooleanSetting
+    public class BooleanSetting : Setting
     {
-        public bool Value { get; }
+        [XmlAttribute] public bool Value { get; set; }
     }
 }

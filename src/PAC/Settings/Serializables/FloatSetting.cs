@@ -1,7 +1,9 @@
+using System.Xml.Serialization;
+
 namespace PAC.Settings.Serializables
 {
-    public class FloatSetting
+    public class FloatSetting : Setting
     {
-        public float Value { get; }
+        [XmlAttribute] public float Value { get; set; }
     }
 }

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace PAC.Settings.Serializables
+{
+    public abstract class Setting
+    {
+        [XmlAttribute] public string Name { get; set; }
+    }
+}
