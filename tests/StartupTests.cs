@@ -80,7 +80,7 @@ public class StartupTests : GameTest
         StartGame();
         DefaultStringGenerator strings = DefaultStringGenerator.Instance;
         Assert.Equal("Game saved.", strings.GetMessage(DefaultStringGenerator.GAME_SAVED, string.Empty));
-        Assert.Equal(" Iron man: one save, and no quick save or quick load.", strings.GetMessage("def_newgame_classic_ironman", string.Empty));
+        Assert.Equal(" Iron man: one save, no quick save or load.", strings.GetMessage("def_newgame_classic_ironman", string.Empty));
         Assert.Equal("fallback", strings.GetMessage("no_such_message", "fallback"));
         Assert.Equal("Use", strings.GetCommandString(CommandType.Use));
         Assert.Equal("Null", strings.GetCommandString(CommandType.Null));

@@ -20,17 +20,7 @@ namespace PAC.Input
         private readonly Dictionary<string, Callback<string, KeyCode>> m_handlers = new Dictionary<string, Callback<string, KeyCode>>();
         private readonly Dictionary<string, List<string>> m_blocks = new Dictionary<string, List<string>>();
 
-        public static KeyConfig Instance
-        {
-            get
-            {
-                if (s_instance == null)
-                {
-                    s_instance = new KeyConfig();
-                }
-                return s_instance;
-            }
-        }
+        public static KeyConfig Instance { get { if (s_instance == null) { s_instance = new KeyConfig(); } return s_instance; } }
 
         public void Initialize()
         {
@@ -62,9 +52,7 @@ namespace PAC.Input
             m_blocks.Remove(blockerID);
         }
 
-        /// <summary>
-        /// Called each frame by the game controller.
-        /// </summary>
+        // Called each frame by the game controller.
         public void Poll()
         {
             foreach (KeyValuePair<string, Callback<string, KeyCode>> handler in m_handlers.ToList())

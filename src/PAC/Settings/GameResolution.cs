@@ -4,9 +4,7 @@ namespace PAC.Settings
 {
     public class GameResolution
     {
-        /// <summary>
-        /// The screen's own size.
-        /// </summary>
+        // The screen's own size.
         public static GameResolution NativeResolution
         {
             get { return new GameResolution { Width = Screen.width, Height = Screen.height }; }

@@ -13,17 +13,7 @@ namespace PAC.Settings
         private static SettingsManager s_instance;
         private readonly Dictionary<string, Setting> m_settings = new Dictionary<string, Setting>();
 
-        public static SettingsManager Instance
-        {
-            get
-            {
-                if (s_instance == null)
-                {
-                    s_instance = new SettingsManager();
-                }
-                return s_instance;
-            }
-        }
+        public static SettingsManager Instance { get { if (s_instance == null) { s_instance = new SettingsManager(); } return s_instance; } }
 
         public void Initialize(SettingsContainer settings)
         {
@@ -33,9 +23,7 @@ namespace PAC.Settings
             }
         }
 
-        /// <summary>
-        /// The setting of that name and kind, or null.
-        /// </summary>
+        // The setting of that name and kind, or null.
         public T GetSetting<T>(string settingName) where T : Setting
         {
             Setting setting;
@@ -47,9 +35,7 @@ namespace PAC.Settings
             return m_settings.Values.OfType<T>();
         }
 
-        /// <summary>
-        /// Tells the objects that follow a setting to read it again.
-        /// </summary>
+        // Tells the objects that follow a setting to read it again.
         public void Save()
         {
             EventManager.Instance.Post(new SettingsSavedEvent());

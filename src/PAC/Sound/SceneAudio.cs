@@ -5,15 +5,15 @@ namespace PAC.Sound
     /// </summary>
     public class SceneAudio
     {
+        public readonly string ClipID;
+        public readonly float Volume;
+        public readonly bool Loop;
+
         public SceneAudio(string clipID, float volume, bool loop)
         {
             ClipID = clipID;
             Volume = volume;
             Loop = loop;
         }
-
-        public string ClipID { get; private set; }
-        public float Volume { get; private set; }
-        public bool Loop { get; private set; }
     }
 }

@@ -18,17 +18,7 @@ namespace PAC.Sound
         private readonly Dictionary<string, SoundClip> m_clips = new Dictionary<string, SoundClip>();
         private GameObject m_holder;
 
-        public static SoundManager Instance
-        {
-            get
-            {
-                if (s_instance == null)
-                {
-                    s_instance = new SoundManager();
-                }
-                return s_instance;
-            }
-        }
+        public static SoundManager Instance { get { if (s_instance == null) { s_instance = new SoundManager(); } return s_instance; } }
 
         public void Initialize(SoundContainer container)
         {
@@ -49,23 +39,19 @@ namespace PAC.Sound
             }
         }
 
-        /// <summary>
-        /// Fades the clip's volume to the target over the duration, starting it first when it is silent and the
-        /// target is not; a later fade of the same clip takes over.
-        /// </summary>
+        // A silent clip starts first, unless the target is silence; a later fade of the clip takes over.
         public void FadeClip(string clipID, float targetVolume, float duration, bool stopWhenDone)
         {
             SoundClip clip = (SoundClip)LoadClip(clipID);
-            if (clip == null)
+            if (clip != null)
             {
-                return;
+                if (!clip.isPlaying && targetVolume > 0f)
+                {
+                    clip.Volume = 0f;
+                    clip.Play();
+                }
+                GameController.Instance.StartCoroutine(Fade(clip, ++clip.m_fade, targetVolume, duration, stopWhenDone));
             }
-            if (!clip.isPlaying && targetVolume > 0f)
-            {
-                clip.Volume = 0f;
-                clip.Play();
-            }
-            GameController.Instance.StartCoroutine(Fade(clip, ++clip.m_fade, targetVolume, duration, stopWhenDone));
         }
 
         private IEnumerator Fade(SoundClip clip, int fade, float targetVolume, float duration, bool stopWhenDone)
@@ -98,9 +84,7 @@ namespace PAC.Sound
             return m_clips.TryGetValue(clipID, out clip) && clip.isLoaded ? clip : null;
         }
 
-        /// <summary>
-        /// The clip of that ID, loaded (null when the sound data has no such clip).
-        /// </summary>
+        // The clip of that ID, loaded; null when the sound data has none.
         public ISoundClip LoadClip(string clipID)
         {
             SoundClip clip;
@@ -119,12 +103,12 @@ namespace PAC.Sound
 
         public ISoundClip GetOrLoadClip(string clipID)
         {
-            return GetLoadedClip(clipID) ?? LoadClip(clipID);
+            return LoadClip(clipID);
         }
 
         public List<ISoundClip> GetAvailableClips(SearchCriteria criteria, string value)
         {
-            return m_clips.Values.Where(clip => clip.Tag == value).ToList<ISoundClip>();
+            return m_clips.Values.Where(clip => clip.Data.Tag == value).ToList<ISoundClip>();
         }
     }
 }

@@ -9,17 +9,7 @@ namespace PAC.TransitionSystem
     {
         private static TransitionManager s_instance;
 
-        public static TransitionManager Instance
-        {
-            get
-            {
-                if (s_instance == null)
-                {
-                    s_instance = new TransitionManager();
-                }
-                return s_instance;
-            }
-        }
+        public static TransitionManager Instance { get { if (s_instance == null) { s_instance = new TransitionManager(); } return s_instance; } }
 
         public TransitionDefinitionContainer Definitions { get; private set; }
 

@@ -15,17 +15,7 @@ namespace PAC.Utility
         private static DefaultStringGenerator s_instance;
         private readonly Dictionary<string, string> m_messages = new Dictionary<string, string>();
 
-        public static DefaultStringGenerator Instance
-        {
-            get
-            {
-                if (s_instance == null)
-                {
-                    s_instance = new DefaultStringGenerator();
-                }
-                return s_instance;
-            }
-        }
+        public static DefaultStringGenerator Instance { get { if (s_instance == null) { s_instance = new DefaultStringGenerator(); } return s_instance; } }
 
         public void Initialize(MessageContainer messages)
         {
@@ -41,9 +31,7 @@ namespace PAC.Utility
             return m_messages.TryGetValue(messageID, out text) ? text : defaultText;
         }
 
-        /// <summary>
-        /// The command's display name (message "command_&lt;name&gt;"), else the command's own name.
-        /// </summary>
+        // The command's display name (message "command_<name>"), else the command's own name.
         public string GetCommandString(CommandType command)
         {
             return GetMessage("command_" + command.ToString().ToLower(), command.ToString());
