@@ -182,11 +182,13 @@ public class UITorchUpdateLighting : ItemStateChangedListener
 	protected override void DoStart()
 	{
 		base.DoStart();
+		PAC.EventSystem.EventManager.Instance.Subscribe<TurnCountChanged>(onTurnCountUpdated);
 	}
 
 	protected override void DoDestroy()
 	{
 		base.DoDestroy();
+		PAC.EventSystem.EventManager.Instance.Unsubscribe<TurnCountChanged>(onTurnCountUpdated);
 	}
 
 	private void onTurnCountUpdated(TurnCountChanged theEvent)

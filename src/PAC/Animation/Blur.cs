@@ -2,10 +2,9 @@ using UnityEngine;
 
 namespace PAC.Animation
 {
-    public class Blur
+    /// <summary>A plain blur on the camera while active.</summary>
+    public class Blur : PAC.PostProcess.CameraEffect
     {
-        public Blur(Camera camera) { }
-        public void Activate() { }
-        public void Deactivate() { }
+        public Blur(Camera camera) : base(camera, 0f, 0f) { }
     }
 }

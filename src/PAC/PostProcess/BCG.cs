@@ -2,12 +2,15 @@ using UnityEngine;
 
 namespace PAC.PostProcess
 {
-    public class BCG
+    /// <summary>Brightness (and contrast/gamma) on the camera; Brightness is the effect's Amount.</summary>
+    public class BCG : CameraEffect
     {
-        public BCG(Camera camera) { }
-        public float Brightness { get; set; }
-        public void Update() { }
-        public void Activate() { }
-        public void Deactivate() { }
+        public BCG(Camera camera) : base(camera, 0f, 0f) { }
+
+        public float Brightness
+        {
+            get { return m_amount; }
+            set { m_amount = value; }
+        }
     }
 }

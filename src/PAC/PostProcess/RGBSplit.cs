@@ -2,10 +2,9 @@ using UnityEngine;
 
 namespace PAC.PostProcess
 {
-    public class RGBSplit
+    /// <summary>Splits the colour channels by amount along angle.</summary>
+    public class RGBSplit : CameraEffect
     {
-        public RGBSplit(Camera camera, float amount, float angle) { }
-        public void Activate() { }
-        public void Deactivate() { }
+        public RGBSplit(Camera camera, float amount, float angle) : base(camera, amount, angle) { }
     }
 }

@@ -2,12 +2,15 @@ using UnityEngine;
 
 namespace PAC.PostProcess
 {
-    public class RadialBlur
+    /// <summary>Radial blur on the camera, of strength Amount.</summary>
+    public class RadialBlur : CameraEffect
     {
-        public RadialBlur(Camera camera, float amount) { }
-        public float Amount { get; set; }
-        public void Update() { }
-        public void Activate() { }
-        public void Deactivate() { }
+        public RadialBlur(Camera camera, float amount) : base(camera, amount, 0f) { }
+
+        public float Amount
+        {
+            get { return m_amount; }
+            set { m_amount = value; }
+        }
     }
 }

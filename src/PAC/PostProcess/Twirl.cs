@@ -2,13 +2,20 @@ using UnityEngine;
 
 namespace PAC.PostProcess
 {
-    public class Twirl
+    /// <summary>Twirls the picture by Angle. Done once deactivated.</summary>
+    public class Twirl : CameraEffect
     {
-        public Twirl(Camera camera, float angle) { }
-        public float Angle { get; set; }
-        public bool isDone { get; }
-        public void Update() { }
-        public void Activate() { }
-        public void Deactivate() { }
+        public Twirl(Camera camera, float angle) : base(camera, 0f, angle) { }
+
+        public float Angle
+        {
+            get { return m_angle; }
+            set { m_angle = value; }
+        }
+
+        public bool isDone
+        {
+            get { return !Active; }
+        }
     }
 }
