@@ -2,6 +2,11 @@ namespace PAC.Main
 {
     public class SceneInfo
     {
-        public string Name { get; }
+        public SceneInfo(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
     }
 }

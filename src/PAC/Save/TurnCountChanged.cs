@@ -2,6 +2,11 @@ namespace PAC.Save
 {
     public class TurnCountChanged
     {
-        public int Difference { get; }
+        public TurnCountChanged(int difference)
+        {
+            Difference = difference;
+        }
+
+        public int Difference { get; private set; }
     }
 }

@@ -2,6 +2,7 @@ namespace PAC.GameData.Serializables
 {
     public class GlobalState
     {
-        public string Value { get; }
+        public string ID { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -2,8 +2,22 @@ using PAC.Save;
 
 namespace PAC.Scene.Handlers
 {
+    /// <summary>
+    /// Loads a save's data (GameLoaded follows) and then the save's scene.
+    /// </summary>
     public class LoadGameHandler : PAC.Scene.Handlers.SceneTransitionHandler
     {
-        public LoadGameHandler(GameSave save) { }
+        private readonly GameSave m_save;
+
+        public LoadGameHandler(GameSave save)
+        {
+            m_save = save;
+        }
+
+        public override void Start()
+        {
+            SaveSystem.Instance.Load(m_save);
+            new LoadSceneHandler(SaveSystem.Instance.Data.CurrentSceneID, true).Start();
+        }
     }
 }

@@ -2,6 +2,6 @@ namespace PAC.Scene.Handlers
 {
     public class SceneTransitionHandler
     {
-        public void Start() { }
+        public virtual void Start() { }
     }
 }
