@@ -14,7 +14,7 @@ namespace PAC.Scene.Handlers
     {
         protected string m_sceneID;
 
-        public void Start()
+        public virtual void Start()
         {
             GameController.Instance.StartCoroutine(Transition());
         }
