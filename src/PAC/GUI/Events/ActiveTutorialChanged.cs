@@ -2,8 +2,18 @@ using UnityEngine;
 
 namespace PAC.GUI.Events
 {
+    /// <summary>
+    /// Posted when a tutorial step is shown: its object and the item state it belongs to.
+    /// </summary>
     public class ActiveTutorialChanged
     {
-        public ActiveTutorialChanged(GameObject tutorialObject, string stateID) { }
+        public ActiveTutorialChanged(GameObject tutorialObject, string stateID)
+        {
+            TutorialObject = tutorialObject;
+            StateID = stateID;
+        }
+
+        public GameObject TutorialObject { get; private set; }
+        public string StateID { get; private set; }
     }
 }
