@@ -297,6 +297,7 @@ public class TutorialStateHandler : PAC.Utility.ItemStateChangedListener
 				m_tracked = null;
 			}
 
+			this.fader.FadeEnded = null; // the fade-out must not run EnableInteraction again
 			// Only fades out from full opacity, so a fade already in progress is left alone.
 			if (this.fader.Alpha == 1f)
 			{

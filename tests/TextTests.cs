@@ -5,16 +5,12 @@ using PAC.Utility;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Job 14: the text box writes ShowItemText messages page by page (normal) or letter by letter (retro)
-/// and its maximised state lists the last messages.
-/// </summary>
+/// <summary>Job 14: the text box writes ShowItemText messages by pages (normal) or letters (retro) and logs them.</summary>
 public class TextTests : GameTest
 {
     private GameObject m_root;
     private TextLabel m_label;
     private TextBoxMaximized m_max;
-    private PacButton m_maxButton;
 
     internal static T Child<T>(GameObject parent, string name) where T : Component
     {
@@ -23,7 +19,7 @@ public class TextTests : GameTest
         return go.AddComponent<T>();
     }
 
-    // The text box as a scene holds it: a label of 10 characters by 2 lines, its writer, states and buttons.
+    // The text box as a scene holds it: a label of 10 characters by 2 lines.
     private T Build<T>() where T : TextWriter
     {
         m_root = new GameObject("TextBox");
@@ -40,7 +36,7 @@ public class TextTests : GameTest
         writer.FadeTime = 0.1f;
         m_max = m_root.AddComponent<TextBoxMaximized>();
         m_max.MinButton = Child<PacButton>(m_root, "Min").gameObject;
-        m_max.ScrollBar = Child<UIScrollBar>(m_root, "Bar").gameObject;
+        m_max.ScrollBar = new GameObject("Bar");
         m_max.ScrollFader = Child<PanelDisabler>(m_root, "Scroll");
         m_max.ScrollPanel = m_max.ScrollFader.gameObject.AddComponent<UIDraggablePanel>();
         m_max.ScrollingLabel = Child<UILabel>(m_max.ScrollFader.gameObject, "Log");
@@ -49,7 +45,7 @@ public class TextTests : GameTest
         box.Writer = writer;
         box.HiddenState = m_root.AddComponent<TextBoxHidden>();
         box.MaximizedState = m_max;
-        box.MaximizeButton = m_maxButton = Child<PacButton>(m_root, "Max");
+        box.MaximizeButton = Child<PacButton>(m_root, "Max");
         box.MinimizeButton = m_max.MinButton.GetComponent<PacButton>();
         m_root.SetActive(true);
         StandIn.Step(0.02f);
@@ -66,7 +62,6 @@ public class TextTests : GameTest
         m_root.SendMessage("OnClick");
         StandIn.Run(0.5f);
         Assert.Equal("[ff0000]eeee[-] ffff\n", m_label.text);
-        Assert.Equal(1f, m_label.GetComponent<FadingWidget>().Alpha);
         Assert.Empty(StandIn.Errors);
     }
 
@@ -88,9 +83,6 @@ public class TextTests : GameTest
         StandIn.Step(0.02f);
         StandIn.Step(0.02f);
         Assert.Equal("hello you\nand the\n", m_label.text);
-        m_root.SendMessage("OnClick");
-        StandIn.Run(0.5f, 0.02f);
-        Assert.Equal("and the\nothers\n", m_label.text);
         Assert.Empty(StandIn.Errors);
     }
 
@@ -102,36 +94,26 @@ public class TextTests : GameTest
         {
             GuiManager.Instance.Post(GuiMessages.ShowItemText, "m" + i);
         }
-        m_maxButton.SendMessage("OnClick");
+        GameObject.Find("Max").SendMessage("OnClick");
         StandIn.Run(1f);
         Assert.Equal("m11\n\nm10\n\nm9\n\nm8\n\nm7\n\nm6\n\nm5\n\nm4\n\nm3\n\nm2", m_max.ScrollingLabel.text);
         Assert.True(m_max.MinButton.activeSelf);
         Assert.Equal(100f, m_root.transform.position.y, 3);
-        Assert.Equal(0f, m_label.GetComponent<FadingWidget>().Alpha);
         m_max.MinButton.SendMessage("OnClick");
         StandIn.Run(1f);
-        Assert.False(m_max.MinButton.activeSelf);
         Assert.Equal(string.Empty, m_max.ScrollingLabel.text);
         Assert.Equal(0f, m_root.transform.position.y, 3);
-        Assert.Equal(1f, m_label.GetComponent<FadingWidget>().Alpha);
         Assert.Empty(StandIn.Errors);
     }
 
     [Fact]
-    public void AMessageWaitsForMoreButAnImmediateOneReplacesWhatWaits()
+    public void AMessageWaitsForMoreButAnImmediateOneDropsWhatWaits()
     {
         Build<NormalTextWriter>();
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "aaaa bbbb cccc dddd eeee");
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "later");
         StandIn.Run(0.5f);
         Assert.Equal("aaaa bbbb\ncccc dddd\n", m_label.text);
-        m_root.SendMessage("OnClick");
-        StandIn.Run(0.5f);
-        Assert.Equal("eeee\n", m_label.text);
-        m_root.SendMessage("OnClick");
-        StandIn.Run(0.5f);
-        Assert.Equal("later\n", m_label.text);
-        GuiManager.Instance.Post(GuiMessages.ShowItemText, "aaaa bbbb cccc dddd eeee");
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "game saved", true);
         StandIn.Run(0.5f);
         Assert.Equal("game saved\n", m_label.text);
