@@ -94,15 +94,17 @@ public class TextTests : GameTest
         {
             GuiManager.Instance.Post(GuiMessages.ShowItemText, "m" + i);
         }
+        UIDraggablePanel map = new GameObject("Map") { tag = "Map" }.AddComponent<UIDraggablePanel>();
         GameObject.Find("Max").SendMessage("OnClick");
         StandIn.Run(1f);
         Assert.Equal("m11\n\nm10\n\nm9\n\nm8\n\nm7\n\nm6\n\nm5\n\nm4\n\nm3\n\nm2", m_max.ScrollingLabel.text);
-        Assert.True(m_max.MinButton.activeSelf);
         Assert.Equal(100f, m_root.transform.position.y, 3);
+        Assert.False(map.enabled);
         m_max.MinButton.SendMessage("OnClick");
         StandIn.Run(1f);
         Assert.Equal(string.Empty, m_max.ScrollingLabel.text);
         Assert.Equal(0f, m_root.transform.position.y, 3);
+        Assert.True(map.enabled);
         Assert.Empty(StandIn.Errors);
     }
 
