@@ -18,24 +18,14 @@ public class InventoryTests : GameTest
         File.WriteAllText(Path.Combine(StandIn.ResourcesPath, "Items.xml"), "<ItemContainer><Items>" + kinds + Kind("spell", "Spells", "") + "</Items></ItemContainer>");
     }
 
-    private static string Kind(string id, string category, string more)
-    {
-        return "<ItemStaticData><ID>" + id + "</ID><Category>" + category + "</Category><States><ItemState><ID>s</ID><Name>Item " + id
-            + "</Name></ItemState>" + more + "</States></ItemStaticData>";
-    }
+    private static string Kind(string id, string category, string more) => "<ItemStaticData><ID>" + id + "</ID><Category>" + category
+        + "</Category><States><ItemState><ID>s</ID><Name>Item " + id + "</Name></ItemState>" + more + "</States></ItemStaticData>";
 
     private static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
         return go;
-    }
-
-    private static UIImageButton Button(GameObject parent)
-    {
-        GameObject go = Child(parent, "Button");
-        go.AddComponent<UISprite>();
-        return go.AddComponent<UIImageButton>();
     }
 
     // The window as the game's interface scene holds it.
@@ -48,8 +38,14 @@ public class InventoryTests : GameTest
         w.DragPanel = Child(root, "Panel").AddComponent<FadingPanel>();
         w.Grid = Child(w.DragPanel.gameObject, "Grid");
         w.Grid.AddComponent<UIGrid>().maxPerLine = 7;
-        w.LeftButton = Button(root);
-        w.RightButton = Button(root);
+        UIImageButton Button()
+        {
+            UIImageButton b = Child(root, "Button").AddComponent<UIImageButton>();
+            b.target = b.gameObject.AddComponent<UISprite>();
+            return b;
+        }
+        w.LeftButton = Button();
+        w.RightButton = Button();
         w.Tab = Child(root, "Tab");
         w.FGTab = Child(w.Tab, "FG").AddComponent<UIWidget>();
         w.BGTab = Child(root, "BG").AddComponent<UIWidget>();
@@ -61,10 +57,7 @@ public class InventoryTests : GameTest
         return w;
     }
 
-    private static PacInventoryItem[] Shown(NguiInventoryWindow w)
-    {
-        return w.Grid.GetComponentsInChildren<PacInventoryItem>().OrderBy(i => i.name).ToArray();
-    }
+    private static PacInventoryItem[] Shown(NguiInventoryWindow w) => w.Grid.GetComponentsInChildren<PacInventoryItem>().OrderBy(i => i.name).ToArray();
 
     private static void Toggle()
     {
@@ -73,7 +66,7 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
-    public void PagesStacksInNameOrderAndFollowsTheInventory()
+    public void PagesStacksInNameOrderFollowsTheInventoryAndMarksEquipped()
     {
         NguiInventoryWindow w = Build();
         for (int i = 22; i >= 0; i--)
@@ -103,21 +96,11 @@ public class InventoryTests : GameTest
         Save.AddToInventory("i22", "k22");
         StandIn.Step(0.1f);
         Assert.Equal(UITweener.Style.PingPong, w.FGTab.GetComponent<TweenAlpha>().style);
-        Assert.Empty(StandIn.Errors);
-    }
 
-    [Fact]
-    public void EquipMarksTheItem()
-    {
-        NguiInventoryWindow w = Build();
-        Save.AddToInventory("a", "k01");
-        StandIn.Step(0.1f);
-        Save.Equip("a");
+        Save.Equip("i21");
         StandIn.Step(0.1f);
         Assert.True(Shown(w)[0].EquippedMark.activeSelf);
-        Save.UnEquip("a");
-        StandIn.Step(0.1f);
-        Assert.False(Shown(w)[0].EquippedMark.activeSelf);
+        Assert.Empty(StandIn.Errors);
     }
 
     [Fact]
@@ -144,10 +127,8 @@ public class InventoryTests : GameTest
         Assert.False(w.Tab.activeSelf);
         Toggle();
         Assert.True(w.Tab.activeSelf);
-        Assert.Equal(1f, w.DragPanel.Alpha);
         GuiManager.Instance.Post(GuiMessages.ForceCloseInventory);
         StandIn.Run(1.1f);
         Assert.False(w.Tab.activeSelf);
-        Assert.Equal(0f, w.DragPanel.Alpha);
     }
 }

@@ -19,7 +19,6 @@ namespace PAC.GUI
         public string InventoryCategory;
         protected bool m_rebuilding;
         protected List<InventoryItemStack> m_itemStacks = new List<InventoryItemStack>();
-        private bool m_shown;
         private bool m_built;
 
         // The window starts hidden.
@@ -29,14 +28,22 @@ namespace PAC.GUI
             m_state = WindowState.OUTAWAY;
         }
 
-        // The saved inventory is added on the first frame, once the window and its subclass have started.
+        // The saved inventory is added on the first frame, once the window and its subclass have started,
+        // without the effects of new items.
         protected override void DoUpdate()
         {
             base.DoUpdate();
             if (!m_built)
             {
-                m_built = true;
-                Rebuild(null);
+                m_built = m_rebuilding = true;
+                foreach (ItemInstance item in SaveSystem.Instance.Data.Items)
+                {
+                    if (item.InInventory)
+                    {
+                        OnItemAdded(new InventoryItem(item));
+                    }
+                }
+                m_rebuilding = false;
             }
         }
 
@@ -50,7 +57,6 @@ namespace PAC.GUI
             EventManager.Instance.Subscribe<InventoryItemStateChanged>(OnItemStateChanged);
             EventManager.Instance.Subscribe<InventoryItemEquipped>(OnItemEquipped);
             EventManager.Instance.Subscribe<InventoryItemUnEquipped>(OnItemUnEquipped);
-            EventManager.Instance.Subscribe<GameLoaded>(Rebuild);
         }
 
         protected override void RemoveMessageHandlers()
@@ -63,19 +69,6 @@ namespace PAC.GUI
             EventManager.Instance.Unsubscribe<InventoryItemStateChanged>(OnItemStateChanged);
             EventManager.Instance.Unsubscribe<InventoryItemEquipped>(OnItemEquipped);
             EventManager.Instance.Unsubscribe<InventoryItemUnEquipped>(OnItemUnEquipped);
-            EventManager.Instance.Unsubscribe<GameLoaded>(Rebuild);
-        }
-
-        public override void Show()
-        {
-            base.Show();
-            m_shown = true;
-        }
-
-        public override void Hide()
-        {
-            base.Hide();
-            m_shown = false;
         }
 
         protected virtual void AddVisualItem(int stackNum) { }
@@ -85,11 +78,16 @@ namespace PAC.GUI
         protected virtual void OnItemEquipped(InventoryItem e) { }
         protected virtual void OnItemUnEquipped(InventoryItem e) { }
 
+        private bool IsShown
+        {
+            get { return m_state == WindowState.Open || m_state == WindowState.INWAITING; }
+        }
+
         private void OnToggleInventory(string category)
         {
             if (category == InventoryCategory)
             {
-                if (m_shown)
+                if (IsShown)
                 {
                     Hide();
                 }
@@ -102,26 +100,10 @@ namespace PAC.GUI
 
         private void OnForceCloseInventory()
         {
-            if (m_shown)
+            if (IsShown)
             {
                 Hide();
             }
-        }
-
-        // Every stack is dropped and the saved inventory added again, without the effects of new items.
-        private void Rebuild(GameLoaded e)
-        {
-            m_rebuilding = true;
-            m_itemStacks.Clear();
-            RemoveVisualItem(0);
-            foreach (ItemInstance item in SaveSystem.Instance.Data.Items)
-            {
-                if (item.InInventory)
-                {
-                    OnItemAdded(new InventoryItem(item));
-                }
-            }
-            m_rebuilding = false;
         }
 
         private void OnItemAdded(InventoryItem item)
@@ -158,7 +140,7 @@ namespace PAC.GUI
             int stackNum = m_itemStacks.FindIndex(s => s.StaticID == item.StaticID && s.StateID == item.StateID);
             if (stackNum < 0)
             {
-                InventoryItemStack stack = new InventoryItemStack(item.StaticID, item.StateID, data.GetState(item.StateID).Name);
+                InventoryItemStack stack = new InventoryItemStack(item.StaticID, item.StateID, data.States.Find(st => st.ID == item.StateID).Name);
                 stackNum = m_itemStacks.FindIndex(s => StringComparer.OrdinalIgnoreCase.Compare(s.Name, stack.Name) > 0);
                 if (stackNum < 0)
                 {

@@ -12,11 +12,6 @@ namespace PAC.Main
         public string ID { get; set; }
         public string Category { get; set; }
         public List<ItemState> States { get; set; }
-
-        public ItemState GetState(string stateID)
-        {
-            return States.Find(s => s.ID == stateID);
-        }
     }
 
     /// <summary>
@@ -34,7 +29,7 @@ namespace PAC.Main
             {
                 if (s_instance == null)
                 {
-                    s_instance = GameDataLoader.LoadDataFromResources<ItemContainer>("Items") ?? new ItemContainer { Items = new List<ItemStaticData>() };
+                    s_instance = GameDataLoader.LoadDataFromResources<ItemContainer>("Items");
                 }
                 return s_instance;
             }
