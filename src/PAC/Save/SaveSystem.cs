@@ -7,7 +7,7 @@ namespace PAC.Save
     /// <summary>
     /// Holds the running game's data; starts new games, saves and loads them.
     /// </summary>
-    public class SaveSystem
+    public partial class SaveSystem
     {
         private static SaveSystem s_instance;
         private PersistedData m_data = new PersistedData();
