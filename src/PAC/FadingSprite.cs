@@ -1,8 +1,6 @@
-using UnityEngine;
-
-public class FadingSprite : UnityEngine.MonoBehaviour
+/// <summary>
+/// Fades the material of the sprite's renderer; FadeOut can wait a delay first.
+/// </summary>
+public class FadingSprite : PAC.Utility.MaterialFader
 {
-    public float Alpha { get; set; }
-    public void FadeIn(float duration) { }
-    public void FadeOut(float duration, float delay = 0) { }
 }

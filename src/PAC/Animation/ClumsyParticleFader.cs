@@ -2,8 +2,14 @@ using UnityEngine;
 
 namespace PAC.Animation
 {
-    public class ClumsyParticleFader : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Fades every renderer of a group of particle effects at once, the group's object and all below it.
+    /// </summary>
+    public class ClumsyParticleFader : PAC.Utility.MaterialFader
     {
-        public void Fade(float from, float to, float duration) { }
+        protected override Renderer[] Renderers()
+        {
+            return GetComponentsInChildren<Renderer>();
+        }
     }
 }

@@ -1,11 +1,9 @@
-using UnityEngine;
-
 namespace PAC.Utility
 {
-    public class MeshFader : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Fades the materials of the renderer on its own object.
+    /// </summary>
+    public class MeshFader : MaterialFader
     {
-        public float Alpha { get; set; }
-        public void FadeIn(float duration) { }
-        public void FadeOut(float duration) { }
     }
 }

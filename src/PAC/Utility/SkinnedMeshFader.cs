@@ -2,12 +2,14 @@ using UnityEngine;
 
 namespace PAC.Utility
 {
-    public class SkinnedMeshFader : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Fades the materials of the skinned meshes on its object and below it (a model's mesh often sits on a child).
+    /// </summary>
+    public class SkinnedMeshFader : MaterialFader
     {
-        public float Alpha { get; set; }
-        public void FadeIn(float duration) { }
-        public void FadeOut(float duration) { }
-        public void FadeTo(float alpha, float duration) { }
-        public void Fade(float from, float to, float duration) { }
+        protected override Renderer[] Renderers()
+        {
+            return GetComponentsInChildren<SkinnedMeshRenderer>();
+        }
     }
 }
