@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using PAC.Animation;
 using PAC.EventSystem;
+using PAC.GameData;
 using PAC.GameData.Serializables;
 using PAC.Main;
 using PAC.Main.Events;
 using PAC.Save;
 using PAC.Sound;
+using PAC.Sound.Serializables;
 using PAC.Utility;
 using UnityEngine;
 using Xunit;
@@ -101,6 +103,7 @@ public class AnimationTests : GameTest
         List<LightingLevelChangedEvent> lights = new List<LightingLevelChangedEvent>();
         EventManager.Instance.Subscribe<LightingLevelChangedEvent>(e => lights.Add(e));
         new GameObject("SceneCamera").AddComponent<Camera>();
+        SoundManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SoundContainer>("Sounds"));
         GameObject go = Inactive("Warlock");
         WarlockFaceAnim w = go.AddComponent<WarlockFaceAnim>();
         w.FaceSprites = Part(go, "Face");
