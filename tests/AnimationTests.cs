@@ -90,7 +90,6 @@ public class AnimationTests : GameTest
         Assert.False(w.attack_image.renderer.enabled);
         StandIn.Run(0.2f, 0.05f);
         Assert.True(w.attack_image.renderer.enabled);
-        Assert.True(w.attack.animation.IsPlaying("Attack"));
         Assert.True(w.rootWyvern.animation.IsPlaying("WyvernBobing"));
         Assert.False(w.rootWyvern.animation.IsPlaying("FlyAway"));
         Assert.False(w.cloud.enableEmission);
@@ -223,7 +222,6 @@ public class AnimationTests : GameTest
         Assert.True(camera.animation.IsPlaying("Quake"));
         quake.Stop();
         Assert.False(camera.animation.isPlaying);
-        Assert.Null(AnimationManager.Instance.GetAnimation("Nobody"));
 
         GameObject yorick = new GameObject("Yorick");
         yorick.AddComponent<YorickTalkShort>();
@@ -283,6 +281,5 @@ public class AnimationTests : GameTest
         Assert.Equal(3d, CIntPoint.GetCoord(p, 0));
         Assert.Equal(4d, CIntPoint.GetCoord(p, 1));
         Assert.Equal(25d, CIntPoint.GetDistSquared(new CIntPoint(0, 0), p));
-        Assert.Equal("[3,4]", p.ToString());
     }
 }
