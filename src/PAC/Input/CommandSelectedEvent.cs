@@ -1,9 +1,17 @@
 namespace PAC.Input
 {
+    /// <summary>
+    /// A toolbar command was checked or unchecked.
+    /// </summary>
     public class CommandSelectedEvent
     {
-        public CommandSelectedEvent(CommandType command, bool selectionState) { }
-        public CommandType Command { get; }
-        public bool SelectionState { get; }
+        public CommandSelectedEvent(CommandType command, bool selectionState)
+        {
+            Command = command;
+            SelectionState = selectionState;
+        }
+
+        public CommandType Command { get; private set; }
+        public bool SelectionState { get; private set; }
     }
 }

@@ -1,10 +1,9 @@
 namespace PAC.Main
 {
-    public class PacInventoryItem : PAC.Main.PacItem
+    /// <summary>
+    /// An item carried in the inventory.
+    /// </summary>
+    public partial class PacInventoryItem : PAC.Main.PacItem
     {
-        public int Quantity { get; set; }
-        public bool Equipped { get; set; }
-        public ItemStaticData StaticData { get; }
-        public void Setup(string uniqueID) { }
     }
 }

@@ -1,7 +1,13 @@
+using System.Xml.Serialization;
+
 namespace PAC.GameData.Serializables
 {
+    /// <summary>
+    /// A state of an item, with the text that describes it.
+    /// </summary>
     public class ItemState : PAC.GameData.Serializables.ObjectState
     {
-        public string Description { get; }
+        [XmlAttribute]
+        public string Description { get; set; }
     }
 }

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace PAC.GameData.Serializables
+{
+    /// <summary>
+    /// The data file of the scenes: each scene's states (the first is the initial one).
+    /// </summary>
+    public class SceneContainer : IContainer
+    {
+        public List<SceneData> Scenes = new List<SceneData>();
+    }
+
+    public class SceneData
+    {
+        [XmlAttribute]
+        public string ID;
+        public List<ObjectState> States = new List<ObjectState>();
+    }
+}
