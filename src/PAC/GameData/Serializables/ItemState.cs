@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace PAC.GameData.Serializables
 {
     /// <summary>
@@ -7,7 +5,6 @@ namespace PAC.GameData.Serializables
     /// </summary>
     public class ItemState : PAC.GameData.Serializables.ObjectState
     {
-        [XmlAttribute]
         public string Description { get; set; }
     }
 }

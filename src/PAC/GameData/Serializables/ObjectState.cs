@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Xml.Serialization;
 using PAC.Input;
 using PAC.Save;
 
@@ -11,9 +10,7 @@ namespace PAC.GameData.Serializables
     /// </summary>
     public class ObjectState
     {
-        [XmlAttribute]
         public string ID { get; set; }
-        [XmlAttribute]
         public string Name { get; set; }
         public List<CommandType> Commands = new List<CommandType>();
         public List<CommandAction> Actions = new List<CommandAction>();
@@ -48,11 +45,8 @@ namespace PAC.GameData.Serializables
     /// </summary>
     public class CommandAction
     {
-        [XmlAttribute]
         public CommandType Command;
-        [XmlAttribute]
         public string NewState;
-        [XmlAttribute]
         public string Scene;
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Xml.Serialization;
 
 namespace PAC.GameData.Serializables
 {
@@ -13,7 +12,6 @@ namespace PAC.GameData.Serializables
 
     public class SceneData
     {
-        [XmlAttribute]
         public string ID;
         public List<ObjectState> States = new List<ObjectState>();
     }
