@@ -30,8 +30,10 @@ namespace PAC.GUI
         {
             base.DoUpdate();
             UIPanel panel = GetComponent<UIPanel>();
-            bool shown = m_state == WindowState.Showing || m_state == WindowState.Active;
-            panel.alpha = Mathf.MoveTowards(panel.alpha, shown ? 1f : 0f, Time.deltaTime / FadeDuration);
+            if (m_state == WindowState.Showing || m_state == WindowState.Hidden)
+            {
+                panel.alpha = Mathf.MoveTowards(panel.alpha, m_state == WindowState.Showing ? 1f : 0f, Time.deltaTime / FadeDuration);
+            }
             if (m_state == WindowState.Showing && panel.alpha >= 1f)
             {
                 m_state = WindowState.Active;

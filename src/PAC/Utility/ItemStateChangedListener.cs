@@ -18,7 +18,7 @@ namespace PAC.Utility
         {
             base.DoStart();
             PacItem item = NGUITools.FindInParents<PacItem>(gameObject);
-            if (item != null)
+            if (item != null && item.CurrentState != null)
             {
                 OnStateChanged(null, item.CurrentState);
             }
