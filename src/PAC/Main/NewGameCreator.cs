@@ -1,3 +1,9 @@
+using PAC.EventSystem;
+using PAC.Save;
+using PAC.Scene.Handlers;
+using PAC.Settings;
+using PAC.Settings.Serializables;
+
 namespace PAC.Main
 {
     /// <summary>
@@ -7,6 +13,11 @@ namespace PAC.Main
     {
         public void CreateGame(NewGameData data)
         {
+            SaveSystem.Instance.NewGame(data.Difficulty, data.IronManMode);
+            SaveSystem.Instance.SetGlobalState("SG_tutorial_active", data.TutorialMode ? "true" : "false");
+            EventManager.Instance.Post(new EventNewGameStarted());
+            string firstScene = SettingsManager.Instance.GetSetting<StringSetting>("Game.FirstScene").Value;
+            new LoadSceneHandler(firstScene, true).Start();
         }
     }
 }

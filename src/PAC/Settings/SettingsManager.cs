@@ -2,7 +2,7 @@ using PAC.Settings.Serializables;
 
 namespace PAC.Settings
 {
-    public class SettingsManager
+    public partial class SettingsManager
     {
         private static SettingsManager s_instance;
         public static SettingsManager Instance { get { if (s_instance == null) { s_instance = new SettingsManager(); } return s_instance; } }

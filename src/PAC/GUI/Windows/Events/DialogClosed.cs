@@ -2,6 +2,11 @@ namespace PAC.GUI.Windows.Events
 {
     public class DialogClosed
     {
-        public string DialogID { get; }
+        public DialogClosed(string dialogID)
+        {
+            DialogID = dialogID;
+        }
+
+        public string DialogID { get; private set; }
     }
 }

@@ -2,6 +2,11 @@ namespace PAC.GUI.Windows.Events
 {
     public class DialogLaunched
     {
-        public string DialogID { get; }
+        public DialogLaunched(string dialogID)
+        {
+            DialogID = dialogID;
+        }
+
+        public string DialogID { get; private set; }
     }
 }
