@@ -4,7 +4,7 @@ using PAC.Utility;
 using UnityEngine;
 
 /// <summary>
-/// Fades the UIPanels under it (or, with none, its widgets) in and out over time; FadeEnded is called when a fade ends.
+/// Fades the UIPanel on its object (or, with none, the widgets under it) in and out over time; FadeEnded is called when a fade ends.
 /// </summary>
 public class FadingPanel : PAC.Main.PacBase, PAC.Utility.IFader
 {
@@ -66,17 +66,15 @@ public class FadingPanel : PAC.Main.PacBase, PAC.Utility.IFader
     private void Apply(float alpha)
     {
         m_alpha = alpha;
-        UIPanel[] panels = GetComponentsInChildren<UIPanel>(true);
-        foreach (UIPanel panel in panels)
+        UIPanel panel = GetComponent<UIPanel>();
+        if (panel != null)
         {
             panel.alpha = alpha;
+            return;
         }
-        if (panels.Length == 0)
+        foreach (UIWidget widget in GetComponentsInChildren<UIWidget>(true))
         {
-            foreach (UIWidget widget in GetComponentsInChildren<UIWidget>(true))
-            {
-                widget.alpha = alpha;
-            }
+            widget.alpha = alpha;
         }
     }
 }
