@@ -12,9 +12,7 @@ using UnityEngine;
 using Xunit;
 using static NewGameTests;
 
-/// <summary>
-/// Job 2: the main menu scene (menu, six buttons, its dialogs, the menu music), driven by NGUI click messages.
-/// </summary>
+// Job 2: the main menu scene (menu, six buttons, its dialogs, the menu music), driven by NGUI click messages.
 public class MainMenuTests : GameTest
 {
     private MainMenu m_menu;
@@ -26,32 +24,15 @@ public class MainMenuTests : GameTest
         StandIn.RegisterScene("MainMenu", () =>
         {
             m_builds++;
-            GameObject go = Node(null, "Menu", typeof(UIPanel), typeof(FadingPanel));
-            m_menu = go.AddComponent<MainMenu>();
-            m_menu.ResumeButton = Add<PacButton>(go, "Resume");
-            m_menu.LoadGameButton = Add<PacButton>(go, "Load");
-            m_menu.NewButton = Add<PacButton>(go, "New");
-            m_menu.OptionsButton = Add<PacButton>(go, "Options");
-            m_menu.CreditsButton = Add<PacButton>(go, "Credits");
-            m_menu.QuitButton = Add<PacButton>(go, "Quit");
+            m_menu = Window<MainMenu>(null, "Menu", typeof(UIPanel), typeof(FadingPanel));
             m_menu.NewGameDialog = BuildDialog();
-            OptionsDialog options = Add<OptionsDialog>(null, "Options");
-            Node(options.gameObject, "Options.MusicVolume", typeof(UIScrollBar));
-            options.CloseButton = Add<PacButton>(options.gameObject, "Close");
-            ShutDownDialog shutDown = Add<ShutDownDialog>(null, "ShutDown");
-            shutDown.ConfirmButton = Add<PacButton>(shutDown.gameObject, "Yes");
-            shutDown.CancelButton = Add<PacButton>(shutDown.gameObject, "No");
-            m_menu.OptionsDialog = options;
-            m_menu.ShutDownDialog = shutDown;
-            options.gameObject.SetActive(false);
-            shutDown.gameObject.SetActive(false);
-            Add<MainMenuMusic>(null, "Music");
+            m_menu.OptionsDialog = Window<OptionsDialog>(null, "Options");
+            Node(m_menu.OptionsDialog.gameObject, "Options.MusicVolume", typeof(UIScrollBar));
+            m_menu.ShutDownDialog = Window<ShutDownDialog>(null, "ShutDown");
+            m_menu.OptionsDialog.gameObject.SetActive(false);
+            m_menu.ShutDownDialog.gameObject.SetActive(false);
+            Node(null, "Music", typeof(MainMenuMusic));
         });
-    }
-
-    private PacButton[] Buttons
-    {
-        get { return new[] { m_menu.ResumeButton, m_menu.LoadGameButton, m_menu.NewButton, m_menu.OptionsButton, m_menu.CreditsButton, m_menu.QuitButton }; }
     }
 
     private void OpenMenu()
@@ -60,31 +41,40 @@ public class MainMenuTests : GameTest
         StandIn.Step(0.1f);
     }
 
-    private void AssertButtons(PacButton.ButtonMode mode)
+    // Clicks, lets a second pass, then checks the mode of all six menu buttons.
+    private void ClickAndExpect(PacButton button, PacButton.ButtonMode mode)
     {
-        Assert.All(Buttons, b => Assert.Equal(mode, b.Mode));
+        Click(button);
+        StandIn.Run(1f);
+        Expect(mode);
     }
 
-    private static void SaveGameIn(string scene, string id, string difficulty, int hoursAgo)
+    private void Expect(PacButton.ButtonMode mode)
+    {
+        Assert.All(new[] { m_menu.ResumeButton, m_menu.LoadGameButton, m_menu.NewButton, m_menu.OptionsButton, m_menu.CreditsButton, m_menu.QuitButton }, b => Assert.Equal(mode, b.Mode));
+    }
+
+    private static void SaveGameIn(string scene, string difficulty, int hoursAgo)
     {
         Application.LoadLevel(scene);
         SaveSystem.Instance.NewGame(difficulty, false);
         SaveSystem.Instance.Data.CurrentSceneID = scene;
-        SaveSystem.Instance.Save(new GameSave { ID = id });
-        File.SetLastWriteTime(Path.Combine(SaveManager.Instance.SavePath, id + ".pac"), System.DateTime.Now.AddHours(-hoursAgo));
+        SaveSystem.Instance.Save(new GameSave { ID = scene });
+        File.SetLastWriteTime(Path.Combine(SaveManager.Instance.SavePath, scene + ".pac"), System.DateTime.Now.AddHours(-hoursAgo));
     }
 
     [Fact]
     public void ButtonsWaitForTheFadeIn_NoSaveHidesResumeAndLoad()
     {
         OpenMenu();
-        AssertButtons(PacButton.ButtonMode.DISABLED);
+        Assert.True(SoundManager.Instance.GetLoadedClip("title").isPlaying);
         Click(m_menu.NewButton);
         StandIn.Run(0.5f);
+        Expect(PacButton.ButtonMode.DISABLED);
         Assert.False(m_menu.NewGameDialog.gameObject.activeSelf);
 
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.OUTAWAY);
+        StandIn.Run(0.5f);
+        Expect(PacButton.ButtonMode.OUTAWAY);
         Assert.Equal(1f, m_menu.GetComponent<UIPanel>().alpha);
         Assert.False(m_menu.ResumeButton.gameObject.activeSelf);
         Assert.False(m_menu.LoadGameButton.gameObject.activeSelf);
@@ -94,8 +84,8 @@ public class MainMenuTests : GameTest
     [Fact]
     public void Saves_ShowResumeAndLoad_ResumeLoadsTheNewest()
     {
-        SaveGameIn("Cellar", "Old", "Easy", 2);
-        SaveGameIn("Tower", "New", "Hard", 1);
+        SaveGameIn("Cellar", "Easy", 2);
+        SaveGameIn("Tower", "Hard", 1);
         SaveSystem.Instance.NewGame("Casual", false);
         int loaded = 0, loadDialogs = 0;
         EventManager.Instance.Subscribe<GameLoaded>(e => loaded++);
@@ -113,6 +103,7 @@ public class MainMenuTests : GameTest
         Assert.Equal("Tower", Application.loadedLevelName);
         Assert.Equal("Hard", SaveSystem.Instance.Data.Difficulty);
         Assert.Equal(1, loaded);
+        Assert.False(SoundManager.Instance.GetLoadedClip("title").isPlaying);
     }
 
     [Fact]
@@ -123,33 +114,20 @@ public class MainMenuTests : GameTest
         EventManager.Instance.Subscribe<SettingsSavedEvent>(e => saved++);
         OpenMenu();
         StandIn.Run(1.5f);
-
-        Click(m_menu.NewButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.DISABLED);
-        Click(((NewGameDialogController)m_menu.NewGameDialog).type.CancelButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.OUTAWAY);
+        ClickAndExpect(m_menu.NewButton, PacButton.ButtonMode.DISABLED);
+        ClickAndExpect(((NewGameDialogController)m_menu.NewGameDialog).type.CancelButton, PacButton.ButtonMode.OUTAWAY);
 
         OptionsDialog options = (OptionsDialog)m_menu.OptionsDialog;
-        Click(m_menu.OptionsButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.DISABLED);
+        ClickAndExpect(m_menu.OptionsButton, PacButton.ButtonMode.DISABLED);
         options.GetComponentInChildren<UIScrollBar>().scrollValue = 0.25f;
-        Click(options.CloseButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.OUTAWAY);
+        ClickAndExpect(options.CloseButton, PacButton.ButtonMode.OUTAWAY);
         Assert.Equal(0.25f, SettingsManager.Instance.GetSetting<FloatSetting>("Options.MusicVolume").Value);
         Assert.Equal(1, saved);
         Assert.Equal(1, closing);
 
         ShutDownDialog shutDown = (ShutDownDialog)m_menu.ShutDownDialog;
-        Click(m_menu.QuitButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.DISABLED);
-        Click(shutDown.CancelButton);
-        StandIn.Run(1f);
-        AssertButtons(PacButton.ButtonMode.OUTAWAY);
+        ClickAndExpect(m_menu.QuitButton, PacButton.ButtonMode.DISABLED);
+        ClickAndExpect(shutDown.CancelButton, PacButton.ButtonMode.OUTAWAY);
         Assert.False(StandIn.QuitRequested);
         Click(m_menu.QuitButton);
         Click(shutDown.ConfirmButton);
@@ -162,28 +140,14 @@ public class MainMenuTests : GameTest
     {
         OpenMenu();
         StandIn.Run(1.5f);
-        Click(m_menu.CreditsButton);
-        StandIn.Step(0.1f);
-        AssertButtons(PacButton.ButtonMode.DISABLED);
+        ClickAndExpect(m_menu.CreditsButton, PacButton.ButtonMode.DISABLED);
         Assert.True(SoundManager.Instance.GetLoadedClip("CinematicCredits").isPlaying);
-        StandIn.Run(7f);
+        StandIn.Run(6f);
         Assert.Equal(1, m_builds);
 
         StandIn.Run(2f);
         Assert.Equal(2, m_builds);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Empty(StandIn.Errors);
-    }
-
-    [Fact]
-    public void MenuMusic_PlaysTheTitleTrackUntilTheMenuGoes()
-    {
-        OpenMenu();
-        ISoundClip title = SoundManager.Instance.GetOrLoadClip("title");
-        Assert.True(title.isPlaying);
-
-        Application.LoadLevel("Elsewhere");
-        StandIn.Step(0.1f);
-        Assert.False(title.isPlaying);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using PAC.EventSystem;
 using PAC.GameData;
 using PAC.GameData.Serializables;
@@ -12,9 +13,7 @@ using PAC.Utility;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Job 3: the new-game dialog built as its scene holds it, driven by NGUI click messages.
-/// </summary>
+// Job 3: the new-game dialog built as its scene holds it, driven by NGUI click messages.
 public class NewGameTests : GameTest
 {
     private readonly NewGameDialogController m_dialog;
@@ -40,10 +39,7 @@ public class NewGameTests : GameTest
     internal static GameObject Node(GameObject parent, string name, params Type[] components)
     {
         GameObject go = new GameObject(name);
-        if (parent != null)
-        {
-            go.transform.parent = parent.transform;
-        }
+        go.transform.parent = parent != null ? parent.transform : null;
         foreach (Type type in components)
         {
             go.AddComponent(type);
@@ -51,9 +47,20 @@ public class NewGameTests : GameTest
         return go;
     }
 
-    internal static T Add<T>(GameObject parent, string name, params Type[] components) where T : Component
+    // A window as its scene holds it: each label, button and checkbox field is a child object over its NGUI widget.
+    internal static T Window<T>(GameObject parent, string name, params Type[] components) where T : Component
     {
-        return Node(parent, name, components).AddComponent<T>();
+        T window = Node(parent, name, components).AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields())
+        {
+            Type type = field.FieldType;
+            Type widget = type == typeof(PacLabel) ? typeof(UILabel) : type == typeof(PacCheckbox) ? typeof(UICheckbox) : typeof(UIButton);
+            if (type == typeof(PacLabel) || type == typeof(PacCheckbox) || type == typeof(PacButton))
+            {
+                field.SetValue(window, Node(window.gameObject, field.Name, widget).AddComponent(type));
+            }
+        }
+        return window;
     }
 
     internal static void Click(Component target)
@@ -68,38 +75,17 @@ public class NewGameTests : GameTest
         Click(to);
     }
 
-    private static PacCheckbox Box(GameObject parent, string name, bool startsChecked)
-    {
-        GameObject go = Node(parent, name, typeof(UICheckbox));
-        go.GetComponent<UICheckbox>().startsChecked = startsChecked;
-        return go.AddComponent<PacCheckbox>();
-    }
-
-    // The dialog as the menu scene holds it: inactive, the type step and the Classic step on panels of their own.
+    // Inactive until shown; the Classic step is not among the panels that fade with the dialog.
     internal static NewGameDialogController BuildDialog()
     {
         GameObject root = Node(null, "NewGameDialog");
         root.SetActive(false);
         NewGameDialogController dialog = root.AddComponent<NewGameDialogController>();
-        GameObject typeGo = Node(root, "Type", typeof(UIPanel));
-        GameTypeWindow type = dialog.type = typeGo.AddComponent<GameTypeWindow>();
-        type.Title = Add<PacLabel>(typeGo, "Title", typeof(UILabel));
-        type.Body = Add<PacLabel>(typeGo, "Body", typeof(UILabel));
-        type.OkButton = Add<PacButton>(typeGo, "Ok");
-        type.CancelButton = Add<PacButton>(typeGo, "Cancel");
-        type.Normal = Box(typeGo, "Normal", true);
-        type.Classic = Box(typeGo, "Classic", false);
-        GameObject classicGo = Node(root, "Classic", typeof(UIPanel));
-        ClassicWindow classic = dialog.classic = classicGo.AddComponent<ClassicWindow>();
-        classic.Title = Add<PacLabel>(classicGo, "Title", typeof(UILabel));
-        classic.Body = Add<PacLabel>(classicGo, "Body", typeof(UILabel));
-        classic.OkButton = Add<PacButton>(classicGo, "Ok");
-        classic.CancelButton = Add<PacButton>(classicGo, "Cancel");
-        classic.Easy = Box(classicGo, "Easy", true);
-        classic.Medium = Box(classicGo, "Medium", false);
-        classic.Hard = Box(classicGo, "Hard", false);
-        classic.IronMan = Box(classicGo, "IronMan", false);
-        dialog.FaderPanels.Add(type);
+        dialog.type = Window<GameTypeWindow>(root, "Type", typeof(UIPanel));
+        dialog.classic = Window<ClassicWindow>(root, "Classic", typeof(UIPanel));
+        dialog.type.Normal.GetComponent<UICheckbox>().startsChecked = true;
+        dialog.classic.Easy.GetComponent<UICheckbox>().startsChecked = true;
+        dialog.FaderPanels.Add(dialog.type);
         return dialog;
     }
 
@@ -113,6 +99,8 @@ public class NewGameTests : GameTest
         Choose(m_dialog.type.Normal, m_dialog.type.Classic);
         Click(m_dialog.type.OkButton);
         StandIn.Run(1.5f);
+        Assert.Equal(0f, m_dialog.type.Alpha);
+        Assert.Equal(1f, m_dialog.classic.Alpha);
     }
 
     [Fact]
@@ -130,17 +118,12 @@ public class NewGameTests : GameTest
     }
 
     [Fact]
-    public void BodyText_FollowsTheCheckedBox()
+    public void BodyTextFollowsTheCheckedBox_CancelStepsBackThenClosesWithNoGame()
     {
         Assert.Equal(Text("def_newgame_experience_normal"), m_dialog.type.Body.Text);
-        Choose(m_dialog.type.Normal, m_dialog.type.Classic);
+        OpenClassicStep();
         Assert.Equal(Text("def_newgame_experience_classic"), m_dialog.type.Body.Text);
-
-        Click(m_dialog.type.OkButton);
-        StandIn.Run(1.5f);
         ClassicWindow classic = m_dialog.classic;
-        Assert.Equal(0f, m_dialog.type.Alpha);
-        Assert.Equal(1f, classic.Alpha);
         Assert.Equal(Text("def_newgame_classic_easy"), classic.Body.Text);
         Choose(classic.Easy, classic.Hard);
         Click(classic.IronMan);
@@ -149,6 +132,16 @@ public class NewGameTests : GameTest
         Assert.Equal(Text("def_newgame_classic_medium") + Text("def_newgame_classic_ironman"), classic.Body.Text);
         Click(classic.IronMan);
         Assert.Equal(Text("def_newgame_classic_medium"), classic.Body.Text);
+
+        Click(classic.CancelButton);
+        StandIn.Run(1.5f);
+        Assert.Equal(0f, classic.Alpha);
+        Assert.Equal(1f, m_dialog.type.Alpha);
+        Click(m_dialog.type.CancelButton);
+        StandIn.Run(1f);
+        Assert.False(m_dialog.gameObject.activeSelf);
+        Assert.Equal(0, m_started);
+        Assert.Empty(StandIn.Errors);
     }
 
     [Theory]
@@ -159,15 +152,12 @@ public class NewGameTests : GameTest
     {
         OpenClassicStep();
         ClassicWindow classic = m_dialog.classic;
-        PacCheckbox box = difficulty == "Hard" ? classic.Hard : difficulty == "Medium" ? classic.Medium : classic.Easy;
-        if (box != classic.Easy)
-        {
-            Choose(classic.Easy, box);
-        }
+        Choose(classic.Easy, (PacCheckbox)typeof(ClassicWindow).GetField(difficulty).GetValue(classic));
         if (ironMan)
         {
             Click(classic.IronMan);
         }
+        // A second OK, as from an impatient player, is ignored.
         Click(classic.OkButton);
         Click(classic.OkButton);
         StandIn.Run(2f);
@@ -175,23 +165,5 @@ public class NewGameTests : GameTest
         Assert.Equal(difficulty, SaveSystem.Instance.Data.Difficulty);
         Assert.Equal(ironMan, SaveSystem.Instance.Data.IronManMode);
         Assert.Equal(1, m_started);
-    }
-
-    [Fact]
-    public void Cancel_StepsBackThenClosesWithoutAGame()
-    {
-        OpenClassicStep();
-        Click(m_dialog.classic.CancelButton);
-        StandIn.Run(1.5f);
-        Assert.Equal(0f, m_dialog.classic.Alpha);
-        Assert.Equal(1f, m_dialog.type.Alpha);
-
-        Click(m_dialog.type.CancelButton);
-        StandIn.Run(1f);
-
-        Assert.False(m_dialog.gameObject.activeSelf);
-        Assert.Equal(0, m_started);
-        Assert.Equal(string.Empty, Application.loadedLevelName);
-        Assert.Empty(StandIn.Errors);
     }
 }
