@@ -2,7 +2,7 @@ using PAC.GameData.Serializables;
 
 namespace PAC.Save
 {
-    public partial class SaveSystem
+    public class SaveSystem
     {
         private static SaveSystem s_instance;
         public static SaveSystem Instance { get { if (s_instance == null) { s_instance = new SaveSystem(); } return s_instance; } }

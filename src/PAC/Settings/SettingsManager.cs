@@ -2,7 +2,7 @@ using PAC.Settings.Serializables;
 
 namespace PAC.Settings
 {
-    public partial class SettingsManager
+    public class SettingsManager
     {
         private static SettingsManager s_instance;
         public static SettingsManager Instance { get { if (s_instance == null) { s_instance = new SettingsManager(); } return s_instance; } }

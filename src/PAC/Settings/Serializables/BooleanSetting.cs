@@ -2,6 +2,6 @@ namespace PAC.Settings.Serializables
 {
     public class BooleanSetting
     {
-        public bool Value { get; set; }
+        public bool Value { get; }
     }
 }

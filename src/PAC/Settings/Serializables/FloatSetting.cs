@@ -2,6 +2,6 @@ namespace PAC.Settings.Serializables
 {
     public class FloatSetting
     {
-        public float Value { get; set; }
+        public float Value { get; }
     }
 }
