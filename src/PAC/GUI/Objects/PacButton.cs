@@ -25,16 +25,16 @@ namespace PAC.GUI.Objects
             set
             {
                 m_mode = value;
-                bool enabled = IsEnabled;
+                bool isEnabled = IsEnabled;
                 UIButton button = GetComponent<UIButton>();
                 if (button != null)
                 {
-                    button.isEnabled = enabled;
+                    button.isEnabled = isEnabled;
                 }
                 UIImageButton imageButton = GetComponent<UIImageButton>();
                 if (imageButton != null)
                 {
-                    imageButton.isEnabled = enabled;
+                    imageButton.isEnabled = isEnabled;
                 }
             }
         }
