@@ -4,7 +4,7 @@ using PAC.Utility;
 using UnityEngine;
 
 /// <summary>
-/// Fades the UIPanel on its object (or, with none, the widgets under it) in and out over time; FadeEnded is called when a fade ends.
+/// Fades the UIPanel on its object (or, with none, the widgets on and under it) in and out over time; FadeEnded is called when a fade ends.
 /// </summary>
 public class FadingPanel : PAC.Main.PacBase, PAC.Utility.IFader
 {
