@@ -34,11 +34,6 @@ namespace PAC.Main
 
         public ICommandHandler CommandHandler { get; private set; }
 
-        public object GuiInterface
-        {
-            get { return m_guiInterface; }
-        }
-
         public void SetGuiInterface(object guiInterface)
         {
             m_guiInterface = guiInterface;

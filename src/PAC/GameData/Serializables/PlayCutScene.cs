@@ -8,7 +8,7 @@ namespace PAC.GameData.Serializables
     /// <summary>
     /// Plays the named cut-scene (its clip in the sound data) and posts ActionCompletedEvent when it has run out.
     /// </summary>
-    public class PlayCutScene
+    public class PlayCutScene : IAction
     {
         public string Name { get; set; }
 
