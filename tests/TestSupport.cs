@@ -26,7 +26,7 @@ public abstract class GameTest : IDisposable
             }
         }
         string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "PAC.sln")))
+        while (!File.Exists(Path.Combine(dir, "PAC.slnx")))
         {
             dir = Path.GetDirectoryName(dir);
         }

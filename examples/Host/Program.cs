@@ -44,7 +44,7 @@ public static class Program
     {
         for (; dir != null; dir = Path.GetDirectoryName(dir))
         {
-            if (Directory.Exists(Path.Combine(dir, "Resources")) && File.Exists(Path.Combine(dir, "PAC.sln")))
+            if (Directory.Exists(Path.Combine(dir, "Resources")) && File.Exists(Path.Combine(dir, "PAC.slnx")))
             {
                 return Path.Combine(dir, "Resources");
             }
