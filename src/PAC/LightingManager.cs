@@ -27,7 +27,27 @@ public class LightingManager
         EventManager.Instance.Subscribe<SceneChangeCompleteEvent>(OnSceneChangeComplete);
     }
 
-    public static LightingManager Instance { get { if (s_instance == null) { s_instance = new LightingManager(); } return s_instance; } }
+    public static LightingManager Instance
+
+    {
+
+        get
+
+        {
+
+            if (s_instance == null)
+
+            {
+
+                s_instance = new LightingManager();
+
+            }
+
+            return s_instance;
+
+        }
+
+    }
     public int EffectStartPoint { get { return m_data.EffectStartPoint; } }
     public int TorchEffectLighting { get { return m_data.TorchEffectLighting; } }
     public int CandleEffectLighting { get { return m_data.CandleEffectLighting; } }

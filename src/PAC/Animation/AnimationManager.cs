@@ -11,7 +11,27 @@ namespace PAC.Animation
         private static AnimationManager s_instance;
         private readonly Dictionary<string, IAnimation> m_animations = new Dictionary<string, IAnimation>();
 
-        public static AnimationManager Instance { get { if (s_instance == null) { s_instance = new AnimationManager(); } return s_instance; } }
+        public static AnimationManager Instance
+
+        {
+
+            get
+
+            {
+
+                if (s_instance == null)
+
+                {
+
+                    s_instance = new AnimationManager();
+
+                }
+
+                return s_instance;
+
+            }
+
+        }
 
         public void Register(string animationID, IAnimation animation)
         {

@@ -59,7 +59,7 @@ namespace PAC.EventSystem
         public void PostImmediately(object theEvent)
         {
             List<Delegate> handlers;
-            if (theEvent == null || !m_handlers.TryGetValue(theEvent.GetType(), out handlers))
+            if (!m_handlers.TryGetValue(theEvent.GetType(), out handlers))
             {
                 return;
             }

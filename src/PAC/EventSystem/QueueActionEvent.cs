@@ -1,15 +1,15 @@
 namespace PAC.EventSystem
 {
     /// <summary>
-    /// Asks the command handler to run an action (an IAction) after those already queued.
+    /// Asks the command handler to run an action after those already queued.
     /// </summary>
     public class QueueActionEvent
     {
-        public QueueActionEvent(object action)
+        public QueueActionEvent(IAction action)
         {
             Action = action;
         }
 
-        public object Action { get; private set; }
+        public IAction Action { get; private set; }
     }
 }

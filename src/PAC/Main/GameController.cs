@@ -13,9 +13,9 @@ namespace PAC.Main
     public class GameController
     {
         private static GameController s_instance;
-        private readonly List<object> m_objects = new List<object>();
+        private readonly List<object> m_objects = new List<object> { new NewGameCreator(), new MapMouseDragSetter() };
+        private readonly CommandHandler m_commandHandler = new CommandHandler();
         private Ticker m_ticker;
-        private object m_guiInterface;
 
         public static GameController Instance
         {
@@ -24,25 +24,19 @@ namespace PAC.Main
                 if (s_instance == null)
                 {
                     s_instance = new GameController();
-                    s_instance.CommandHandler = new CommandHandler();
-                    s_instance.Register(new NewGameCreator());
-                    s_instance.Register(new MapMouseDragSetter());
                 }
                 return s_instance;
             }
         }
 
-        public ICommandHandler CommandHandler { get; private set; }
+        public ICommandHandler CommandHandler
+        {
+            get { return m_commandHandler; }
+        }
 
         public void SetGuiInterface(object guiInterface)
         {
-            m_guiInterface = guiInterface;
             EnsureRunning();
-        }
-
-        public void Register(object service)
-        {
-            m_objects.Add(service);
         }
 
         /// <summary>
@@ -100,7 +94,7 @@ namespace PAC.Main
         {
             EventManager.Instance.DeliverQueued();
             KeyConfig.Instance.Poll();
-            ((CommandHandler)CommandHandler).Tick();
+            m_commandHandler.Tick();
         }
 
         private class Ticker : MonoBehaviour

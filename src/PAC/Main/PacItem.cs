@@ -52,7 +52,7 @@ namespace PAC.Main
                 return;
             }
             m_state = next;
-            SaveSystem.Instance.GetOrAddSavedItemData(ID).StateID = stateID;
+            SaveSystem.Instance.ChangeItemState(ID, stateID);
             ShowState(fadeDuration);
             foreach (ItemStateChangedListener listener in GetComponentsInChildren<ItemStateChangedListener>())
             {

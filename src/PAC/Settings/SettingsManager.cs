@@ -13,7 +13,27 @@ namespace PAC.Settings
         private static SettingsManager s_instance;
         private readonly Dictionary<string, Setting> m_settings = new Dictionary<string, Setting>();
 
-        public static SettingsManager Instance { get { if (s_instance == null) { s_instance = new SettingsManager(); } return s_instance; } }
+        public static SettingsManager Instance
+
+        {
+
+            get
+
+            {
+
+                if (s_instance == null)
+
+                {
+
+                    s_instance = new SettingsManager();
+
+                }
+
+                return s_instance;
+
+            }
+
+        }
 
         public void Initialize(SettingsContainer settings)
         {

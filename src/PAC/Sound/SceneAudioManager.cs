@@ -10,7 +10,27 @@ namespace PAC.Sound
         private static SceneAudioManager s_instance;
         private List<SceneAudio> m_menuAudio = new List<SceneAudio>();
 
-        public static SceneAudioManager Instance { get { if (s_instance == null) { s_instance = new SceneAudioManager(); } return s_instance; } }
+        public static SceneAudioManager Instance
+
+        {
+
+            get
+
+            {
+
+                if (s_instance == null)
+
+                {
+
+                    s_instance = new SceneAudioManager();
+
+                }
+
+                return s_instance;
+
+            }
+
+        }
 
         public void SetMenuAudio(List<SceneAudio> audio)
         {

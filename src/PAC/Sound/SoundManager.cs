@@ -18,7 +18,27 @@ namespace PAC.Sound
         private readonly Dictionary<string, SoundClip> m_clips = new Dictionary<string, SoundClip>();
         private GameObject m_holder;
 
-        public static SoundManager Instance { get { if (s_instance == null) { s_instance = new SoundManager(); } return s_instance; } }
+        public static SoundManager Instance
+
+        {
+
+            get
+
+            {
+
+                if (s_instance == null)
+
+                {
+
+                    s_instance = new SoundManager();
+
+                }
+
+                return s_instance;
+
+            }
+
+        }
 
         public void Initialize(SoundContainer container)
         {

@@ -8,14 +8,34 @@ namespace PAC.TransitionSystem
     public class TransitionManager
     {
         private static TransitionManager s_instance;
+        private TransitionDefinitionContainer m_definitions;
 
-        public static TransitionManager Instance { get { if (s_instance == null) { s_instance = new TransitionManager(); } return s_instance; } }
+        public static TransitionManager Instance
 
-        public TransitionDefinitionContainer Definitions { get; private set; }
+        {
+
+            get
+
+            {
+
+                if (s_instance == null)
+
+                {
+
+                    s_instance = new TransitionManager();
+
+                }
+
+                return s_instance;
+
+            }
+
+        }
+
 
         public void Initialize(TransitionDefinitionContainer definitions)
         {
-            Definitions = definitions;
+            m_definitions = definitions;
         }
     }
 }

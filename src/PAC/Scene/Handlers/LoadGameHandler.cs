@@ -5,7 +5,7 @@ namespace PAC.Scene.Handlers
     /// <summary>
     /// Loads a save's data (GameLoaded follows) and then the save's scene.
     /// </summary>
-    public class LoadGameHandler : PAC.Scene.Handlers.SceneTransitionHandler
+    public class LoadGameHandler : SceneTransitionHandler
     {
         private readonly GameSave m_save;
 
@@ -17,7 +17,8 @@ namespace PAC.Scene.Handlers
         public override void Start()
         {
             SaveSystem.Instance.Load(m_save);
-            new LoadSceneHandler(SaveSystem.Instance.Data.CurrentSceneID, true).Start();
+            m_sceneID = SaveSystem.Instance.Data.CurrentSceneID;
+            base.Start();
         }
     }
 }
