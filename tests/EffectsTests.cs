@@ -85,7 +85,6 @@ public class EffectsTests : GameTest
         Assert.True(lightning == null);
     }
 
-    // Waits on the commands helper (PacSceneItem's ID and States).
     [Fact]
     public void ZoomsInOnASceneItemAndOutAgain()
     {
@@ -110,7 +109,6 @@ public class EffectsTests : GameTest
         Assert.Equal(4.5f, m_camera.orthographicSize);
     }
 
-    // Waits on the animation helper (AnimationManager.GetAnimation falls back to the legacy Animation of the object so named).
     [Fact]
     public void AnEarthquakeZoomsInShakesZoomsOutAndReports()
     {
@@ -132,7 +130,6 @@ public class EffectsTests : GameTest
         Assert.True(quake == null);
     }
 
-    // Waits on the save helper (AddTurns posts TurnCountChanged).
     [Fact]
     public void FullScreenEffectsClearTheDarkenerAndFollowTurns()
     {

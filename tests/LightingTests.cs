@@ -47,7 +47,6 @@ public class LightingTests : GameTest
         Assert.Empty(StandIn.Errors);
     }
 
-    // Waits on the commands helper (PacItem, ItemStateChangedListener) and the save helper (SaveSystem, TurnCountChanged).
     [Fact]
     public void TheCarriedTorchLightsWhileLitWithUsesLeft()
     {

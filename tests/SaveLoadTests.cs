@@ -185,10 +185,9 @@ public class SaveLoadTests : GameTest
     public void QuickSave_NothingDuringDialogRunningActionsOrSceneChange()
     {
         StartGame(false);
-        // A dialog opens and closes (the menu's events, built by name: their constructors are the menu helper's).
-        EventManager.Instance.Post(Activator.CreateInstance(typeof(DialogLaunched), "options"));
+        EventManager.Instance.Post(new DialogLaunched("options"));
         Press("save");
-        EventManager.Instance.Post(Activator.CreateInstance(typeof(DialogClosed), "options"));
+        EventManager.Instance.Post(new DialogClosed("options"));
         EventManager.Instance.Post(new QueueActionEvent(new Hold()));
         Press("save");
         EventManager.Instance.Post(new ActionCompletedEvent());

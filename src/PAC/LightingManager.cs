@@ -28,25 +28,15 @@ public class LightingManager
     }
 
     public static LightingManager Instance
-
     {
-
         get
-
         {
-
             if (s_instance == null)
-
             {
-
                 s_instance = new LightingManager();
-
             }
-
             return s_instance;
-
         }
-
     }
     public int EffectStartPoint { get { return m_data.EffectStartPoint; } }
     public int TorchEffectLighting { get { return m_data.TorchEffectLighting; } }

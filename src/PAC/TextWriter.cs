@@ -66,6 +66,7 @@ public abstract class TextWriter : UnityEngine.MonoBehaviour
         }
         else
         {
+            NormalTextFader.FadeEnded = null;
             FadeOutText();
         }
     }

@@ -7,11 +7,6 @@ namespace PAC.Animation
     {
         public AnimationCompletedEvent(string animationID, string clipName)
         {
-            AnimationID = animationID;
-            ClipName = clipName;
         }
-
-        public string AnimationID { get; private set; }
-        public string ClipName { get; private set; }
     }
 }

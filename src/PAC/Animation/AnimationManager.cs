@@ -12,25 +12,15 @@ namespace PAC.Animation
         private readonly Dictionary<string, IAnimation> m_animations = new Dictionary<string, IAnimation>();
 
         public static AnimationManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new AnimationManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void Register(string animationID, IAnimation animation)

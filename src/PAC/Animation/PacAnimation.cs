@@ -9,17 +9,19 @@ namespace PAC.Animation
     /// Base of the animation scripts: named cues (coroutines) played by name, else the legacy clip of that name.
     /// Registered with the AnimationManager under its object's name from Start until it is destroyed.
     /// </summary>
-    public abstract class PacAnimation : PAC.Main.PacBase, IAnimation
+    public abstract class PacAnimation : PacBase, IAnimation
     {
         private readonly Dictionary<string, Func<IEnumerator>> m_functions = new Dictionary<string, Func<IEnumerator>>();
 
         protected override void DoStart()
         {
+            base.DoStart();
             AnimationManager.Instance.Register(name, this);
         }
 
         protected override void DoDestroy()
         {
+            base.DoDestroy();
             AnimationManager.Instance.Unregister(name, this);
         }
 

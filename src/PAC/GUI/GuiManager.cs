@@ -104,7 +104,7 @@ namespace PAC.GUI
         {
             List<D> result = new List<D>();
             List<Delegate> handlers;
-            if (message != null && m_handlers.TryGetValue(message, out handlers))
+            if (m_handlers.TryGetValue(message, out handlers))
             {
                 foreach (Delegate handler in handlers)
                 {

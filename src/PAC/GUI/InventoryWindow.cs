@@ -80,7 +80,7 @@ namespace PAC.GUI
 
         private bool IsShown
         {
-            get { return m_state == WindowState.Open || m_state == WindowState.INWAITING; }
+            get { return m_state == WindowState.INWAITING; }
         }
 
         private void OnToggleInventory(string category)

@@ -69,12 +69,7 @@ namespace PAC.GUI
 
         protected void OnSaveSlotSelected(SaveSlot slot)
         {
-            if (m_selected != null)
-            {
-                m_selected.Selected = false;
-            }
             m_selected = slot;
-            slot.Selected = true;
         }
 
         protected void OnAcceptClick(PacButton btn)

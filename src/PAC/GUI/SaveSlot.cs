@@ -13,7 +13,6 @@ namespace PAC.GUI
 
         public Callback<SaveSlot> DoubleClickHandler { get; set; }
         public GameSave Save { get; private set; }
-        public bool Selected { get; set; }
 
         public void Setup(GameSave info, Callback<SaveSlot> onSelected, Transform owner, bool allowDeletion, string prefix)
         {

@@ -21,25 +21,15 @@ namespace PAC.Input
         private readonly Dictionary<string, List<string>> m_blocks = new Dictionary<string, List<string>>();
 
         public static KeyConfig Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new KeyConfig();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void Initialize()

@@ -14,25 +14,15 @@ namespace PAC.Main
         private readonly List<string> m_unlocked = new List<string>();
 
         public static StatManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new StatManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public List<AchievementData> Achievements { get; private set; }

@@ -14,25 +14,15 @@ namespace PAC.Settings
         private readonly Dictionary<string, Setting> m_settings = new Dictionary<string, Setting>();
 
         public static SettingsManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new SettingsManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void Initialize(SettingsContainer settings)

@@ -11,25 +11,15 @@ namespace PAC.Sound
         private List<SceneAudio> m_menuAudio = new List<SceneAudio>();
 
         public static SceneAudioManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new SceneAudioManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void SetMenuAudio(List<SceneAudio> audio)

@@ -19,25 +19,15 @@ namespace PAC.Sound
         private GameObject m_holder;
 
         public static SoundManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new SoundManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void Initialize(SoundContainer container)

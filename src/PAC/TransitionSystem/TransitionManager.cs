@@ -11,25 +11,15 @@ namespace PAC.TransitionSystem
         private TransitionDefinitionContainer m_definitions;
 
         public static TransitionManager Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new TransitionManager();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
 

@@ -16,25 +16,15 @@ namespace PAC.Utility
         private readonly Dictionary<string, string> m_messages = new Dictionary<string, string>();
 
         public static DefaultStringGenerator Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new DefaultStringGenerator();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public void Initialize(MessageContainer messages)

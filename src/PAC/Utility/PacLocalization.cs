@@ -8,25 +8,15 @@ namespace PAC.Utility
         private static PacLocalization s_instance;
 
         public static PacLocalization Instance
-
         {
-
             get
-
             {
-
                 if (s_instance == null)
-
                 {
-
                     s_instance = new PacLocalization();
-
                 }
-
                 return s_instance;
-
             }
-
         }
 
         public string GetUnkeyed(string text)

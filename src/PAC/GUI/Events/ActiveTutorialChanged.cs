@@ -9,11 +9,6 @@ namespace PAC.GUI.Events
     {
         public ActiveTutorialChanged(GameObject tutorialObject, string stateID)
         {
-            TutorialObject = tutorialObject;
-            StateID = stateID;
         }
-
-        public GameObject TutorialObject { get; private set; }
-        public string StateID { get; private set; }
     }
 }
