@@ -9,7 +9,7 @@ namespace PAC.Input
 {
     /// <summary>
     /// The framework's command handler: runs the queued actions one after another, each until it posts
-    /// ActionCompletedEvent, and runs the commands asked for: the target's current state lists what a command does
+    /// ActionCompletedEvent (ActionQueueCompletedEvent follows the last one), and runs the commands asked for: the target's current state lists what a command does
     /// there (the target's next state, and a scene to load, queued as an action).
     /// </summary>
     public class CommandHandler : ICommandHandler
@@ -45,7 +45,14 @@ namespace PAC.Input
 
         private void OnActionCompleted(ActionCompletedEvent theEvent)
         {
-            m_current = null;
+            if (m_current != null)
+            {
+                m_current = null;
+                if (m_actions.Count == 0)
+                {
+                    EventManager.Instance.Post(new ActionQueueCompletedEvent());
+                }
+            }
         }
 
         private void OnRequestExecuteCommand(RequestExecuteCommandEvent e)
