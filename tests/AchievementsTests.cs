@@ -8,13 +8,6 @@ using Xunit;
 
 public class AchievementsTests : GameTest
 {
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
     [Fact]
     public void ShowListsTheChecklistWithUnlockedOnesActive()
     {
@@ -27,12 +20,12 @@ public class AchievementsTests : GameTest
 
         GameObject root = new GameObject("Achievements");
         SGAchievementsWindow w = root.AddComponent<SGAchievementsWindow>();
-        w.grid = Child(root, "Grid").AddComponent<UIGrid>();
+        w.grid = Child<UIGrid>(root, "Grid");
         GameObject prefab = new GameObject("SlotPrefab");
         AchievementSlot slot = prefab.AddComponent<AchievementSlot>();
-        slot.Title = Child(prefab, "Title").AddComponent<UILabel>();
-        slot.Description = Child(prefab, "Description").AddComponent<UILabel>();
-        slot.Icon = Child(prefab, "Icon").AddComponent<UISprite>();
+        slot.Title = Child<UILabel>(prefab, "Title");
+        slot.Description = Child<UILabel>(prefab, "Description");
+        slot.Icon = Child<UISprite>(prefab, "Icon");
         w.AchievementPrefab = prefab;
         StandIn.Step(0.1f);
 

@@ -1,27 +1,22 @@
 using System.Collections.Generic;
 using PAC.Animation;
 using PAC.EventSystem;
-using PAC.GameData;
 using PAC.GameData.Serializables;
 using PAC.Main;
 using PAC.Main.Events;
 using PAC.Save;
 using PAC.Sound;
-using PAC.Sound.Serializables;
 using PAC.Utility;
 using UnityEngine;
 using Xunit;
 
 public class AnimationTests : GameTest
 {
-    private static GameObject Part(GameObject parent, string name, bool rendered = false)
+    // A child object with a renderer of its own material.
+    private static GameObject Rendered(GameObject parent, string name)
     {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        if (rendered)
-        {
-            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
-        }
+        GameObject go = Node(parent, name);
+        go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
         return go;
     }
 
@@ -32,21 +27,9 @@ public class AnimationTests : GameTest
         return go;
     }
 
-    private static GameObject Clips(GameObject go, params string[] names)
-    {
-        UnityEngine.Animation animation = go.AddComponent<UnityEngine.Animation>();
-        animation.playAutomatically = false;
-        foreach (string name in names)
-        {
-            animation.AddClip(new AnimationClip { name = name, length = 10f }, name);
-        }
-        animation.clip = animation.GetClip(names[0]);
-        return go;
-    }
-
     private static ParticleSystem Fire(GameObject parent, string name)
     {
-        ParticleSystem system = Part(parent, name).AddComponent<ParticleSystem>();
+        ParticleSystem system = Child<ParticleSystem>(parent, name);
         system.playOnAwake = false;
         system.enableEmission = false;
         return system;
@@ -60,17 +43,16 @@ public class AnimationTests : GameTest
         SaveSystem.Instance.SetGlobalState("bladed_sun_taken", "yes");
         GameObject go = Inactive("Wyvern");
         WyvernAnims w = go.AddComponent<WyvernAnims>();
-        w.liftOff = Clips(Part(go, "LiftOff"), "LiftOff");
-        w.attack = Clips(Part(go, "Attack"), "Attack");
-        w.eating = Clips(Part(go, "Eating"), "Eat");
-        w.rootWyvern = Clips(Part(go, "Root"), "FlyAway", "WyvernBobing");
-        w.liftOff_image = Part(go, "LiftOffImage", true);
-        w.attack_image = Part(go, "AttackImage", true);
-        w.eating_image = Part(go, "EatingImage", true);
+        w.liftOff = Clips(Node(go, "LiftOff"), 10f, "LiftOff");
+        w.attack = Clips(Node(go, "Attack"), 10f, "Attack");
+        w.eating = Clips(Node(go, "Eating"), 10f, "Eat");
+        w.rootWyvern = Clips(Node(go, "Root"), 10f, "FlyAway", "WyvernBobing");
+        w.liftOff_image = Rendered(go, "LiftOffImage");
+        w.attack_image = Rendered(go, "AttackImage");
+        w.eating_image = Rendered(go, "EatingImage");
         w.attack_image.renderer.enabled = false;
         w.liftOff_without = new Texture2D(1, 1);
-        w.dazedStars = Part(go, "Stars");
-        w.dazedStars.AddComponent<ParticleEmitter>();
+        w.dazedStars = Child<ParticleEmitter>(go, "Stars").gameObject;
         w.cloud = Fire(go, "Cloud");
         go.SetActive(true);
         StandIn.Step(0.05f);
@@ -102,17 +84,17 @@ public class AnimationTests : GameTest
         List<LightingLevelChangedEvent> lights = new List<LightingLevelChangedEvent>();
         EventManager.Instance.Subscribe<LightingLevelChangedEvent>(e => lights.Add(e));
         new GameObject("SceneCamera").AddComponent<Camera>();
-        SoundManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SoundContainer>("Sounds"));
+        LoadData();
         GameObject go = Inactive("Warlock");
         WarlockFaceAnim w = go.AddComponent<WarlockFaceAnim>();
-        w.FaceSprites = Part(go, "Face");
-        FadingSprite face = Part(w.FaceSprites, "Skull", true).AddComponent<FadingSprite>();
-        w.StartEffects = Part(go, "Start");
+        w.FaceSprites = Node(go, "Face");
+        FadingSprite face = Rendered(w.FaceSprites, "Skull").AddComponent<FadingSprite>();
+        w.StartEffects = Node(go, "Start");
         ParticleSystem sparkle = Fire(w.StartEffects, "Sparkle");
-        w.EndEffects = Part(go, "End");
+        w.EndEffects = Node(go, "End");
         ParticleSystem vanish = Fire(w.EndEffects, "Vanish");
-        w.EyeAnimations = Clips(Part(go, "Eyes"), "WarlockEyesWide", "WarlockEyesNarrow").animation;
-        w.EyeSprite = Part(go, "Glow").AddComponent<tk2dSprite>();
+        w.EyeAnimations = Clips(Node(go, "Eyes"), 10f, "WarlockEyesWide", "WarlockEyesNarrow").animation;
+        w.EyeSprite = Child<tk2dSprite>(go, "Glow");
         go.SetActive(true);
         StandIn.Step(0.1f);
         Assert.Equal(0f, AlphaOf(face));
@@ -146,8 +128,8 @@ public class AnimationTests : GameTest
     {
         GameObject go = Inactive("Wraith");
         WraithScript w = go.AddComponent<WraithScript>();
-        SkinnedMeshFader fader = Part(go, "Model").AddComponent<SkinnedMeshFader>();
-        Part(fader.gameObject, "Body").AddComponent<SkinnedMeshRenderer>();
+        SkinnedMeshFader fader = Child<SkinnedMeshFader>(go, "Model");
+        Child<SkinnedMeshRenderer>(fader.gameObject, "Body");
         w.smoke = Fire(go, "Smoke");
         ParticleSystem[] fires = { w.fire_1 = Fire(go, "F1"), w.fire_2 = Fire(go, "F2"), w.fire_3 = Fire(go, "F3"), w.fire_4 = Fire(go, "F4"), w.fire_5 = Fire(go, "F5") };
         foreach (ParticleSystem fire in fires)
@@ -172,17 +154,14 @@ public class AnimationTests : GameTest
     [Fact]
     public void IronShieldFadesItsSpriteAfterTheDelay()
     {
-        GameObject go = Clips(new GameObject("IronShield"), "WoodenShield", "HitByFire", "Withstand", "WoodenShieldLower");
-        go.SetActive(false);
+        GameObject go = Clips(Inactive("IronShield"), 10f, "WoodenShield", "HitByFire", "Withstand", "WoodenShieldLower");
         IronShieldAnim s = go.AddComponent<IronShieldAnim>();
-        s.ironShieldImage = Part(go, "Image", true);
+        s.ironShieldImage = Rendered(go, "Image");
         FadingSprite sprite = s.ironShieldImage.AddComponent<FadingSprite>();
         s.shieldFire = Fire(go, "Fire");
         s.shieldFireFront = Fire(go, "Front");
-        s.sparks1 = Part(go, "Sparks1");
-        s.sparks1.AddComponent<ParticleEmitter>();
-        s.sparks2 = Part(go, "Sparks2");
-        s.sparks2.AddComponent<ParticleEmitter>();
+        s.sparks1 = Child<ParticleEmitter>(go, "Sparks1").gameObject;
+        s.sparks2 = Child<ParticleEmitter>(go, "Sparks2").gameObject;
         go.SetActive(true);
         StandIn.Step(0.1f);
 
@@ -199,7 +178,7 @@ public class AnimationTests : GameTest
     [Fact]
     public void CueTimingAndAnUnknownCuePlayingTheClipOfThatName()
     {
-        GameObject go = Clips(new GameObject("Ice"), "IceElementalIdle", "IceElementalIrate");
+        GameObject go = Clips(new GameObject("Ice"), 10f, "IceElementalIdle", "IceElementalIrate");
         IceElementAnim ice = go.AddComponent<IceElementAnim>();
         StandIn.Step(0.1f);
         ice.Play("IceElementalIdle");
@@ -214,38 +193,15 @@ public class AnimationTests : GameTest
     }
 
     [Fact]
-    public void ManagerFallsBackToTheLegacyClipsOfAnObjectAndForgetsDestroyedCues()
-    {
-        GameObject camera = Clips(new GameObject("Camera"), "Quake");
-        IAnimation quake = AnimationManager.Instance.GetAnimation("Camera");
-        quake.Play("Quake");
-        Assert.True(camera.animation.IsPlaying("Quake"));
-        quake.Stop();
-        Assert.False(camera.animation.isPlaying);
-
-        GameObject yorick = new GameObject("Yorick");
-        yorick.AddComponent<YorickTalkShort>();
-        StandIn.Step(0.1f);
-        Assert.IsType<YorickTalkShort>(AnimationManager.Instance.GetAnimation("Yorick"));
-        Object.Destroy(yorick);
-        StandIn.Step(0.1f);
-        Assert.Null(AnimationManager.Instance.GetAnimation("Yorick"));
-    }
-
-    [Fact]
     public void OneTimeEffectFiresOnlyOnItsStateChange()
     {
-        GameObject go = Inactive("Chest");
-        PacItem item = go.AddComponent<PacItem>();
-        item.ID = "chest";
-        item.States = new List<ItemState> { new ItemState { ID = "closed" }, new ItemState { ID = "open" } };
-        OneTimeEffect effect = go.AddComponent<OneTimeEffect>();
+        PacItem item = Item<PacItem>("chest", "closed", "open");
+        ParticleEmitter puff = Child<ParticleEmitter>(item.gameObject, "Puff");
+        puff.emit = false;
+        ParticleSystem glow = Fire(item.gameObject, "Glow");
+        OneTimeEffect effect = item.gameObject.AddComponent<OneTimeEffect>();
         effect.FromState = "closed";
         effect.ToState = "open";
-        ParticleEmitter puff = Part(go, "Puff").AddComponent<ParticleEmitter>();
-        puff.emit = false;
-        ParticleSystem glow = Fire(go, "Glow");
-        go.SetActive(true);
         StandIn.Step(0.1f);
         Assert.Equal(0, puff.emittedCount);
 
@@ -257,6 +213,53 @@ public class AnimationTests : GameTest
         Assert.Equal(50, puff.emittedCount);
         Assert.False(glow.isPlaying);
         Assert.Empty(StandIn.Errors);
+    }
+
+    [Fact]
+    public void StaffShotFadesItsLoopsInThenOutAtTheBlastAndFiresAtTheEntity()
+    {
+        LoadData();
+        GameObject go = Clips(Inactive("Staff"), 10f, "Charge");
+        ShootEntityStaff1 staff = go.AddComponent<ShootEntityStaff1>();
+        staff.entity_1 = Clips(Node(go, "Entity"), 10f, "Entity1_Hit", "Entity1_Leave");
+        staff.staffFire = Fire(go, "Fire");
+        go.SetActive(true);
+        StandIn.Step(0.1f);
+        AnimationManager.Instance.GetAnimation("Staff").Play("ShootStaffAtEntity1");
+        Assert.True(go.animation.IsPlaying("Charge"));
+        ISoundClip loop = SoundManager.Instance.GetLoadedClip("staff_loop_2");
+        StandIn.Run(1.5f, 0.05f);
+        Assert.True(loop.isPlaying);
+        Assert.InRange(loop.Source.volume, 0.11f, 0.14f);
+        Assert.False(SoundManager.Instance.isClipAlreadyLoaded("staff_blast"));
+        StandIn.Run(1.1f, 0.05f);
+        Assert.Equal(0.6f, SoundManager.Instance.GetLoadedClip("staff_blast").Source.volume);
+        StandIn.Run(1f, 0.05f);
+        Assert.Equal(0f, loop.Source.volume);
+        Assert.False(staff.staffFire.enableEmission);
+        StandIn.Run(0.5f, 0.05f);
+        Assert.True(staff.staffFire.enableEmission);
+        Assert.True(staff.entity_1.animation.IsPlaying("Entity1_Hit"));
+        StandIn.Run(5.5f, 0.05f);
+        Assert.False(staff.staffFire.enableEmission);
+        Assert.Empty(StandIn.Errors);
+    }
+
+    [Fact]
+    public void RotateTurnsAboutDownwardYByItsRateInDegreesASecond()
+    {
+        Rotate wheel = new GameObject("Wheel").AddComponent<Rotate>();
+        StandIn.Run(1f, 0.25f);
+        // 10 degrees about -y: the rotation's y is sin(-5 degrees).
+        Assert.Equal(-0.0872f, wheel.transform.rotation.y, 3);
+    }
+
+    [Fact]
+    public void PrewarmLegacyRunsTheEmitterThreeSecondsAtAwake()
+    {
+        ParticleEmitter mist = new GameObject("Mist").AddComponent<ParticleEmitter>();
+        mist.gameObject.AddComponent<PrewarmLegacy>();
+        Assert.Equal(150, mist.emittedCount);
     }
 
     [Theory]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using PAC.EventSystem;
 using PAC.GameData;
@@ -12,7 +11,6 @@ using PAC.Save;
 using PAC.Settings;
 using PAC.Settings.Serializables;
 using PAC.Sound;
-using PAC.Sound.Serializables;
 using PAC.Utility;
 using UnityEngine;
 using Xunit;
@@ -24,6 +22,7 @@ public class CommandTests : GameTest
 {
     private readonly List<string> m_posts = new List<string>();
 
+    // No strings data: texts fall back to their defaults (a command's own name).
     public CommandTests()
     {
         SettingsManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SettingsContainer>("Settings"));
@@ -32,16 +31,6 @@ public class CommandTests : GameTest
         GuiManager.Instance.AddHandler<CommandType, bool>(GuiMessages.SettingCommand, (c, on) => m_posts.Add("set " + c + " " + on));
         GuiManager.Instance.AddHandler<CommandType>(GuiMessages.LockingCommand, c => m_posts.Add("lock " + c));
         GuiManager.Instance.AddHandler<CommandType>(GuiMessages.UnlockingCommand, c => m_posts.Add("unlock " + c));
-    }
-
-    private static void Press(string action) => StandIn.PressKey(Enum.Parse<KeyCode>(SettingsManager.Instance.GetSetting<KeySetting>("Keys." + action).Value));
-
-    private static T Child<T>(GameObject parent, string name, float scale = 0.2f) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        go.transform.localScale = new Vector3(scale, scale, 1f);
-        return go.AddComponent<T>();
     }
 
     private static CommandButton Toolbar(CommandType command, string hotKey)
@@ -61,21 +50,10 @@ public class CommandTests : GameTest
         return button;
     }
 
-    private static T Item<T>(string id, params string[] states) where T : PacItem
-    {
-        T item = new GameObject(id).AddComponent<T>();
-        item.ID = id;
-        foreach (string state in states)
-        {
-            item.States.Add(new ItemState { ID = state, Name = "the " + id, Commands = { CommandType.Use } });
-        }
-        return item;
-    }
-
     // A graphic of the item's state, with a collider and a highlight.
     private static GameObject Graphic<T>(PacItem item, string state) where T : ItemGraphic
     {
-        GameObject go = Child<UISprite>(item.gameObject, state, 1f).gameObject, glow = new GameObject("glow");
+        GameObject go = Child<UISprite>(item.gameObject, state).gameObject, glow = new GameObject("glow");
         go.AddComponent<BoxCollider>();
         go.AddComponent<T>().StateID = state;
         go.AddComponent<GraphicHighlight>().Highlight = glow;
@@ -95,25 +73,22 @@ public class CommandTests : GameTest
     [Fact]
     public void ToolbarChecksOneCommandAtATimeAndADoublePressLocksIt()
     {
-        SoundManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SoundContainer>("Sounds"));
+        LoadData();
         CommandButton use = Toolbar(CommandType.Use, "use"), eat = Toolbar(CommandType.Eat, "eat");
         StandIn.Run(0.5f);
-        use.SendMessage("OnClick");
+        Click(use);
         StandIn.Run(0.1f);
         Assert.True(use.CheckBox.isChecked);
         Assert.Contains("set Use True", m_posts);
         Assert.Single(SoundManager.Instance.GetLoadedClip("verb/use").Source.oneShots);
 
         Press("eat");
-        StandIn.Run(0.1f);
         Assert.True(eat.CheckBox.isChecked);
         Assert.False(use.CheckBox.isChecked);
         Assert.Contains("unlock Use", m_posts);
 
         Press("use");
-        StandIn.Step(0.1f);
-        Press("use");
-        StandIn.Run(0.2f);
+        Press("use", 0.2f);
         Assert.True(use.CheckBox.isChecked);
         Assert.False(eat.CheckBox.isChecked);
         Assert.Equal("check_locked", use.Checkmark.spriteName);
@@ -133,11 +108,9 @@ public class CommandTests : GameTest
     {
         CommandButton use = Toolbar(CommandType.Use, "use");
         StandIn.Run(0.5f);
-        Press("use");
-        StandIn.Run(0.4f);
+        Press("use", 0.4f);
         Assert.True(use.CheckBox.isChecked);
         Press("use");
-        StandIn.Run(0.1f);
         Assert.False(use.CheckBox.isChecked);
         Assert.Equal(new[] { "set Use True", "set Use False" }, m_posts);
     }
@@ -158,20 +131,19 @@ public class CommandTests : GameTest
         notice.ToolTip = Child<UILabel>(go, "Tip");
         notice.ToolTip.gameObject.AddComponent<FadingWidget>();
         go.SetActive(true);
-        string name = DefaultStringGenerator.Instance.GetCommandString(CommandType.Use).ToUpper();
 
         GuiManager.Instance.Post<CommandType, bool>(GuiMessages.SettingCommand, CommandType.Use, true);
         StandIn.Run(0.3f);
         Assert.Equal(1f, notice.Alpha);
         Assert.Equal("use", notice.sprite.spriteName);
-        Assert.Equal(name, notice.ToolTip.text);
+        Assert.Equal("USE", notice.ToolTip.text);
 
         GuiManager.Instance.Post<CommandType>(GuiMessages.LockingCommand, CommandType.Use);
         GuiManager.Instance.Post<bool>(GuiMessages.ClearCommandSelection, true);
         StandIn.Run(0.3f);
         Assert.Equal(1f, notice.Alpha);
         Assert.Equal("use2", notice.sprite.spriteName);
-        Assert.Equal(name + " " + PacLocalization.Instance.GetUnkeyed("LOCKED"), notice.ToolTip.text);
+        Assert.Equal("USE LOCKED", notice.ToolTip.text);
         GuiManager.Instance.Post<CommandType>(GuiMessages.UnlockingCommand, CommandType.Use);
         StandIn.Run(0.3f);
         Assert.Equal(0f, notice.Alpha);
@@ -184,16 +156,19 @@ public class CommandTests : GameTest
         Assert.Equal(0f, notice.Alpha);
     }
 
-    // A pop-up with Use and Eat buttons, seen by an orthographic UI camera (size 5) on a 1280x720 screen.
-    private static BooKommands Popup(string difficulty, out BookommandButton use, out BookommandButton eat)
+    // A pop-up with Use and Eat buttons (the UI one for "book"), transparent as its scene holds it,
+    // seen by an orthographic UI camera (size 5) on a 1280x720 screen.
+    private static T Popup<T>(out BookommandButton use, out BookommandButton eat) where T : BaseBooKommands
     {
-        SaveSystem.Instance.NewGame(difficulty, false);
-        Camera cam = new GameObject("UI").AddComponent<Camera>();
-        cam.tag = "MainCamera";
-        cam.gameObject.AddComponent<UICamera>();
+        if (Camera.main == null)
+        {
+            Camera cam = new GameObject("UI").AddComponent<Camera>();
+            cam.tag = "MainCamera";
+            cam.gameObject.AddComponent<UICamera>();
+        }
         GameObject go = new GameObject("Popup");
         go.SetActive(false);
-        go.AddComponent<UIPanel>();
+        go.AddComponent<UIPanel>().alpha = 0f;
         go.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.6f, 1f);
         go.AddComponent<DisableOnSetting>().SettingName = "Options.ShowCommandPopup";
         BookommandButton[] buttons = new BookommandButton[2];
@@ -207,10 +182,14 @@ public class CommandTests : GameTest
             buttons[i].Command = i == 0 ? CommandType.Use : CommandType.Eat;
             Child<UILabel>(sprite.gameObject, "Text").text = buttons[i].Command.ToString();
         }
-        BooKommands popup = go.AddComponent<BooKommands>();
+        T popup = go.AddComponent<T>();
         popup.m_commandDescriptionLabel = Label(go, "Command");
         popup.m_itemNameLabel = Label(go, "Name");
         popup.m_itemNameLabel.transform.localPosition = new Vector3(0f, 0.2f, 0f);
+        if (popup is UIBooKommands ui)
+        {
+            ui.UiElementName = "book";
+        }
         go.SetActive(true);
         use = buttons[0];
         eat = buttons[1];
@@ -221,8 +200,10 @@ public class CommandTests : GameTest
     public void PopupOffersTheStatesCommandsAtThePointerAndItsClickRunsTheCommand()
     {
         StandIn.RegisterScene("room2", () => { });
-        BookommandButton use, eat;
-        BooKommands popup = Popup("Casual", out use, out eat);
+        SaveSystem.Instance.NewGame("Hard", false);
+        Popup<BooKommands>(out _, out BookommandButton hardEat);
+        SaveSystem.Instance.NewGame("Casual", false);
+        BooKommands popup = Popup<BooKommands>(out BookommandButton use, out BookommandButton eat);
         PacSceneItem door = Item<PacSceneItem>("door", "closed", "open");
         door.States[0].Actions.Add(new CommandAction { Command = CommandType.Use, NewState = "open", Scene = "room2" });
         StandIn.Step(0.1f);
@@ -231,6 +212,7 @@ public class CommandTests : GameTest
         GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "door");
         Assert.Equal(PacButton.ButtonMode.Active, use.Mode);
         Assert.Equal(PacButton.ButtonMode.Disabled, eat.Mode);
+        Assert.Equal(PacButton.ButtonMode.Active, hardEat.Mode);
         // Placed at the bottom right pointer, then pushed back so its widgets stay on screen.
         Bounds shown = NGUIMath.CalculateAbsoluteWidgetBounds(popup.transform);
         Assert.InRange(shown.max.x, 8.88f, 8.8889f);
@@ -238,12 +220,15 @@ public class CommandTests : GameTest
 
         StandIn.MousePosition = Camera.main.WorldToScreenPoint(popup.transform.position);
         use.SendMessage("OnHover", true);
-        StandIn.Run(1.4f);
+        StandIn.Run(0.9f);
+        Assert.Equal(1f, popup.GetComponent<UIPanel>().alpha);
+        Assert.Equal(0f, popup.m_itemNameLabel.GetComponent<FadingWidget>().Alpha);
+        StandIn.Run(0.5f);
         Assert.Equal("Use", popup.m_commandDescriptionLabel.Text);
         Assert.Equal("THE DOOR", popup.m_itemNameLabel.Text);
         Assert.Equal(1f, popup.m_itemNameLabel.GetComponent<FadingWidget>().Alpha);
 
-        use.SendMessage("OnClick");
+        Click(use);
         Assert.Equal("open", door.CurrentState.ID);
         Assert.Equal("open", SaveSystem.Instance.GetSavedItemData("door").StateID);
         Assert.Equal(new[] { "set Use True" }, m_posts);
@@ -254,18 +239,29 @@ public class CommandTests : GameTest
     }
 
     [Fact]
-    public void PopupOffersEveryCommandOnHard()
+    public void UIPopupOffersEveryCommandForItsOwnElementOnly()
     {
-        BookommandButton use, eat;
-        Popup("Hard", out use, out eat);
+        Item<PacInterfaceItem>("book", "shut");
         Item<PacSceneItem>("door", "closed");
+        UIBooKommands popup = Popup<UIBooKommands>(out _, out BookommandButton eat);
         StandIn.Step(0.1f);
         GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "door");
+        StandIn.Run(0.5f);
+        Assert.Equal(0f, popup.GetComponent<UIPanel>().alpha);
+
+        GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "book");
         Assert.Equal(PacButton.ButtonMode.Active, eat.Mode);
+        Assert.Equal("THE BOOK", popup.m_itemNameLabel.Text);
+        StandIn.MousePosition = Camera.main.WorldToScreenPoint(popup.transform.position);
+        StandIn.Run(0.5f);
+        Assert.Equal(1f, popup.GetComponent<UIPanel>().alpha);
+        Click(eat);
+        Assert.Equal(new[] { "set Eat True" }, m_posts);
+        Assert.Empty(StandIn.Errors);
     }
 
     [Fact]
-    public void GlowKeyTogglesClickableHighlightsButTheSelectedItemsAndASelectionTurnsThemOff()
+    public void GlowKeyTogglesClickableHighlightsButTheSelectedItems_SelectionSceneChangeDialogAndUnloadTurnThemOff()
     {
         new GameObject("Glow").AddComponent<GlowAllObjectsHandler>();
         PacSceneItem chest = Item<PacSceneItem>("chest", "closed", "open");
@@ -274,26 +270,34 @@ public class CommandTests : GameTest
         book.gameObject.AddComponent<UiSelectionHandler>();
         GameObject cover = Graphic<UIGraphic>(book, "shut");
         StandIn.Step(0.1f);
-        cover.SendMessage("OnClick");
+        Click(cover);
         EventManager.Instance.Post(new EventNewGameStarted());
         StandIn.Step(0.1f);
 
         Press("glowAll");
-        StandIn.Step(0.1f);
         Assert.True(Glows(closed));
         Assert.False(Glows(open));
         Assert.False(Glows(cover));
         Press("glowAll");
-        StandIn.Step(0.1f);
         Assert.False(Glows(closed));
 
         EventManager.Instance.Post(new EventGlowAllPressed());
         StandIn.Step(0.1f);
         Assert.True(Glows(closed));
-        closed.SendMessage("OnClick");
+        Click(closed);
         StandIn.Step(0.1f);
         Assert.Same(chest, ItemManager.Instance.SelectedItem);
         Assert.False(Glows(closed));
+
+        foreach (object off in new object[] { new SceneChangeStartedEvent(), new DialogLaunched("options"), new GameUnloading() })
+        {
+            EventManager.Instance.Post(new EventGlowAllPressed());
+            StandIn.Step(0.1f);
+            Assert.True(Glows(closed));
+            EventManager.Instance.Post(off);
+            StandIn.Step(0.1f);
+            Assert.False(Glows(closed));
+        }
     }
 
     [Fact]

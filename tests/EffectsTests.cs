@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PAC.Animation;
 using PAC.EventSystem;
-using PAC.GameData.Serializables;
 using PAC.Main;
 using PAC.PostProcess;
 using PAC.Save;
@@ -88,13 +87,7 @@ public class EffectsTests : GameTest
     [Fact]
     public void ZoomsInOnASceneItemAndOutAgain()
     {
-        GameObject door = new GameObject("door");
-        door.SetActive(false);
-        PacSceneItem item = door.AddComponent<PacSceneItem>();
-        item.ID = "door";
-        item.States = new List<ItemState> { new ItemState { ID = "closed" } };
-        door.transform.position = new Vector3(3f, 2f, 0f);
-        door.SetActive(true);
+        Item<PacSceneItem>("door", "closed").transform.position = new Vector3(3f, 2f, 0f);
         ZoomToObject zoom = new GameObject("Zoom").AddComponent<ZoomToObject>();
         zoom.ZoomIn("door", 2f, 1f);
         StandIn.Run(0.5f);

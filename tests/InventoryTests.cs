@@ -21,13 +21,6 @@ public class InventoryTests : GameTest
     private static string Kind(string id, string category, string more) => "<ItemStaticData><ID>" + id + "</ID><Category>" + category
         + "</Category><States><ItemState><ID>s</ID><Name>Item " + id + "</Name></ItemState>" + more + "</States></ItemStaticData>";
 
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
     // The window as the game's interface scene holds it.
     private static NguiInventoryWindow Build()
     {
@@ -35,22 +28,22 @@ public class InventoryTests : GameTest
         root.SetActive(false);
         NguiInventoryWindow w = root.AddComponent<NguiInventoryWindow>();
         w.InventoryCategory = "Items";
-        w.DragPanel = Child(root, "Panel").AddComponent<FadingPanel>();
-        w.Grid = Child(w.DragPanel.gameObject, "Grid");
+        w.DragPanel = Child<FadingPanel>(root, "Panel");
+        w.Grid = Node(w.DragPanel.gameObject, "Grid");
         w.Grid.AddComponent<UIGrid>().maxPerLine = 7;
         UIImageButton Button()
         {
-            UIImageButton b = Child(root, "Button").AddComponent<UIImageButton>();
+            UIImageButton b = Child<UIImageButton>(root, "Button");
             b.target = b.gameObject.AddComponent<UISprite>();
             return b;
         }
         w.LeftButton = Button();
         w.RightButton = Button();
-        w.Tab = Child(root, "Tab");
-        w.FGTab = Child(w.Tab, "FG").AddComponent<UIWidget>();
-        w.BGTab = Child(root, "BG").AddComponent<UIWidget>();
+        w.Tab = Node(root, "Tab");
+        w.FGTab = Child<UIWidget>(w.Tab, "FG");
+        w.BGTab = Child<UIWidget>(root, "BG");
         GameObject prefab = new GameObject("ItemPrefab");
-        prefab.AddComponent<PacInventoryItem>().EquippedMark = Child(prefab, "Mark");
+        prefab.AddComponent<PacInventoryItem>().EquippedMark = Node(prefab, "Mark");
         w.InventoryItemPrefab = prefab;
         root.SetActive(true);
         StandIn.Step(0.1f);

@@ -50,15 +50,10 @@ public class LightingTests : GameTest
     [Fact]
     public void TheCarriedTorchLightsWhileLitWithUsesLeft()
     {
-        GameObject torch = new GameObject("torch_1");
-        torch.SetActive(false);
-        PacItem item = torch.AddComponent<PacItem>();
-        item.ID = "torch_1";
-        item.States = new List<ItemState> { new ItemState { ID = "lit" }, new ItemState { ID = "unlit" }, new ItemState { ID = "lit_magic" } };
-        torch.AddComponent<UITorchUpdateLighting>();
+        PacItem item = Item<PacItem>("torch_1", "lit", "unlit", "lit_magic");
+        item.gameObject.AddComponent<UITorchUpdateLighting>();
         ItemInstance saved = SaveSystem.Instance.GetOrAddSavedItemData("torch_1");
         saved.UseCount = 3;
-        torch.SetActive(true);
         StandIn.Run(0.2f);
         saved.UseCount = 0;
         SaveSystem.Instance.AddTurns(1);
@@ -94,9 +89,11 @@ public class LightingTests : GameTest
     {
         Camera camera = new GameObject("SceneCamera").AddComponent<Camera>();
         DarknessMask mask = camera.gameObject.AddComponent<DarknessMask>();
-        LightWhileAnimating brazier = Animated("Brazier", 2f).AddComponent<LightWhileAnimating>();
+        LightWhileAnimating brazier = Clips(new GameObject("Brazier"), 2f, "Play").AddComponent<LightWhileAnimating>();
+        brazier.animation.Play();
         brazier.TimeDelay = 0.3f;
-        WarlockEyesLight eyes = Animated("Warlock", 1f).AddComponent<WarlockEyesLight>();
+        WarlockEyesLight eyes = Clips(new GameObject("Warlock"), 1f, "Play").AddComponent<WarlockEyesLight>();
+        eyes.animation.Play();
         eyes.TimeDelay = 0.5f;
         eyes.LightValue = 30;
         StandIn.Run(0.25f);
@@ -119,12 +116,35 @@ public class LightingTests : GameTest
         Assert.Null(camera.GetComponent<ImageEffect>());
     }
 
-    private static GameObject Animated(string name, float length)
+    [Fact]
+    public void ALightMaskShowsAndGoesAtOnceWithItsStateAndIsNeverClickable()
     {
-        GameObject go = new GameObject(name);
-        Animation animation = go.AddComponent<Animation>();
-        animation.AddClip(new AnimationClip { length = length }, "Play");
-        animation.Play("Play");
-        return go;
+        PacSceneItem lamp = Item<PacSceneItem>("lamp", "lit", "dark");
+        GameObject shade = Node(lamp.gameObject, "Shade", typeof(MeshRenderer), typeof(BoxCollider));
+        LightMaskGraphic mask = shade.AddComponent<LightMaskGraphic>();
+        mask.StateID = "dark";
+        StandIn.Step(0.1f);
+        Assert.False(shade.renderer.enabled);
+        lamp.ChangeState("dark", 1f);
+        Assert.True(shade.renderer.enabled);
+        Assert.False(mask.isClickable);
+        Click(shade);
+        Assert.Null(ItemManager.Instance.SelectedItem);
+        lamp.ChangeState("lit", 1f);
+        Assert.False(shade.renderer.enabled);
+    }
+
+    [Fact]
+    public void AStateBasedLightTakesItsValueAndStatesFromItsTypeOrRemovesItselfWithoutEither()
+    {
+        PacSceneItem candle = Item<PacSceneItem>("candle", "lit", "unlit");
+        StateBasedUpdateLighting light = candle.gameObject.AddComponent<StateBasedUpdateLighting>();
+        light.LightingType = LightingManager.LightingEffectType.Candle;
+        StateBasedUpdateLighting none = Item<PacSceneItem>("rock", "still").gameObject.AddComponent<StateBasedUpdateLighting>();
+        StandIn.Step(0.1f);
+        Assert.Equal(5, light.FixedLightingValue);
+        Assert.Equal("lit", light.OnStateName);
+        Assert.Equal("unlit", light.OffStateName);
+        Assert.True(none == null);
     }
 }

@@ -69,6 +69,7 @@ public class MapTests : GameTest
         Assert.Equal(0f, town.x, 3);
         Assert.Equal(0f, town.y, 3);
         StandIn.Run(1.1f);
+        Assert.Equal(1f, GameObject.Find("Map").GetComponent<FadingPanel>().Alpha);
         Assert.Equal(new[] { 1.5f, 2f, 2f, 1.5f, 1f, 1f }, new[] { Zoom(1), Zoom(1), Zoom(1), Zoom(-1), Zoom(-1), Zoom(-1) });
 
         GuiManager.Instance.Post("ToggleMap");

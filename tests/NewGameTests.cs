@@ -1,14 +1,10 @@
 using System;
 using System.Reflection;
 using PAC.EventSystem;
-using PAC.GameData;
-using PAC.GameData.Serializables;
 using PAC.GUI.Objects;
 using PAC.Save;
 using PAC.Settings;
 using PAC.Settings.Serializables;
-using PAC.Sound;
-using PAC.Sound.Serializables;
 using PAC.Utility;
 using UnityEngine;
 using Xunit;
@@ -28,25 +24,6 @@ public class NewGameTests : GameTest
         StandIn.Run(1f);
     }
 
-    // The data that GameSetup loads at start-up.
-    internal static void LoadData()
-    {
-        SettingsManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SettingsContainer>("Settings"));
-        DefaultStringGenerator.Instance.Initialize(GameDataLoader.LoadDataFromResources<MessageContainer>("DefaultStrings"));
-        SoundManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SoundContainer>("Sounds"));
-    }
-
-    internal static GameObject Node(GameObject parent, string name, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent != null ? parent.transform : null;
-        foreach (Type type in components)
-        {
-            go.AddComponent(type);
-        }
-        return go;
-    }
-
     // A window as its scene holds it: each label, button and checkbox field is a child object over its NGUI widget.
     internal static T Window<T>(GameObject parent, string name, params Type[] components) where T : Component
     {
@@ -61,11 +38,6 @@ public class NewGameTests : GameTest
             }
         }
         return window;
-    }
-
-    internal static void Click(Component target)
-    {
-        target.gameObject.SendMessage("OnClick");
     }
 
     // The boxes of a step form a radio group: choosing one unchecks the other.

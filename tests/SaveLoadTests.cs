@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Xml.Linq;
 using PAC.EventSystem;
-using PAC.GameData;
 using PAC.GameData.Serializables;
 using PAC.GUI;
+using PAC.GUI.Objects;
 using PAC.GUI.Windows.Events;
 using PAC.Input;
 using PAC.Main;
@@ -32,35 +31,21 @@ public class SaveLoadTests : GameTest
         }
     }
 
-    private static string SettingValue(string name)
-    {
-        XDocument settings = XDocument.Load(Path.Combine(StandIn.ResourcesPath, "Settings.xml"));
-        return settings.Descendants().First(e => (string)e.Attribute("Name") == name).Attribute("Value").Value;
-    }
-
     // Start-up as GameSetup does it, the persistent quick save/load object, then a game from the new-game path.
     private void StartGame(bool ironMan)
     {
-        SettingsManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SettingsContainer>("Settings"));
-        DefaultStringGenerator.Instance.Initialize(GameDataLoader.LoadDataFromResources<MessageContainer>("DefaultStrings"));
-        KeyConfig.Instance.Initialize();
+        LoadData();
         GuiManager.Instance.AddHandler<string, bool>(GuiMessages.ShowItemText, (text, more) => m_texts.Add(text));
         GameObject quick = new GameObject("QuickKeys");
         UnityEngine.Object.DontDestroyOnLoad(quick);
         quick.AddComponent<QuickSave>();
         quick.AddComponent<QuickLoad>();
-        m_firstScene = SettingValue("Game.FirstScene");
+        m_firstScene = SettingsManager.Instance.GetSetting<StringSetting>("Game.FirstScene").Value;
         StandIn.RegisterScene(m_firstScene, () => new GameObject("SceneCamera").AddComponent<Camera>().backgroundColor = Color.red);
         StandIn.RegisterScene("Room2", () => new GameObject("SceneCamera").AddComponent<Camera>());
         StandIn.Step(0.1f);
         GameController.Instance.GetObject<INewGameCreator>().CreateGame(new NewGameData("Hard") { IronManMode = ironMan });
         StandIn.Run(0.5f);
-    }
-
-    private void Press(string action)
-    {
-        StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), SettingValue("Keys." + action)));
-        StandIn.Run(0.2f);
     }
 
     private static string Message(string id)
@@ -136,48 +121,58 @@ public class SaveLoadTests : GameTest
     }
 
     [Fact]
-    public void LoadWindow_ListsOneSlotPerSave_AndLoadsTheAcceptedOne()
+    public void LoadWindow_ListsOneSlotPerSave_LoadsTheAcceptedOne_AndResetsTheScrollBar()
     {
-        string[] scenes = { "Room2", "Room3", "Room4" };
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 4; i++)
         {
             SaveSystem.Instance.NewGame("Easy", false);
             SaveSystem.Instance.AddTurns(i);
-            Application.LoadLevel(scenes[i]);
-            GameSave save = new GameSave { ID = "Save" + i, Location = scenes[i] };
-            save.Info = new FileData { FileName = save.ToString(), Extension = ".pac", Directory = SaveManager.Instance.SavePath };
+            Application.LoadLevel("Room" + i);
+            GameSave save = new GameSave { ID = "Save" + i };
             SaveSystem.Instance.Save(save);
             File.SetLastWriteTime(save.Info.FullName, new DateTime(2020, 1, 1 + i));
         }
         int loaded = 0;
         EventManager.Instance.Subscribe<GameLoaded>(e => loaded++);
-        GameObject prefab = new GameObject("SlotPrefab");
-        prefab.AddComponent<SaveSlot>();
+        // The window of the interface, kept across scene loads.
         GameObject root = new GameObject("LoadWindow");
         root.SetActive(false);
-        UIGrid grid = new GameObject("Grid").AddComponent<UIGrid>();
-        grid.transform.parent = root.transform;
+        UnityEngine.Object.DontDestroyOnLoad(root);
+        UIGrid grid = Child<UIGrid>(root, "Grid");
         grid.maxPerLine = 1;
         SGLoadSaveWindow window = root.AddComponent<SGLoadSaveWindow>();
         window.SlotGrid = grid;
-        window.ScrollBar = new GameObject("Bar").AddComponent<UIScrollBar>();
-        window.SaveSlotPrefab = prefab;
+        window.ScrollBar = Child<UIScrollBar>(root, "Bar");
+        window.AcceptButton = Node(root, "Accept", typeof(UIButton)).AddComponent<PacButton>();
+        window.SaveSlotPrefab = Node(root, "SlotPrefab", typeof(SaveSlot));
         root.SetActive(true);
         StandIn.Step(0.1f);
 
         GuiManager.Instance.Post(GuiMessages.ShowLoadDialog);
         StandIn.Step(0.1f);
-
         SaveSlot[] slots = grid.GetComponentsInChildren<SaveSlot>().OrderBy(s => -s.transform.localPosition.y).ToArray();
-        Assert.Equal(new[] { "00000100", "00000101", "00000102" }, slots.Select(s => s.name));
-        Assert.Equal(new[] { "Save2", "Save1", "Save0" }, slots.Select(s => s.Save.ID));
-        slots[2].SendMessage("OnClick");
-        slots[1].SendMessage("OnDoubleClick");
+        Assert.Equal(new[] { "00000100", "00000101", "00000102", "00000103" }, slots.Select(s => s.name));
+        Assert.Equal(new[] { "Save3", "Save2", "Save1", "Save0" }, slots.Select(s => s.Save.ID));
+        Click(slots[2]);
+        Click(window.AcceptButton);
         StandIn.Run(0.5f);
-
-        Assert.Equal("Room3", Application.loadedLevelName);
+        Assert.Equal("Room1", Application.loadedLevelName);
         Assert.Equal(1, SaveSystem.Instance.Data.NumTurns);
         Assert.Equal(1, loaded);
+
+        // With fewer slots a bar scrolled past the new end goes to the end; under three slots, to the top.
+        window.ScrollBar.scrollValue = 0.9f;
+        for (int k = 0; k < 2; k++)
+        {
+            File.Delete(slots[k].Save.Info.FullName);
+            GuiManager.Instance.Post(GuiMessages.ShowLoadDialog);
+            StandIn.Step(0.1f);
+            Assert.Equal(1f - k, window.ScrollBar.scrollValue);
+        }
+        grid.GetComponentsInChildren<SaveSlot>().Single(s => s.Save.ID == "Save0").SendMessage("OnDoubleClick");
+        StandIn.Run(0.5f);
+        Assert.Equal("Room0", Application.loadedLevelName);
+        Assert.Equal(2, loaded);
         Assert.Empty(StandIn.Errors);
     }
 
@@ -193,8 +188,7 @@ public class SaveLoadTests : GameTest
         EventManager.Instance.Post(new ActionCompletedEvent());
         StandIn.Step(0.1f);
         new LoadSceneHandler("Room2", true).Start();
-        StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), SettingValue("Keys.save")));
-        StandIn.Step(0.1f);
+        Press("save", 0.03f);
         Assert.Null(SaveManager.Instance.GetSaveFile("Quicksave"));
         Assert.Empty(m_texts);
 

@@ -12,13 +12,6 @@ public class TextTests : GameTest
     private TextLabel m_label;
     private TextBoxMaximized m_max;
 
-    internal static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
-
     // The text box as a scene holds it: a label of 10 characters by 2 lines.
     private T Build<T>() where T : TextWriter
     {
@@ -59,7 +52,7 @@ public class TextTests : GameTest
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "aaaa bbbb [ff0000]cccc dddd eeee[-] ffff");
         StandIn.Run(0.5f);
         Assert.Equal("aaaa bbbb\n[ff0000]cccc dddd\n", m_label.text);
-        m_root.SendMessage("OnClick");
+        Click(m_root);
         StandIn.Run(0.5f);
         Assert.Equal("[ff0000]eeee[-] ffff\n", m_label.text);
         Assert.Empty(StandIn.Errors);
@@ -79,7 +72,7 @@ public class TextTests : GameTest
         StandIn.Run(0.1f, 0.02f);
         Assert.True(m_label.text.Length > typed);
         Assert.True(writer.Quill.transform.localPosition.x > quillX);
-        m_root.SendMessage("OnClick");
+        Click(m_root);
         StandIn.Step(0.02f);
         StandIn.Step(0.02f);
         Assert.Equal("hello you\nand the\n", m_label.text);
@@ -95,12 +88,12 @@ public class TextTests : GameTest
             GuiManager.Instance.Post(GuiMessages.ShowItemText, "m" + i);
         }
         UIDraggablePanel map = new GameObject("Map") { tag = "Map" }.AddComponent<UIDraggablePanel>();
-        GameObject.Find("Max").SendMessage("OnClick");
+        Click(GameObject.Find("Max"));
         StandIn.Run(1f);
         Assert.Equal("m11\n\nm10\n\nm9\n\nm8\n\nm7\n\nm6\n\nm5\n\nm4\n\nm3\n\nm2", m_max.ScrollingLabel.text);
         Assert.Equal(100f, m_root.transform.position.y, 3);
         Assert.False(map.enabled);
-        m_max.MinButton.SendMessage("OnClick");
+        Click(m_max.MinButton);
         StandIn.Run(1f);
         Assert.Equal(string.Empty, m_max.ScrollingLabel.text);
         Assert.Equal(0f, m_root.transform.position.y, 3);
@@ -119,7 +112,7 @@ public class TextTests : GameTest
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "game saved", true);
         StandIn.Run(0.5f);
         Assert.Equal("game saved\n", m_label.text);
-        m_root.SendMessage("OnClick");
+        Click(m_root);
         StandIn.Run(0.5f);
         Assert.Equal("game saved\n", m_label.text);
     }

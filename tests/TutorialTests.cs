@@ -1,13 +1,9 @@
-using System;
 using System.Collections.Generic;
-using PAC.GameData;
 using PAC.GameData.Serializables;
 using PAC.GUI;
 using PAC.Input;
 using PAC.Main;
 using PAC.Save;
-using PAC.Settings;
-using PAC.Settings.Serializables;
 using UnityEngine;
 using Xunit;
 
@@ -23,19 +19,18 @@ public class TutorialTests : GameTest
 
     private TutorialStateHandler Step(string state, TutorialStateHandler.StateType type, out UILabel text)
     {
-        TutorialStateHandler step = TextTests.Child<TutorialStateHandler>(m_item.gameObject, state);
+        TutorialStateHandler step = Child<TutorialStateHandler>(m_item.gameObject, state);
         step.gameObject.AddComponent<ItemGraphic>().StateID = state;
         step.gameObject.AddComponent<FadingPanel>().Alpha = 0f;
         step.state = type;
-        text = TextTests.Child<UILabel>(step.gameObject, "Text");
+        text = Child<UILabel>(step.gameObject, "Text");
         return step;
     }
 
     private void Build(string tutorialActive)
     {
         SaveSystem.Instance.SetGlobalState("SG_tutorial_active", tutorialActive);
-        SettingsManager.Instance.Initialize(GameDataLoader.LoadDataFromResources<SettingsContainer>("Settings"));
-        KeyConfig.Instance.Initialize();
+        LoadData();
         foreach (string action in Actions)
         {
             KeyConfig.Instance.AddHandler(action, (name, key) => m_keysHandled.Add(name));
@@ -60,7 +55,7 @@ public class TutorialTests : GameTest
         intro.UIEventStateChangeTrigger = "guiMapOpened";
         intro.StateBeforeUIEvent = "intro";
         intro.StateAfterUIEvent = "look";
-        TextTests.Child<TutorialNextButtonHandler>(Step("look", TutorialStateHandler.StateType.Last, out m_lookText).gameObject, "Next");
+        Child<TutorialNextButtonHandler>(Step("look", TutorialStateHandler.StateType.Last, out m_lookText).gameObject, "Next");
         go.SetActive(true);
     }
 
@@ -69,8 +64,7 @@ public class TutorialTests : GameTest
         m_keysHandled.Clear();
         foreach (string action in Actions)
         {
-            StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), SettingsManager.Instance.GetSetting<KeySetting>("Keys." + action).Value));
-            StandIn.Step(0.02f);
+            Press(action, 0.02f);
         }
         return m_keysHandled;
     }
@@ -97,7 +91,7 @@ public class TutorialTests : GameTest
         Assert.Null(m_rock.GetComponent<TweenScale>());
         Assert.Equal(new[] { "more" }, PressKeys());
 
-        m_item.GetComponentInChildren<TutorialNextButtonHandler>().SendMessage("OnClick");
+        Click(m_item.GetComponentInChildren<TutorialNextButtonHandler>());
         StandIn.Run(1f);
         Assert.Equal("done", m_item.CurrentState.ID);
         Assert.Equal(8, m_cursor.layer);

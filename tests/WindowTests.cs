@@ -1,9 +1,10 @@
+using System.Reflection;
 using PAC.GUI;
 using PAC.Main;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19, the small windows: YorickWindow's panel (hint button, timed show) and TweeningWindow.</summary>
+/// <summary>Job 19, the small windows: YorickWindow's panel (hint button, timed show), TweeningWindow, CommandWindow.</summary>
 public class WindowTests : GameTest
 {
     [Fact]
@@ -12,8 +13,8 @@ public class WindowTests : GameTest
         GameObject go = new GameObject("YorickWindow");
         go.SetActive(false);
         YorickWindow window = go.AddComponent<YorickWindow>();
-        PanelDisabler panel = window.m_disabler = TextTests.Child<PanelDisabler>(go, "yorick");
-        GameObject hint = TextTests.Child<UISprite>(panel.gameObject, "HintButton").gameObject;
+        PanelDisabler panel = window.m_disabler = Child<PanelDisabler>(go, "yorick");
+        GameObject hint = Child<UISprite>(panel.gameObject, "HintButton").gameObject;
         go.SetActive(true);
         StandIn.Step(0.02f);
         Assert.False(hint.activeSelf);
@@ -48,5 +49,16 @@ public class WindowTests : GameTest
         StandIn.Run(1f);
         Assert.Equal(new Vector3(2f, 0f, 0f), go.transform.position);
         Assert.Empty(StandIn.Errors);
+    }
+
+    [Fact]
+    public void CommandWindowShowsOnItsMessage()
+    {
+        CommandWindow window = new GameObject("Commands").AddComponent<CommandWindow>();
+        FieldInfo state = typeof(GuiWindow).GetField("m_state", BindingFlags.NonPublic | BindingFlags.Instance);
+        StandIn.Step(0.02f);
+        Assert.Equal(GuiWindow.WindowState.Closed, state.GetValue(window));
+        GuiManager.Instance.Post(GuiMessages.ShowCommandsWindow);
+        Assert.Equal(GuiWindow.WindowState.Open, state.GetValue(window));
     }
 }
