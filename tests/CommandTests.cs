@@ -228,6 +228,8 @@ public class CommandTests : GameTest
         Assert.Equal("THE DOOR", popup.m_itemNameLabel.Text);
         Assert.Equal(1f, popup.m_itemNameLabel.GetComponent<FadingWidget>().Alpha);
 
+        int queueEnds = 0;
+        EventManager.Instance.Subscribe<ActionQueueCompletedEvent>(e => queueEnds++);
         Click(use);
         Assert.Equal("open", door.CurrentState.ID);
         Assert.Equal("open", SaveSystem.Instance.GetSavedItemData("door").StateID);
@@ -235,6 +237,7 @@ public class CommandTests : GameTest
         StandIn.Run(1f);
         Assert.Equal("room2", Application.loadedLevelName);
         Assert.False(GameController.Instance.CommandHandler.ActionsInProgress);
+        Assert.Equal(1, queueEnds);
         Assert.Empty(StandIn.Errors);
     }
 
