@@ -102,13 +102,14 @@ public class TextTests : GameTest
     }
 
     [Fact]
-    public void AMessageWaitsForMoreButAnImmediateOneDropsWhatWaits()
+    public void AMessageWaitsForMoreButAPlayersActionDropsWhatWaits()
     {
         Build<NormalTextWriter>();
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "aaaa bbbb cccc dddd eeee");
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "later");
         StandIn.Run(0.5f);
         Assert.Equal("aaaa bbbb\ncccc dddd\n", m_label.text);
+        GuiManager.Instance.Post(GuiMessages.NotifyPlayerInitiatedAction);
         GuiManager.Instance.Post(GuiMessages.ShowItemText, "game saved", true);
         StandIn.Run(0.5f);
         Assert.Equal("game saved\n", m_label.text);

@@ -5,7 +5,7 @@ using PAC.Main;
 using UnityEngine;
 
 /// <summary>
-/// The text box: writes ShowItemText messages through its writer, keeps them in the maximised state's log,
+/// The text box: writes ShowItemText messages through its writer (a player's action drops what waits), keeps them in the maximised state's log,
 /// switches between its hidden and maximised states (the writer rests while maximised), and turns the "more" key or a click into the writer's "more".
 /// </summary>
 public class TextBox : PacBase
@@ -22,6 +22,7 @@ public class TextBox : PacBase
         base.DoStart();
         GuiManager.Instance.AddHandler<string>(GuiMessages.ShowItemText, OnShowItemText);
         GuiManager.Instance.AddHandler<string, bool>(GuiMessages.ShowItemText, OnShowItemText);
+        GuiManager.Instance.AddHandler(GuiMessages.NotifyPlayerInitiatedAction, Writer.Interrupt);
         KeyConfig.Instance.AddHandler("more", OnMoreKey);
         MaximizeButton.OnClickHandler = OnMaximize;
         MinimizeButton.OnClickHandler = OnMinimize;
@@ -33,6 +34,7 @@ public class TextBox : PacBase
     {
         GuiManager.Instance.RemoveHandler<string>(GuiMessages.ShowItemText, OnShowItemText);
         GuiManager.Instance.RemoveHandler<string, bool>(GuiMessages.ShowItemText, OnShowItemText);
+        GuiManager.Instance.RemoveHandler(GuiMessages.NotifyPlayerInitiatedAction, Writer.Interrupt);
         KeyConfig.Instance.RemoveHandler("more");
         base.DoDestroy();
     }

@@ -24,19 +24,23 @@ public abstract class TextWriter : UnityEngine.MonoBehaviour
     protected bool MoreTextInCurrentMessage { get { return m_data.CurrentMessage.Count > 0; } }
 
     /// <summary>
-    /// Queues a message. It is written at once when nothing else waits; otherwise the "more" request brings it.
-    /// An immediate message drops what waits, flushes the letters in progress and is written next.
+    /// Queues a message. It is written at once when it is immediate or nothing else waits; otherwise the "more"
+    /// request brings it.
     /// </summary>
     public void ShowText(string text, bool immediate)
     {
-        if (immediate)
-        {
-            m_queue.Clear();
-            m_data.CurrentMessage.Clear();
-            m_flushRemainingText = WritingInProgress;
-        }
         m_startPending |= immediate || (!MoreTextInQueue && !MoreTextInCurrentMessage);
         m_queue.Enqueue(text);
+    }
+
+    /// <summary>
+    /// The player acted: what waits is dropped and the letters in progress are flushed.
+    /// </summary>
+    public void Interrupt()
+    {
+        m_queue.Clear();
+        m_data.CurrentMessage.Clear();
+        m_flushRemainingText = WritingInProgress;
     }
 
     /// <summary>
