@@ -27,7 +27,7 @@ public class UISprite : UIWidget
 
 public class UIFont : MonoBehaviour
 {
-    public enum SymbolStyle { None, Uncolored, Colored }
+    public enum SymbolStyle { Uncolored = 1 }
 
     // Line height and the fixed advance of every printed character, in pixels.
     public int size = 16;
@@ -250,11 +250,9 @@ public class UIImageButton : MonoBehaviour
     private bool m_isEnabled = true;
 
     public UISprite target;
-    public string normalSprite;
-    public string hoverSprite;
-    public string pressedSprite;
     public string disabledSprite;
 
+    // Disabling also turns off the collider, so clicks stop reaching the object.
     public bool isEnabled
     {
         get { return m_isEnabled; }
@@ -266,7 +264,6 @@ public class UIImageButton : MonoBehaviour
             {
                 col.enabled = value;
             }
-            SetSprite(value ? normalSprite : disabledSprite);
         }
     }
 
@@ -277,31 +274,6 @@ public class UIImageButton : MonoBehaviour
             target = GetComponentInChildren<UISprite>();
         }
     }
-
-    void OnHover(bool isOver)
-    {
-        if (m_isEnabled)
-        {
-            SetSprite(isOver ? hoverSprite : normalSprite);
-        }
-    }
-
-    void OnPress(bool pressed)
-    {
-        if (m_isEnabled)
-        {
-            SetSprite(pressed ? pressedSprite : normalSprite);
-        }
-    }
-
-    private void SetSprite(string name)
-    {
-        if (target != null && name != null)
-        {
-            target.spriteName = name;
-            target.MakePixelPerfect();
-        }
-    }
 }
 
 public class UICheckbox : MonoBehaviour
@@ -309,7 +281,6 @@ public class UICheckbox : MonoBehaviour
     public delegate void OnStateChange(bool state);
 
     public OnStateChange onStateChange;
-    public UISprite checkSprite;
     public bool startsChecked;
 
     private bool m_checked;
@@ -352,14 +323,6 @@ public class UICheckbox : MonoBehaviour
                 onStateChange(state);
             }
         }
-        else
-        {
-            return;
-        }
-        if (checkSprite != null)
-        {
-            checkSprite.alpha = state ? 1f : 0f;
-        }
     }
 }
 
@@ -369,20 +332,10 @@ public class UIGrid : MonoBehaviour
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool sorted;
-    public bool repositionNow;
 
     void Start()
     {
         Reposition();
-    }
-
-    void Update()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
     }
 
     // Lays the children out in rows of maxPerLine (0: one row), in name order when sorted.
@@ -411,50 +364,20 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollBar : MonoBehaviour
 {
-    public delegate void OnScrollBarChange(UIScrollBar sb);
-
-    public OnScrollBarChange onChange;
-
     private float m_scroll;
-    private float m_size = 1f;
 
     public float scrollValue
     {
         get { return m_scroll; }
-        set { Change(ref m_scroll, value); }
-    }
-
-    public float barSize
-    {
-        get { return m_size; }
-        set { Change(ref m_size, value); }
-    }
-
-    private void Change(ref float field, float value)
-    {
-        value = Mathf.Clamp01(value);
-        if (field != value)
-        {
-            field = value;
-            if (onChange != null)
-            {
-                onChange(this);
-            }
-        }
+        set { m_scroll = Mathf.Clamp01(value); }
     }
 }
 
+// Drags and scrolls on both axes, restricted within the panel; no scroll bars are tied to it here.
 public class UIDraggablePanel : MonoBehaviour
 {
-    public bool restrictWithinPanel = true;
-    public bool disableDragIfFits;
-    public Vector3 scale = Vector3.one;
-    public float scrollWheelFactor = 0.25f;
-    public Vector2 relativePositionOnReset = Vector2.zero;
-    public UIScrollBar verticalScrollBar;
-
-    private bool m_shouldMove = true;
-    private bool m_ignoreCallbacks;
+    // NGUI's default.
+    private const float ScrollWheelFactor = 0.25f;
 
     private UIPanel Panel
     {
@@ -467,36 +390,8 @@ public class UIDraggablePanel : MonoBehaviour
         get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); }
     }
 
-    void Start()
-    {
-        if (verticalScrollBar != null)
-        {
-            verticalScrollBar.onChange += OnScrollBar;
-        }
-        UpdateScrollbars();
-    }
-
-    private bool ShouldMove
-    {
-        get
-        {
-            if (!disableDragIfFits || Panel == null)
-            {
-                return true;
-            }
-            Vector3 size = bounds.size;
-            Vector4 clip = Panel.clipRange;
-            return (scale.x != 0f && size.x > clip.z) || (scale.y != 0f && size.y > clip.w);
-        }
-    }
-
+    // Shows the top left corner of the contents.
     public void ResetPosition()
-    {
-        SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y);
-    }
-
-    // 0..1 along each axis: 0 shows the left/top edge of the contents, 1 the right/bottom edge.
-    public void SetDragAmount(float x, float y)
     {
         UIPanel panel = Panel;
         Bounds b = bounds;
@@ -505,9 +400,7 @@ public class UIDraggablePanel : MonoBehaviour
             return;
         }
         Vector4 cr = panel.clipRange;
-        float ox = Mathf.Lerp(b.min.x + cr.z * 0.5f, b.max.x - cr.z * 0.5f, x);
-        float oy = Mathf.Lerp(b.max.y - cr.w * 0.5f, b.min.y + cr.w * 0.5f, y);
-        MoveRelative(new Vector3(scale.x != 0f ? cr.x - ox : 0f, scale.y != 0f ? cr.y - oy : 0f, 0f));
+        MoveRelative(new Vector3(cr.x - (b.min.x + cr.z * 0.5f), cr.y - (b.max.y - cr.w * 0.5f), 0f));
     }
 
     // Moves the contents; the clip area shifts the other way so it stays on screen.
@@ -522,7 +415,6 @@ public class UIDraggablePanel : MonoBehaviour
             cr.y -= relative.y;
             panel.clipRange = cr;
         }
-        UpdateScrollbars();
     }
 
     public void MoveAbsolute(Vector3 absolute)
@@ -540,14 +432,6 @@ public class UIDraggablePanel : MonoBehaviour
         }
         Bounds b = bounds;
         Vector3 constraint = panel.CalculateConstrainOffset(b.min, b.max);
-        if (scale.x == 0f)
-        {
-            constraint.x = 0f;
-        }
-        if (scale.y == 0f)
-        {
-            constraint.y = 0f;
-        }
         if (constraint.magnitude <= 0.001f)
         {
             return false;
@@ -556,18 +440,10 @@ public class UIDraggablePanel : MonoBehaviour
         return true;
     }
 
+    // A release puts the contents back within the panel.
     public void Press(bool pressed)
     {
-        if (!enabled || !gameObject.activeInHierarchy)
-        {
-            return;
-        }
-        m_shouldMove = ShouldMove;
-        if (!m_shouldMove)
-        {
-            return;
-        }
-        if (!pressed && restrictWithinPanel)
+        if (!pressed && enabled && gameObject.activeInHierarchy)
         {
             RestrictWithinBounds(false);
         }
@@ -577,7 +453,7 @@ public class UIDraggablePanel : MonoBehaviour
     public void Drag()
     {
         UICamera.MouseOrTouch touch = UICamera.currentTouch;
-        if (!enabled || !gameObject.activeInHierarchy || !m_shouldMove || touch == null)
+        if (!enabled || !gameObject.activeInHierarchy || touch == null)
         {
             return;
         }
@@ -587,42 +463,16 @@ public class UIDraggablePanel : MonoBehaviour
         {
             offset = cam.ScreenToWorldPoint(touch.pos) - cam.ScreenToWorldPoint(touch.pos - touch.delta);
         }
-        offset = Vector3.Scale(offset, scale);
         offset.z = 0f;
         MoveAbsolute(offset);
     }
 
     public void Scroll(float delta)
     {
-        if (enabled && gameObject.activeInHierarchy && scrollWheelFactor != 0f && ShouldMove)
+        if (enabled && gameObject.activeInHierarchy)
         {
-            MoveRelative(Vector3.Scale(scale, new Vector3(-delta, -delta, 0f)) * scrollWheelFactor);
+            MoveRelative(new Vector3(-delta, -delta, 0f) * ScrollWheelFactor);
         }
-    }
-
-    private void OnScrollBar(UIScrollBar sb)
-    {
-        if (!m_ignoreCallbacks)
-        {
-            m_ignoreCallbacks = true;
-            SetDragAmount(0f, sb.scrollValue);
-            m_ignoreCallbacks = false;
-        }
-    }
-
-    private void UpdateScrollbars()
-    {
-        UIPanel panel = Panel;
-        if (verticalScrollBar == null || panel == null || m_ignoreCallbacks)
-        {
-            return;
-        }
-        Bounds b = bounds;
-        float content = b.size.y, view = panel.clipRange.w;
-        m_ignoreCallbacks = true;
-        verticalScrollBar.barSize = content > view ? view / content : 1f;
-        verticalScrollBar.scrollValue = content > view ? (b.max.y - (panel.clipRange.y + view * 0.5f)) / (content - view) : 0f;
-        m_ignoreCallbacks = false;
     }
 }
 
@@ -638,8 +488,6 @@ public class UICamera : MonoBehaviour
     public static Camera currentCamera;
     public static MouseOrTouch currentTouch;
     public static UICamera current;
-    public static GameObject hoveredObject;
-    public static Vector2 lastTouchPosition;
 
     void Awake()
     {
@@ -662,29 +510,9 @@ public class UICamera : MonoBehaviour
 
 public class UIRoot : MonoBehaviour
 {
-    public static List<UIRoot> list = new List<UIRoot>();
-
-    // A fixed virtual height; 0 keeps the screen's height (pixel perfect).
-    public int manualHeight;
-
-    public int activeHeight
-    {
-        get { return manualHeight > 0 ? manualHeight : Mathf.Max(2, Screen.height); }
-    }
-
-    // Virtual pixels per screen pixel: 1 unless a fixed height is kept.
+    // Pixel perfect (no fixed height): one virtual pixel per screen pixel.
     public float pixelSizeAdjustment
     {
-        get { return (float)activeHeight / Mathf.Max(2, Screen.height); }
-    }
-
-    void Awake()
-    {
-        list.Add(this);
-    }
-
-    void OnDestroy()
-    {
-        list.Remove(this);
+        get { return 1f; }
     }
 }

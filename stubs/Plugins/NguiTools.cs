@@ -4,20 +4,10 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    // A new empty child at the parent's origin, on the parent's layer.
-    public static GameObject AddChild(GameObject parent)
-    {
-        return Attach(parent, new GameObject());
-    }
-
     // An instance of the prefab placed under the parent at its origin, unit scale, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        return Attach(parent, Object.Instantiate(prefab) as GameObject);
-    }
-
-    private static GameObject Attach(GameObject parent, GameObject go)
-    {
+        GameObject go = Object.Instantiate(prefab) as GameObject;
         if (go != null && parent != null)
         {
             Transform t = go.transform;
@@ -59,14 +49,6 @@ public static class NGUITools
             }
         }
         return null;
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        if (go != null)
-        {
-            go.SetActive(state);
-        }
     }
 }
 

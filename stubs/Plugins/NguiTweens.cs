@@ -3,45 +3,21 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public delegate void OnFinished(UITweener tween);
+    public enum Style { Once, PingPong = 2 }
 
     public Style style = Style.Once;
     public float duration = 1f;
-    public float delay;
     public GameObject eventReceiver;
     public string callWhenFinished;
-    public OnFinished onFinished;
 
     private float m_factor;
     private float m_direction = 1f;
-    private bool m_started;
-    private float m_startTime;
 
-    public float tweenFactor
-    {
-        get { return m_factor; }
-    }
-
-    // Advances the factor by Time.deltaTime / duration once the delay has passed.
+    // Advances the factor by Time.deltaTime / duration.
     void Update()
     {
-        if (!m_started)
-        {
-            m_started = true;
-            m_startTime = Time.time + delay;
-        }
-        if (Time.time < m_startTime)
-        {
-            return;
-        }
         m_factor += m_direction * (duration > 0f ? 1f / duration : 1000f) * Time.deltaTime;
-        if (style == Style.Loop && m_factor > 1f)
-        {
-            m_factor -= Mathf.Floor(m_factor);
-        }
-        else if (style == Style.PingPong && (m_factor > 1f || m_factor < 0f))
+        if (style == Style.PingPong && (m_factor > 1f || m_factor < 0f))
         {
             m_factor = m_factor > 1f ? 1f - (m_factor - Mathf.Floor(m_factor)) : -m_factor - Mathf.Floor(-m_factor);
             m_direction = -m_direction;
@@ -50,10 +26,6 @@ public abstract class UITweener : MonoBehaviour
         {
             m_factor = Mathf.Clamp01(m_factor);
             Sample(m_factor, true);
-            if (onFinished != null)
-            {
-                onFinished(this);
-            }
             if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
             {
                 eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
@@ -70,28 +42,9 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public void Sample(float factor, bool isFinished)
+    private void Sample(float factor, bool isFinished)
     {
         OnUpdate(Mathf.Clamp01(factor), isFinished);
-    }
-
-    public void Play(bool forward)
-    {
-        m_direction = forward ? 1f : -1f;
-        enabled = true;
-    }
-
-    public void Reset()
-    {
-        m_started = false;
-        m_factor = m_direction < 0f ? 1f : 0f;
-        Sample(m_factor, false);
-    }
-
-    public void Toggle()
-    {
-        m_direction = m_factor > 0f ? -1f : 1f;
-        enabled = true;
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
@@ -104,14 +57,12 @@ public abstract class UITweener : MonoBehaviour
         {
             comp = go.AddComponent<T>();
         }
-        comp.m_started = false;
         comp.m_factor = 0f;
         comp.m_direction = 1f;
         comp.duration = duration;
         comp.style = Style.Once;
         comp.eventReceiver = null;
         comp.callWhenFinished = null;
-        comp.onFinished = null;
         comp.enabled = true;
         return comp;
     }

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine's legacy animation (Animation, AnimationState, AnimationClip): keeps clip states on the frame clock, animates nothing.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+public enum WrapMode { Default = 0, Loop = 2 }
 
 public sealed class AnimationClip : Object
 {
@@ -15,55 +14,45 @@ public sealed class AnimationClip : Object
 
 public sealed class AnimationState
 {
-    internal float m_targetWeight, m_fadeRate;
+    internal float m_targetWeight, m_fadeRate, m_time;
     internal bool m_fading, m_stopWhenFaded;
+    internal string m_name;
+    internal AnimationClip m_clip;
 
-    public string name { get; set; }
-    public AnimationClip clip { get; internal set; }
     public float speed { get; set; } = 1f;
     public float weight { get; set; }
     public bool enabled { get; set; }
-    public float time { get; set; }
-    public WrapMode wrapMode { get; set; }
-    public float length => clip.length;
-    public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
-
-    internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 }
 
-// States advance by frame time x speed and stop at the clip's end unless the wrap mode loops;
+// States advance by frame time x speed and stop at the clip's end unless the clip loops;
 // cross-fades and blends move weights over the fade length.
-public sealed class Animation : Behaviour, IEnumerable
+public sealed class Animation : Behaviour
 {
     private List<AnimationState> m_states = new List<AnimationState>();
 
     public AnimationClip clip { get; set; }
     public bool playAutomatically { get; set; } = true;
-    public WrapMode wrapMode { get; set; }
     public bool isPlaying => m_states.Exists(s => s.enabled);
     // Null for a name with no clip.
-    public AnimationState this[string name] => m_states.Find(s => s.name == name);
+    public AnimationState this[string name] => m_states.Find(s => s.m_name == name);
 
     public bool IsPlaying(string name) => this[name]?.enabled == true;
-    public AnimationClip GetClip(string name) => this[name]?.clip;
-    public IEnumerator GetEnumerator() => m_states.ToArray().GetEnumerator();
+    public AnimationClip GetClip(string name) => this[name]?.m_clip;
     public void Stop() => m_states.ForEach(StopState);
-    public void Rewind() => m_states.ForEach(s => s.time = 0f);
-    public void Sample() { }
-    public void CrossFade(string animation) => CrossFade(animation, 0.3f);
+    public void Rewind() => m_states.ForEach(s => s.m_time = 0f);
 
     public void AddClip(AnimationClip clip, string newName)
     {
-        m_states.RemoveAll(s => s.name == newName);
-        m_states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
+        m_states.RemoveAll(s => s.m_name == newName);
+        m_states.Add(new AnimationState { m_name = newName, m_clip = clip });
     }
 
     // The default clip.
     public bool Play()
     {
-        if ((object)clip != null && !m_states.Exists(s => s.clip == clip))
+        if ((object)clip != null && !m_states.Exists(s => s.m_clip == clip))
             AddClip(clip, clip.name);
-        return (object)clip != null && Play(m_states.Find(s => s.clip == clip).name);
+        return (object)clip != null && Play(m_states.Find(s => s.m_clip == clip).m_name);
     }
 
     // Stops the other clips; a clip already playing goes on without rewinding. False when missing.
@@ -98,23 +87,17 @@ public sealed class Animation : Behaviour, IEnumerable
         Fade(target, targetWeight, fadeLength, false);
     }
 
-    public void Stop(string name)
-    {
-        if (this[name] != null)
-            StopState(this[name]);
-    }
-
     private static void Start(AnimationState state)
     {
         if (!state.enabled)
-            state.time = 0f;
+            state.m_time = 0f;
         state.enabled = true;
     }
 
     private static void StopState(AnimationState state)
     {
         state.enabled = state.m_fading = false;
-        state.time = 0f;
+        state.m_time = 0f;
     }
 
     private static void Fade(AnimationState state, float weight, float fadeLength, bool stop)
@@ -144,13 +127,8 @@ public sealed class Animation : Behaviour, IEnumerable
         {
             if (!s.enabled || s.m_fading && !FadeStep(s, deltaTime))
                 continue;
-            s.time += deltaTime * s.speed;
-            WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-            if (mode == WrapMode.Loop || mode == WrapMode.PingPong || (s.speed >= 0f ? s.time < s.length : s.time > 0f))
-                continue;
-            if (mode == WrapMode.ClampForever)
-                s.time = s.speed >= 0f ? s.length : 0f;
-            else
+            s.m_time += deltaTime * s.speed;
+            if (s.m_clip.wrapMode != WrapMode.Loop && (s.speed >= 0f ? s.m_time >= s.m_clip.length : s.m_time <= 0f))
                 StopState(s);
         }
     }
@@ -160,6 +138,4 @@ public sealed class Animation : Behaviour, IEnumerable
         if (name == "Awake" && playAutomatically && (object)clip != null)
             Play();
     }
-
-    internal override void AfterClone() => m_states = m_states.ConvertAll(s => s.Copy());
 }

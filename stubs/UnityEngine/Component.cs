@@ -25,12 +25,7 @@ public class Component : Object
     public Collider collider => GetComponent<Collider>();
     public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
     public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-    public Camera camera => GetComponent<Camera>();
-    public AudioSource audio => GetComponent<AudioSource>();
 
-    public bool CompareTag(string tag) => m_gameObject.tag == tag;
-    public Component GetComponent(Type type) => m_gameObject?.GetComponent(type);
-    public Component GetComponent(string type) => m_gameObject?.GetComponent(type);
     public T GetComponent<T>() => (object)m_gameObject == null ? default(T) : m_gameObject.GetComponent<T>();
     public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
     public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
@@ -38,18 +33,12 @@ public class Component : Object
 
     public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
     public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
-    public void SendMessage(string methodName, SendMessageOptions options) => m_gameObject.SendMessage(methodName, options);
-    public void SendMessage(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessage(methodName, value, options);
-    public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_gameObject.BroadcastMessage(methodName, value, options);
 
     // Engine messages (Awake, OnEnable, OnDisable, OnDestroy); scripts receive them by reflection.
     internal virtual void Message(string name) { }
 
     // Advances engine state (animation, audio, particles) once a frame.
     internal virtual void Tick(float deltaTime) { }
-
-    // Called on a clone made by Instantiate once its fields are copied.
-    internal virtual void AfterClone() { }
 }
 
 public class Behaviour : Component

@@ -4,15 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+public enum SendMessageOptions { DontRequireReceiver = 1 }
 
 public sealed class GameObject : Object
 {
     internal readonly List<Component> m_components = new List<Component>();
     internal bool m_activeSelf = true, m_keep, m_destroying;
     private readonly Transform m_transform = new Transform();
-
-    public GameObject() : this("New Game Object") { }
 
     public GameObject(string name)
     {
@@ -21,12 +19,6 @@ public sealed class GameObject : Object
         m_transform.m_awoken = true;
         m_components.Add(m_transform);
         StandIn.s_objects.Add(this);
-    }
-
-    public GameObject(string name, params Type[] components) : this(name)
-    {
-        foreach (Type type in components)
-            AddComponent(type);
     }
 
     public Transform transform => m_transform;
@@ -40,10 +32,6 @@ public sealed class GameObject : Object
     public Collider collider => GetComponent<Collider>();
     public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
     public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-    public Camera camera => GetComponent<Camera>();
-    public AudioSource audio => GetComponent<AudioSource>();
-
-    public bool CompareTag(string tag) => this.tag == tag;
 
     public void SetActive(bool value)
     {
@@ -104,44 +92,25 @@ public sealed class GameObject : Object
         return all;
     }
 
-    public void SendMessage(string methodName) => Send(methodName, null, false, SendMessageOptions.RequireReceiver);
-    public void SendMessage(string methodName, object value) => Send(methodName, value, true, SendMessageOptions.RequireReceiver);
-    public void SendMessage(string methodName, SendMessageOptions options) => Send(methodName, null, false, options);
-    public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(methodName, value, true, options);
-    public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-    {
-        foreach (Transform t in GetComponentsInChildren<Transform>())
-            t.m_gameObject.Send(methodName, value, true, SendMessageOptions.DontRequireReceiver);
-    }
+    // Calls the method on every MonoBehaviour of this object (a missing receiver would only be logged);
+    // an inactive object receives nothing.
+    public void SendMessage(string methodName) => Send(methodName, null);
+    public void SendMessage(string methodName, object value) => Send(methodName, new[] { value });
+    public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(methodName, new[] { value });
 
-    // Calls the method on every MonoBehaviour of this object; an inactive object receives nothing.
-    internal void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
+    internal void Send(string methodName, object[] args)
     {
-        bool received = false;
         if (!m_destroyed && activeInHierarchy)
         {
             foreach (Component c in m_components.ToArray())
-                received |= c is MonoBehaviour mb && !mb.m_destroyed && mb.Send(methodName, value, hasValue);
+            {
+                if (c is MonoBehaviour mb && !mb.m_destroyed)
+                    mb.Send(methodName, args);
+            }
         }
-        if (!received && options == SendMessageOptions.RequireReceiver)
-            Debug.LogError("SendMessage " + methodName + " has no receiver!");
     }
 
-    // A name, or a path "a/b" matched against the names of the ancestors.
-    public static GameObject Find(string name)
-    {
-        string[] path = name.TrimStart('/').Split('/');
-        return StandIn.s_objects.Find(go =>
-        {
-            Transform t = go.m_transform;
-            int i = path.Length - 1;
-            if (go.m_destroyed || !go.activeInHierarchy || go.name != path[i])
-                return false;
-            for (; i > 0 && (object)t.m_parent != null && t.m_parent.name == path[i - 1]; i--)
-                t = t.m_parent;
-            return i == 0;
-        });
-    }
+    public static GameObject Find(string name) => StandIn.s_objects.Find(go => !go.m_destroyed && go.activeInHierarchy && go.name == name);
 
     public static GameObject FindGameObjectWithTag(string tag) => Array.Find(FindGameObjectsWithTag(tag), go => true);
     public static GameObject[] FindGameObjectsWithTag(string tag) => StandIn.s_objects.FindAll(go => !go.m_destroyed && go.activeInHierarchy && go.tag == tag).ToArray();

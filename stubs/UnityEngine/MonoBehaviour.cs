@@ -24,41 +24,25 @@ public class MonoBehaviour : Behaviour
         return co;
     }
 
-    public Coroutine StartCoroutine(string methodName, object value = null)
-    {
-        MethodInfo m = (value != null ? Find(GetType(), methodName, 1) : null) ?? Find(GetType(), methodName, 0);
-        if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            return null;
-        Coroutine co = StartCoroutine((IEnumerator)StandIn.Call(m, this, m.GetParameters().Length == 1 ? new[] { value } : null));
-        if (co != null)
-            co.m_methodName = methodName;
-        return co;
-    }
+    public void StopAllCoroutines() => StandIn.s_coroutines.ForEach(co => co.m_done |= co.m_owner == (object)this);
 
-    public void StopCoroutine(string methodName) => Stop(co => co.m_methodName == methodName);
-    public void StopCoroutine(IEnumerator routine) => Stop(co => co.m_routine == routine);
-    public void StopCoroutine(Coroutine routine) => Stop(co => co == routine);
-    public void StopAllCoroutines() => Stop(co => true);
-    private void Stop(Predicate<Coroutine> match) => StandIn.s_coroutines.ForEach(co => co.m_done |= co.m_owner == (object)this && match(co));
-
-    public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
-    public void InvokeRepeating(string methodName, float time, float repeatRate) => StandIn.s_invokes.Add(new Invocation { m_owner = this, m_name = methodName, m_due = Time.s_time + time, m_repeat = repeatRate });
+    public void Invoke(string methodName, float time) => StandIn.s_invokes.Add(new Invocation { m_owner = this, m_name = methodName, m_due = Time.s_time + time });
     public void CancelInvoke() => StandIn.s_invokes.ForEach(i => i.m_cancelled |= i.m_owner == (object)this);
     public void CancelInvoke(string methodName) => StandIn.s_invokes.ForEach(i => i.m_cancelled |= i.m_owner == (object)this && i.m_name == methodName);
-    public bool IsInvoking() => StandIn.s_invokes.Exists(i => !i.m_cancelled && i.m_owner == (object)this);
-    public bool IsInvoking(string methodName) => StandIn.s_invokes.Exists(i => !i.m_cancelled && i.m_owner == (object)this && i.m_name == methodName);
 
-    public static void print(object message) => Debug.Log(message);
+    internal override void Message(string name) => Send(name, null);
 
-    internal override void Message(string name) => Send(name, null, false);
-
-    // Calls a method by name (any access level, base classes too), with the value when it takes one;
-    // a method returning IEnumerator is started as a coroutine. False when there is no such method.
-    internal bool Send(string methodName, object value, bool hasValue)
+    // Calls a method by name (any access level, base classes too) with the arguments when it takes
+    // them, else without; a method returning IEnumerator is started as a coroutine. False when there
+    // is no such method.
+    internal bool Send(string methodName, object[] args)
     {
-        MethodInfo m = hasValue ? Find(GetType(), methodName, 1) : null;
-        object[] args = m != null ? new[] { value } : null;
-        m = m ?? Find(GetType(), methodName, 0);
+        MethodInfo m = args != null ? Find(GetType(), methodName, args.Length) : null;
+        if (m == null)
+        {
+            m = Find(GetType(), methodName, 0);
+            args = null;
+        }
         if (m != null && StandIn.Call(m, this, args) is IEnumerator routine)
             StartCoroutine(routine);
         return m != null;
@@ -80,7 +64,6 @@ internal sealed class Invocation
     internal MonoBehaviour m_owner;
     internal string m_name;
     internal double m_due;
-    internal float m_repeat;
     internal bool m_cancelled;
 }
 
@@ -103,8 +86,6 @@ public sealed class Coroutine : YieldInstruction
     private enum Wait { NextFrame, Seconds, EndOfFrame, Other }
 
     internal readonly MonoBehaviour m_owner;
-    internal readonly IEnumerator m_routine;
-    internal string m_methodName;
     internal bool m_done;
     private readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
     private readonly List<Coroutine> m_waiters = new List<Coroutine>();
@@ -116,7 +97,6 @@ public sealed class Coroutine : YieldInstruction
     internal Coroutine(MonoBehaviour owner, IEnumerator routine)
     {
         m_owner = owner;
-        m_routine = routine;
         m_stack.Push(routine);
     }
 

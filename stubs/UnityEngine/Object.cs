@@ -8,16 +8,12 @@ namespace UnityEngine;
 
 public class Object
 {
-    private static int s_nextId;
-    [NonSerialized] private int m_id = ++s_nextId;
     [NonSerialized] internal bool m_destroyed;
     [NonSerialized] private string m_name = string.Empty;
 
     public virtual string name { get => m_name; set => m_name = value; }
-    public int GetInstanceID() => m_id;
     public override string ToString() => name + " (" + GetType().FullName + ")";
     public override bool Equals(object other) => other == null ? this == null : other is Object o && this == o;
-    public override int GetHashCode() => m_id;
 
     // Destroyed objects compare equal to null, as in Unity.
     public static bool operator ==(Object a, Object b)
@@ -49,55 +45,30 @@ public class Object
             go.transform.root.gameObject.m_keep = true;
     }
 
-    // Live objects and components on active objects.
-    public static Object[] FindObjectsOfType(Type type)
+    // Live components on active objects.
+    public static T[] FindObjectsOfType<T>() where T : Object
     {
-        List<Object> found = new List<Object>();
+        List<T> found = new List<T>();
         foreach (GameObject go in StandIn.s_objects)
         {
-            if (go.m_destroyed || !go.activeInHierarchy)
-                continue;
-            if (type.IsInstanceOfType(go))
-                found.Add(go);
-            found.AddRange(go.m_components.FindAll(c => !c.m_destroyed && type.IsInstanceOfType(c)));
+            if (!go.m_destroyed && go.activeInHierarchy)
+                found.AddRange(go.GetComponents<T>());
         }
         return found.ToArray();
     }
 
-    public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-    public static Object FindObjectOfType(Type type) => Array.Find(FindObjectsOfType(type), o => true);
-    public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-
-    public static Object Instantiate(Object original) => Clone(original, false, Vector3.zero, Quaternion.identity);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, true, position, rotation);
-    public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
-    internal virtual Object CloneAsset()
-    {
-        Object copy = (Object)MemberwiseClone();
-        copy.m_id = ++s_nextId;
-        copy.name = name + "(Clone)";
-        return copy;
-    }
-
-    // Deep-copies a GameObject hierarchy: each component is created anew and its fields copied, with
-    // references into the copied hierarchy pointing at the clones. An active clone wakes at once.
-    private static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
+    // Deep-copies a GameObject (the callers' only kind of original) and its hierarchy: each component
+    // is created anew and its fields copied, with references into the copied hierarchy pointing at
+    // the clones. An active clone wakes at once.
+    public static Object Instantiate(Object original)
     {
         if ((object)original == null)
             throw new ArgumentException("The Object you want to instantiate is null.");
-        GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-        if ((object)source == null)
-            return original.CloneAsset();
+        GameObject source = (GameObject)original;
         Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         List<Component> copied = new List<Component>();
         GameObject root = CloneTree(source, null, map, copied);
         root.name = source.name + "(Clone)";
-        if (place)
-        {
-            root.transform.position = position;
-            root.transform.rotation = rotation;
-        }
         foreach (Component c in copied)
         {
             Component clone = (Component)map[c];
@@ -109,11 +80,10 @@ public class Object
                         f.SetValue(clone, Remap(f.GetValue(c), f.GetValue(clone), map));
                 }
             }
-            clone.AfterClone();
         }
         if (root.m_activeSelf)
             StandIn.ActiveChanged(root, true);
-        return (Object)map[original];
+        return root;
     }
 
     private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map, List<Component> copied)

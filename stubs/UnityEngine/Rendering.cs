@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's rendering (Camera, Renderer, Material, Shader, textures, Graphics): keeps state and pixels, draws nothing.
+// Stand-in for the Unity engine's rendering (Camera, Renderer, Material, Shader, textures, Graphics): keeps state and pixels, calls image effects, draws nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,33 +6,21 @@ using System.IO.Compression;
 
 namespace UnityEngine;
 
-public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+public enum CameraClearFlags { Skybox = 1, Color = 2 }
 
-public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 public sealed class Camera : Behaviour
 {
     public bool orthographic { get; set; }
     public float orthographicSize { get; set; } = 5f;
-    public float fieldOfView { get; set; } = 60f;
-    public float depth { get; set; }
     public int cullingMask { get; set; } = -1;
     public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
     public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
     public RenderTexture targetTexture { get; set; }
-    // Stand-in only: how many times Render was called.
-    public int renderCount { get; private set; }
 
-    // Enabled cameras on active objects, by depth.
-    public static Camera[] allCameras
-    {
-        get
-        {
-            List<Camera> cameras = new List<Camera>(FindObjectsOfType<Camera>()).FindAll(c => c.enabled);
-            cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
-            return cameras.ToArray();
-        }
-    }
+    // Enabled cameras on active objects.
+    public static Camera[] allCameras => Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled);
 
     public static Camera main => Array.Find(allCameras, c => c.tag == "MainCamera");
     public int pixelWidth => (object)targetTexture != null ? targetTexture.width : Screen.width;
@@ -40,12 +28,30 @@ public sealed class Camera : Behaviour
     public Rect pixelRect => new Rect(0f, 0f, pixelWidth, pixelHeight);
     public float aspect => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
 
-    // Fills the target texture with the background colour.
+    // Fills the target (or a temporary) with the background colour, then calls the image effects
+    // (OnRenderImage of the object's enabled scripts, in component order), each from the previous
+    // result into a temporary; the last result is copied into the target.
     public void Render()
     {
-        renderCount++;
-        if ((object)targetTexture != null)
-            Array.Fill(targetTexture.Pixels, backgroundColor);
+        RenderTexture target = targetTexture, result = (object)target != null ? target : RenderTexture.GetTemporary(pixelWidth, pixelHeight);
+        result.Fill(backgroundColor);
+        foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+        {
+            RenderTexture dest = RenderTexture.GetTemporary(result.width, result.height);
+            if (!mb.isActiveAndEnabled || !mb.Send("OnRenderImage", new object[] { result, dest }))
+                RenderTexture.ReleaseTemporary(dest);
+            else
+            {
+                if ((object)result != target)
+                    RenderTexture.ReleaseTemporary(result);
+                result = dest;
+            }
+        }
+        if ((object)result != target)
+        {
+            Graphics.Blit(result, target);
+            RenderTexture.ReleaseTemporary(result);
+        }
     }
 
     // An orthographic view: the screen centre is the camera position and orthographicSize is half
@@ -74,27 +80,16 @@ public class Renderer : Component
     [NonSerialized] private bool m_instanced;
 
     public bool enabled { get; set; } = true;
-    public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-    public bool isVisible => enabled && m_gameObject.activeInHierarchy;
-
-    public Material[] sharedMaterials
-    {
-        get => (Material[])m_materials.Clone();
-        set { m_materials = (Material[])value.Clone(); m_instanced = false; }
-    }
+    public Material[] sharedMaterials => (Material[])m_materials.Clone();
 
     public Material sharedMaterial
     {
         get => m_materials.Length > 0 ? m_materials[0] : null;
-        set { sharedMaterials = new[] { value }; }
+        set { m_materials = new[] { value }; m_instanced = false; }
     }
 
     // This renderer's own copy of its shared material(s), made on first access.
-    public Material material
-    {
-        get => materials[0];
-        set { sharedMaterial = value; m_instanced = true; }
-    }
+    public Material material => materials[0];
 
     public Material[] materials
     {
@@ -107,7 +102,6 @@ public class Renderer : Component
             m_instanced = true;
             return (Material[])m_materials.Clone();
         }
-        set { sharedMaterials = value; m_instanced = true; }
     }
 }
 
@@ -159,22 +153,46 @@ public class Material : Object
     public float GetFloat(string propertyName) => m_floats.GetValueOrDefault(propertyName);
     public void SetTexture(string propertyName, Texture texture) => m_textures[propertyName] = texture;
     public Texture GetTexture(string propertyName) => m_textures.GetValueOrDefault(propertyName);
-    public bool HasProperty(string propertyName) => propertyName == "_MainTex" || m_colors.ContainsKey(propertyName) || m_floats.ContainsKey(propertyName) || m_textures.ContainsKey(propertyName);
-
-    internal override Object CloneAsset() => new Material(this) { name = name + "(Clone)" };
 }
 
 public class Texture : Object
 {
     internal int m_width, m_height;
     private Color[] m_pixels;
+    private Color m_fill;
 
     public int width => m_width;
     public int height => m_height;
 
-    internal Color[] Pixels { get => m_pixels ?? (m_pixels = new Color[m_width * m_height]); set => m_pixels = value; }
+    // Every pixel is the fill colour until one is written (cheap frames for cameras that draw nothing).
+    internal void Fill(Color color)
+    {
+        m_pixels = null;
+        m_fill = color;
+    }
 
-    internal Color Pixel(int x, int y) => m_width == 0 || m_height == 0 ? default(Color) : Pixels[Math.Clamp(y, 0, m_height - 1) * m_width + Math.Clamp(x, 0, m_width - 1)];
+    internal Color Pixel(int x, int y) => m_pixels == null ? m_fill : m_pixels[Math.Clamp(y, 0, m_height - 1) * m_width + Math.Clamp(x, 0, m_width - 1)];
+
+    internal void Write(int x, int y, Color color)
+    {
+        if (m_pixels == null)
+        {
+            m_pixels = new Color[m_width * m_height];
+            Array.Fill(m_pixels, m_fill);
+        }
+        m_pixels[y * m_width + x] = color;
+    }
+
+    // Scaled to this size, nearest pixel.
+    internal void CopyFrom(Texture source)
+    {
+        Fill(source.m_fill);
+        for (int y = 0; source.m_pixels != null && y < m_height; y++)
+        {
+            for (int x = 0; x < m_width; x++)
+                Write(x, y, source.Pixel(x * source.m_width / m_width, y * source.m_height / m_height));
+        }
+    }
 }
 
 public class Texture2D : Texture
@@ -191,22 +209,12 @@ public class Texture2D : Texture
     public TextureFormat format { get; private set; }
 
     public Color GetPixel(int x, int y) => Pixel(x, y);
-    public Color[] GetPixels() => (Color[])Pixels.Clone();
-    public void SetPixels(Color[] colors) => Array.Copy(colors, Pixels, Math.Min(colors.Length, Pixels.Length));
     public void Apply() { }
 
     public void SetPixel(int x, int y, Color color)
     {
         if (x >= 0 && y >= 0 && x < m_width && y < m_height)
-            Pixels[y * m_width + x] = color;
-    }
-
-    public bool Resize(int width, int height)
-    {
-        m_width = width;
-        m_height = height;
-        Pixels = null;
-        return true;
+            Write(x, y, color);
     }
 
     // Copies a rectangle of RenderTexture.active (the screen, black, when there is none) to (destX, destY).
@@ -220,11 +228,11 @@ public class Texture2D : Texture
         }
     }
 
-    // A real PNG: 8-bit RGB (RGBA unless the format is RGB24), top row first, zlib data, CRC-32 per chunk.
+    // A real PNG: 8-bit RGB (the callers' RGB24), top row first, zlib data, CRC-32 per chunk.
     public byte[] EncodeToPNG()
     {
-        int channels = format == TextureFormat.RGB24 ? 3 : 4, i = 0;
-        byte[] raw = new byte[m_height * (1 + m_width * channels)];
+        int i = 0;
+        byte[] raw = new byte[m_height * (1 + m_width * 3)];
         for (int y = m_height - 1; y >= 0; y--)
         {
             raw[i++] = 0;
@@ -234,8 +242,6 @@ public class Texture2D : Texture
                 raw[i++] = ToByte(c.r);
                 raw[i++] = ToByte(c.g);
                 raw[i++] = ToByte(c.b);
-                if (channels == 4)
-                    raw[i++] = ToByte(c.a);
             }
         }
         MemoryStream data = new MemoryStream(), png = new MemoryStream();
@@ -246,7 +252,7 @@ public class Texture2D : Texture
         BigEndian(header, 0, (uint)m_width);
         BigEndian(header, 4, (uint)m_height);
         header[8] = 8;
-        header[9] = (byte)(channels == 4 ? 6 : 2);
+        header[9] = 2;
         WriteChunk(png, "IHDR", header);
         WriteChunk(png, "IDAT", data.ToArray());
         WriteChunk(png, "IEND", new byte[0]);
@@ -282,25 +288,20 @@ public class Texture2D : Texture
 
 public sealed class RenderTexture : Texture
 {
-    public RenderTexture(int width, int height, int depth)
+    private RenderTexture(int width, int height)
     {
         m_width = width;
         m_height = height;
-        this.depth = depth;
     }
 
     public static RenderTexture active { get; set; }
-    public int depth { get; set; }
 
-    public bool Create() => Pixels != null;
-    public void Release() => Pixels = null;
-    public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) => new RenderTexture(width, height, depthBuffer);
+    public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) => new RenderTexture(width, height);
 
     public static void ReleaseTemporary(RenderTexture temp)
     {
-        temp?.Release();
-        if ((object)temp != null)
-            temp.m_destroyed = true;
+        temp.Fill(default(Color));
+        temp.m_destroyed = true;
     }
 }
 
@@ -310,13 +311,7 @@ public sealed class Graphics
     // screen, which keeps nothing.
     public static void Blit(Texture source, RenderTexture dest, Material mat = null)
     {
-        if ((object)dest == null || (object)source == null)
-            return;
-        Color[] to = dest.Pixels;
-        for (int y = 0; y < dest.height; y++)
-        {
-            for (int x = 0; x < dest.width; x++)
-                to[y * dest.width + x] = source.Pixel(x * source.width / dest.width, y * source.height / dest.height);
-        }
+        if ((object)dest != null && (object)source != null)
+            dest.CopyFrom(source);
     }
 }

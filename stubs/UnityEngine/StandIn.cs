@@ -11,8 +11,7 @@ public static class StandIn
     internal static readonly List<GameObject> s_objects = new List<GameObject>();
     internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
     internal static readonly List<Invocation> s_invokes = new List<Invocation>();
-    internal static readonly List<string> s_sceneOrder = new List<string>();
-    internal static bool s_inFrame, s_endOfFrame, s_loading;
+    internal static bool s_inFrame, s_endOfFrame;
     private static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
     private static readonly List<KeyValuePair<Object, double>> s_destroys = new List<KeyValuePair<Object, double>>();
     private static List<Component> s_deferred;
@@ -22,8 +21,6 @@ public static class StandIn
     // Folder that Resources.Load reads; Application.persistentDataPath.
     public static string ResourcesPath { get; set; } = "Resources";
     public static string PersistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "StandIn");
-    // Debug.Log and friends print only when set.
-    public static bool Verbose { get; set; }
     // Set by Application.Quit.
     public static bool QuitRequested { get; set; }
     // Exceptions thrown by scripts in engine calls (messages, coroutines, Invoke): as in Unity, they
@@ -32,23 +29,15 @@ public static class StandIn
     // Feeds Input.mousePosition.
     public static Vector3 MousePosition { get; set; }
 
-    // Input.GetKeyDown(key) and GetKey(key) are true during the next frame, GetKeyUp the frame after.
+    // Input.GetKeyDown(key) is true during the next frame.
     public static void PressKey(KeyCode key) => Input.s_next.Add(key);
-    // Input.GetMouseButtonDown(button) is true during the next frame.
-    public static void Click(int button) => PressKey(KeyCode.Mouse0 + button);
-    // Input.GetAxis(name) gives the value during the next frame.
-    public static void SetAxis(string name, float value) => Input.s_nextAxes[name] = value;
 
     // Stands in for a scene file: Application.LoadLevel(name) calls build once the old scene is cleared.
-    public static void RegisterScene(string name, Action build)
-    {
-        if (!s_scenes.ContainsKey(name))
-            s_sceneOrder.Add(name);
-        s_scenes[name] = build;
-    }
+    public static void RegisterScene(string name, Action build) => s_scenes[name] = build;
 
     // One frame: clock, input, Start, Update, coroutines, animation/audio/particles, LateUpdate,
-    // Invoke, end of frame (WaitForEndOfFrame, Destroy), then a pending LoadLevel.
+    // Invoke, rendering (each enabled camera on an active object), end of frame (WaitForEndOfFrame,
+    // Destroy), then a pending LoadLevel.
     public static void Step(float deltaTime)
     {
         if (s_inFrame)
@@ -79,6 +68,7 @@ public static class StandIn
             }
             Each(objects, "LateUpdate");
             RunInvokes();
+            Array.ForEach(Camera.allCameras, c => c.Render());
             s_endOfFrame = true;
             RunCoroutines(true);
             int i;
@@ -125,10 +115,9 @@ public static class StandIn
         s_invokes.Clear();
         s_destroys.Clear();
         s_scenes.Clear();
-        s_sceneOrder.Clear();
         s_deferred = null;
         s_pendingLevel = null;
-        s_inFrame = s_endOfFrame = s_loading = QuitRequested = false;
+        s_inFrame = s_endOfFrame = QuitRequested = false;
         Errors.Clear();
         MousePosition = Vector3.zero;
         Time.Clear();
@@ -136,9 +125,7 @@ public static class StandIn
         Screen.SetResolution(1280, 720, false);
         Screen.showCursor = true;
         Application.Clear();
-        Resources.UnloadAll();
         RenderTexture.active = null;
-        AudioListener.volume = 1f;
     }
 
     private static bool Runs(MonoBehaviour mb) => mb.m_awoken && mb.isActiveAndEnabled;
@@ -182,10 +169,8 @@ public static class StandIn
             inv.m_cancelled |= inv.m_owner.m_destroyed;
             if (inv.m_cancelled || Time.s_time < inv.m_due)
                 continue;
-            inv.m_cancelled = inv.m_repeat <= 0f;
-            inv.m_due += inv.m_repeat;
-            if (!inv.m_owner.Send(inv.m_name, null, false))
-                Debug.LogError("Trying to Invoke method: " + inv.m_owner.GetType().Name + "." + inv.m_name + " couldn't be called.");
+            inv.m_cancelled = true;
+            inv.m_owner.Send(inv.m_name, null);
         }
         s_invokes.RemoveAll(i => i.m_cancelled);
     }
@@ -318,37 +303,22 @@ public static class StandIn
             DoLoadLevel(name);
     }
 
-    // Destroys the roots not kept, builds the registered scene (Awake deferred until it is built),
-    // then sends OnLevelWasLoaded(index) to every active script.
+    // Destroys the roots not kept, then builds the registered scene (Awake deferred until it is built).
     private static void DoLoadLevel(string name)
     {
-        s_loading = true;
+        s_objects.FindAll(go => !go.m_keep && (object)go.transform.m_parent == null).ForEach(DestroyNow);
+        Application.s_loadedLevelName = name;
+        s_deferred = new List<Component>();
         try
         {
-            s_objects.FindAll(go => !go.m_keep && (object)go.transform.m_parent == null).ForEach(DestroyNow);
-            Application.s_loadedLevelName = name;
-            Application.s_loadedLevel = s_sceneOrder.IndexOf(name);
-            s_deferred = new List<Component>();
-            try
-            {
-                if (s_scenes.TryGetValue(name, out Action build))
-                    build();
-            }
-            finally
-            {
-                List<Component> created = s_deferred;
-                s_deferred = null;
-                created.ForEach(Awaken);
-            }
-            foreach (MonoBehaviour mb in Scripts(s_objects.ToArray()))
-            {
-                if (mb.CanRunCoroutines)
-                    mb.Send("OnLevelWasLoaded", Application.s_loadedLevel, true);
-            }
+            if (s_scenes.TryGetValue(name, out Action build))
+                build();
         }
         finally
         {
-            s_loading = false;
+            List<Component> created = s_deferred;
+            s_deferred = null;
+            created.ForEach(Awaken);
         }
     }
 }

@@ -18,13 +18,10 @@ public class Transform : Component, IEnumerable
 
     public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
     public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
-    public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
-    public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+    public Quaternion localRotation { set => m_localRotation = value; }
     public Vector3 lossyScale => (object)m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
-    public Transform parent { get => m_parent; set => SetParent(value, true); }
+    public Transform parent { get => m_parent; set => SetParent(value); }
     public Transform root => (object)m_parent == null ? this : m_parent.root;
-    public int childCount => m_children.Count;
 
     public Vector3 position
     {
@@ -38,10 +35,8 @@ public class Transform : Component, IEnumerable
         set => m_localRotation = (object)m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
     }
 
-    public void SetParent(Transform parent) => SetParent(parent, true);
-
-    // Keeps the world position, rotation and scale when worldPositionStays is true.
-    public void SetParent(Transform parent, bool worldPositionStays)
+    // Keeps the world position, rotation and scale.
+    private void SetParent(Transform parent)
     {
         if ((object)parent == m_parent)
             return;
@@ -51,32 +46,17 @@ public class Transform : Component, IEnumerable
         m_parent?.m_children.Remove(this);
         m_parent = parent;
         parent?.m_children.Add(this);
-        if (worldPositionStays)
-        {
-            position = pos;
-            rotation = rot;
-            m_localScale = (object)parent == null ? scale : Divide(scale, parent.lossyScale);
-        }
+        position = pos;
+        rotation = rot;
+        m_localScale = (object)parent == null ? scale : Divide(scale, parent.lossyScale);
         if (wasActive != m_gameObject.activeInHierarchy)
             StandIn.ActiveChanged(m_gameObject, !wasActive);
     }
 
-    public Transform GetChild(int index) => m_children[index];
     public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
-
-    // A child's name, or a path of names ("a/b").
-    public Transform Find(string name)
-    {
-        Transform t = this;
-        foreach (string part in name.Split('/'))
-            t = t?.m_children.Find(c => c.name == part);
-        return t;
-    }
 
     // World point to local space, by the same simplification as position.
     public Vector3 InverseTransformPoint(Vector3 position) => Divide(position - this.position, lossyScale);
-    public void DetachChildren() => new List<Transform>(m_children).ForEach(c => c.SetParent(null, true));
-    public void Translate(Vector3 translation) => position += rotation * translation;
     public void Rotate(Vector3 eulerAngles) => m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles);
 
     private static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);

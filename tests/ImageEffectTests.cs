@@ -1,0 +1,39 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class ImageEffectTests : GameTest
+{
+    private static Material Mat(object effect, string field) => (Material)effect.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(effect);
+
+    [Fact]
+    public void EachFrameTheCameraRendersThroughTheEnabledImageEffectsOfItsObject()
+    {
+        GameObject go = new GameObject("SceneCamera");
+        go.AddComponent<Camera>();
+        ColorTint tint = go.AddComponent<ColorTint>();
+        tint.Tint = new Color(1f, 0.5f, 0f, 1f);
+        DarknessMask mask = go.AddComponent<DarknessMask>();
+        mask.RoomLight = 0.25f;
+        ParticleRenderer particles = go.AddComponent<ParticleRenderer>();
+        StandIn.Step(0.1f);
+        Assert.Equal(new Color(1f, 0.5f, 0f, 1f), Mat(tint, "m_tintMat").GetColor("_TintColor"));
+        Assert.Equal(0.25f, Mat(mask, "m_darkness").GetFloat("_RoomLight"));
+
+        Camera post = GameObject.Find("PostProcessCam").GetComponent<Camera>();
+        Assert.False(post.enabled);
+        Assert.Equal(1 << 8, post.cullingMask);
+        Assert.Equal(Color.black, post.backgroundColor);
+        Texture comp = Mat(particles, "m_compMat").GetTexture("_Comp");
+        Assert.Same(post.targetTexture, comp);
+        Assert.Equal(new[] { 128, 72 }, new[] { comp.width, comp.height });
+
+        mask.RoomLight = 0.75f;
+        tint.enabled = false;
+        tint.Tint = Color.white;
+        StandIn.Step(0.1f);
+        Assert.Equal(0.75f, Mat(mask, "m_darkness").GetFloat("_RoomLight"));
+        Assert.Equal(new Color(1f, 0.5f, 0f, 1f), Mat(tint, "m_tintMat").GetColor("_TintColor"));
+        Assert.Empty(StandIn.Errors);
+    }
+}
