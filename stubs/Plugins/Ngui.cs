@@ -245,27 +245,11 @@ public class UIButton : MonoBehaviour
     }
 }
 
-public class UIImageButton : MonoBehaviour
+// A UIButton with the sprite it shows.
+public class UIImageButton : UIButton
 {
-    private bool m_isEnabled = true;
-
     public UISprite target;
     public string disabledSprite;
-
-    // Disabling also turns off the collider, so clicks stop reaching the object.
-    public bool isEnabled
-    {
-        get { return m_isEnabled; }
-        set
-        {
-            m_isEnabled = value;
-            Collider col = GetComponent<Collider>();
-            if (col != null)
-            {
-                col.enabled = value;
-            }
-        }
-    }
 
     void Awake()
     {

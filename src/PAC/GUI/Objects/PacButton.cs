@@ -25,16 +25,10 @@ namespace PAC.GUI.Objects
             set
             {
                 m_mode = value;
-                bool isEnabled = IsEnabled;
                 UIButton button = GetComponent<UIButton>();
                 if (button != null)
                 {
-                    button.isEnabled = isEnabled;
-                }
-                UIImageButton imageButton = GetComponent<UIImageButton>();
-                if (imageButton != null)
-                {
-                    imageButton.isEnabled = isEnabled;
+                    button.isEnabled = IsEnabled;
                 }
             }
         }
