@@ -38,6 +38,7 @@ public class LightingManager
             return s_instance;
         }
     }
+
     public int EffectStartPoint { get { return m_data.EffectStartPoint; } }
     public int TorchEffectLighting { get { return m_data.TorchEffectLighting; } }
     public int CandleEffectLighting { get { return m_data.CandleEffectLighting; } }
