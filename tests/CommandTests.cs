@@ -207,6 +207,9 @@ public class CommandTests : GameTest
         PacSceneItem door = Item<PacSceneItem>("door", "closed", "open");
         door.States[0].Actions.Add(new CommandAction { Command = CommandType.Use, NewState = "open", Scene = "room2" });
         StandIn.Step(0.1f);
+        GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "ghost");
+        StandIn.Run(0.5f);
+        Assert.Equal(0f, popup.GetComponent<UIPanel>().alpha);
 
         StandIn.MousePosition = new Vector3(1280f, 0f, 0f);
         GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "door");

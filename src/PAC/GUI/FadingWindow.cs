@@ -3,11 +3,13 @@ using UnityEngine;
 namespace PAC.GUI
 {
     /// <summary>
-    /// A window whose UIPanel fades in when shown (Showing, then Active once opaque) and out when hidden.
+    /// A window whose UIPanel fades in after Show (Showing, then Active once opaque) and out after Hide.
     /// </summary>
     public class FadingWindow : PAC.GUI.GuiWindow
     {
         public float FadeDuration = 0.25f;
+
+        private bool m_shown;
 
         protected void SetAlpha(float alpha)
         {
@@ -17,12 +19,14 @@ namespace PAC.GUI
         public override void Show()
         {
             base.Show();
+            m_shown = true;
             m_state = WindowState.Showing;
         }
 
         public override void Hide()
         {
             base.Hide();
+            m_shown = false;
             m_state = WindowState.Hidden;
         }
 
@@ -30,9 +34,9 @@ namespace PAC.GUI
         {
             base.DoUpdate();
             UIPanel panel = GetComponent<UIPanel>();
-            if (m_state == WindowState.Showing || m_state == WindowState.Hidden)
+            if ((m_state == WindowState.Showing && m_shown) || m_state == WindowState.Hidden)
             {
-                panel.alpha = Mathf.MoveTowards(panel.alpha, m_state == WindowState.Showing ? 1f : 0f, Time.deltaTime / FadeDuration);
+                panel.alpha = Mathf.MoveTowards(panel.alpha, m_shown ? 1f : 0f, Time.deltaTime / FadeDuration);
             }
             if (m_state == WindowState.Showing && panel.alpha >= 1f)
             {
