@@ -93,6 +93,11 @@ public class InventoryTests : GameTest
         Save.Equip("i21");
         StandIn.Step(0.1f);
         Assert.True(Shown(w)[0].EquippedMark.activeSelf);
+
+        // i0 leaves its stack on page 1 for a new last one, on the page shown.
+        Save.ChangeItemState("i0", "t");
+        StandIn.Step(0.1f);
+        Assert.Equal(new[] { "i22", "i0" }, Shown(w).Select(i => i.UniqueID));
         Assert.Empty(StandIn.Errors);
     }
 

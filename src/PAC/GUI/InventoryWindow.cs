@@ -130,7 +130,11 @@ namespace PAC.GUI
             if (oldStack >= 0)
             {
                 int newStack = AddToStack(item, ItemContainer.Instance.Get(item.StaticID));
-                ChangeVisualItemState(Math.Min(oldStack, newStack), item.OldState, item.StateID);
+                ChangeVisualItemState(oldStack, item.OldState, item.StateID);
+                if (newStack != oldStack)
+                {
+                    ChangeVisualItemState(newStack, item.OldState, item.StateID);
+                }
             }
         }
 
