@@ -21,7 +21,8 @@ public class TutorialTests : GameTest
     {
         TutorialStateHandler step = Child<TutorialStateHandler>(m_item.gameObject, state);
         step.gameObject.AddComponent<ItemGraphic>().StateID = state;
-        step.gameObject.AddComponent<FadingPanel>().Alpha = 0f;
+        step.gameObject.AddComponent<UIPanel>().alpha = 0f;
+        step.gameObject.AddComponent<FadingPanel>();
         step.state = type;
         text = Child<UILabel>(step.gameObject, "Text");
         return step;
@@ -78,6 +79,7 @@ public class TutorialTests : GameTest
         StandIn.Run(1f);
         Assert.Equal("intro", m_item.CurrentState.ID);
         Assert.Equal("Text of intro", m_introText.text);
+        Assert.Equal(1f, m_introText.transform.parent.GetComponent<UIPanel>().alpha);
         Assert.Equal(10, m_rock.layer);
         Assert.Equal(10, m_cursor.layer);
         Assert.True(m_rock.GetComponent<TweenScale>().enabled);

@@ -28,6 +28,22 @@ public class FadingPanel : PAC.Main.PacBase, PAC.Utility.IFader
         }
     }
 
+    // Starts from the alpha that the scene gives its panel (or widgets).
+    protected override void DoAwake()
+    {
+        base.DoAwake();
+        UIPanel panel = GetComponent<UIPanel>();
+        UIWidget[] widgets = GetComponentsInChildren<UIWidget>(true);
+        if (panel != null)
+        {
+            m_alpha = panel.alpha;
+        }
+        else if (widgets.Length > 0)
+        {
+            m_alpha = widgets[0].alpha;
+        }
+    }
+
     public void FadeIn(float duration)
     {
         Fade(1f, duration);
