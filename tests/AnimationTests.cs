@@ -149,6 +149,8 @@ public class AnimationTests : GameTest
         Assert.Equal(1f, fader.Alpha);
         StandIn.Run(0.85f, 0.1f);
         Assert.Equal(0f, AlphaOf(fader));
+        // An unknown cue on an object with no Animation does nothing.
+        w.Play("no_such_cue");
     }
 
     [Fact]

@@ -37,7 +37,7 @@ namespace PAC.Animation
             {
                 StartCoroutine(function());
             }
-            else
+            else if (animation != null)
             {
                 animation.Play(clipName);
             }
