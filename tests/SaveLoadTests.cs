@@ -140,6 +140,7 @@ public class SaveLoadTests : GameTest
         UnityEngine.Object.DontDestroyOnLoad(root);
         UIGrid grid = Child<UIGrid>(root, "Grid");
         grid.maxPerLine = 1;
+        grid.cellHeight = 60f;
         SGLoadSaveWindow window = root.AddComponent<SGLoadSaveWindow>();
         window.SlotGrid = grid;
         window.ScrollBar = Child<UIScrollBar>(root, "Bar");
@@ -169,6 +170,8 @@ public class SaveLoadTests : GameTest
             StandIn.Step(0.1f);
             Assert.Equal(1f - k, window.ScrollBar.scrollValue);
         }
+        // The reopened window lays out its new slots only.
+        Assert.Equal(new[] { 0f, -60f }, grid.GetComponentsInChildren<SaveSlot>().OrderBy(s => s.name).Select(s => s.transform.localPosition.y));
         grid.GetComponentsInChildren<SaveSlot>().Single(s => s.Save.ID == "Save0").SendMessage("OnDoubleClick");
         StandIn.Run(0.5f);
         Assert.Equal("Room0", Application.loadedLevelName);

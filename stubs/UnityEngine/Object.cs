@@ -25,7 +25,7 @@ public class Object
     public static bool operator !=(Object a, Object b) => !(a == b);
     public static implicit operator bool(Object exists) => exists != null;
 
-    // Applied at the end of the frame in which t seconds have passed.
+    // Applied after the Update loop, before rendering, of the frame in which t seconds have passed.
     public static void Destroy(Object obj, float t = 0f)
     {
         if ((object)obj != null)

@@ -36,8 +36,8 @@ public static class StandIn
     public static void RegisterScene(string name, Action build) => s_scenes[name] = build;
 
     // One frame: clock, input, Start, Update, coroutines, animation/audio/particles, LateUpdate,
-    // Invoke, rendering (each enabled camera on an active object), end of frame (WaitForEndOfFrame,
-    // Destroy), then a pending LoadLevel.
+    // Invoke, due Destroy calls, rendering (each enabled camera on an active object), end of frame
+    // (WaitForEndOfFrame), then a pending LoadLevel.
     public static void Step(float deltaTime)
     {
         if (s_inFrame)
@@ -68,9 +68,6 @@ public static class StandIn
             }
             Each(objects, "LateUpdate");
             RunInvokes();
-            Array.ForEach(Camera.allCameras, c => c.Render());
-            s_endOfFrame = true;
-            RunCoroutines(true);
             int i;
             while ((i = s_destroys.FindIndex(d => d.Value <= Time.s_time)) >= 0)
             {
@@ -78,6 +75,9 @@ public static class StandIn
                 s_destroys.RemoveAt(i);
                 DestroyNow(obj);
             }
+            Array.ForEach(Camera.allCameras, c => c.Render());
+            s_endOfFrame = true;
+            RunCoroutines(true);
         }
         finally
         {
