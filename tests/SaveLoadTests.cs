@@ -32,7 +32,7 @@ public class SaveLoadTests : GameTest
     }
 
     // Start-up as GameSetup does it, the persistent quick save/load object, then a game from the new-game path.
-    private void StartGame(bool ironMan)
+    private void StartGame(bool ironMan, bool fromDialog = false)
     {
         LoadData();
         GuiManager.Instance.AddHandler<string, bool>(GuiMessages.ShowItemText, (text, more) => m_texts.Add(text));
@@ -44,7 +44,17 @@ public class SaveLoadTests : GameTest
         StandIn.RegisterScene(m_firstScene, () => new GameObject("SceneCamera").AddComponent<Camera>().backgroundColor = Color.red);
         StandIn.RegisterScene("Room2", () => new GameObject("SceneCamera").AddComponent<Camera>());
         StandIn.Step(0.1f);
-        GameController.Instance.GetObject<INewGameCreator>().CreateGame(new NewGameData("Hard") { IronManMode = ironMan });
+        if (fromDialog)
+        {
+            NewGameDialogController dialog = NewGameTests.BuildDialog();
+            dialog.Show();
+            StandIn.Run(1f);
+            Click(dialog.type.OkButton);
+        }
+        else
+        {
+            GameController.Instance.GetObject<INewGameCreator>().CreateGame(new NewGameData("Hard") { IronManMode = ironMan });
+        }
         StandIn.Run(0.5f);
     }
 
@@ -85,6 +95,15 @@ public class SaveLoadTests : GameTest
         Assert.Equal(new byte[] { 0, 255, 0, 0 }, pixels);
         Assert.Equal(new[] { Message(DefaultStringGenerator.GAME_SAVED) }, m_texts);
         Assert.Empty(StandIn.Errors);
+    }
+
+    // The new game's scene load destroys the dialog before its fade-out ends.
+    [Fact]
+    public void QuickSave_AfterANewGameFromTheDialog_WritesTheQuicksave()
+    {
+        StartGame(false, true);
+        Press("save");
+        Assert.Equal("Casual", SaveManager.Instance.GetSaveFile("Quicksave").Difficulty);
     }
 
     [Fact]

@@ -8,7 +8,8 @@ namespace PAC.GUI.Windows
 {
     /// <summary>
     /// A modal dialog: Show activates it and fades its panels in (DialogLaunched), Hide fades them out and
-    /// HideComplete deactivates it (DialogClosed). Its dialog ID is its type name.
+    /// HideComplete deactivates it (DialogClosed). A dialog destroyed while shown (a scene load before its hide
+    /// completed) still posts DialogClosed. Its dialog ID is its type name.
     /// </summary>
     public class DialogBase : PAC.Main.PacBase
     {
@@ -17,6 +18,7 @@ namespace PAC.GUI.Windows
         public List<FadingPanel> FaderPanels = new List<FadingPanel>();
 
         private int m_fading;
+        private bool m_shown;
 
         public string DialogID
         {
@@ -26,6 +28,7 @@ namespace PAC.GUI.Windows
         public virtual void Show()
         {
             gameObject.SetActive(true);
+            m_shown = true;
             foreach (FadingPanel panel in FaderPanels)
             {
                 panel.Alpha = 0f;
@@ -51,7 +54,17 @@ namespace PAC.GUI.Windows
         protected virtual void HideComplete()
         {
             gameObject.SetActive(false);
+            m_shown = false;
             EventManager.Instance.Post(new DialogClosed(DialogID));
+        }
+
+        protected override void DoDestroy()
+        {
+            base.DoDestroy();
+            if (m_shown)
+            {
+                EventManager.Instance.Post(new DialogClosed(DialogID));
+            }
         }
 
         private void OnPanelFadedOut(IFader fader)
