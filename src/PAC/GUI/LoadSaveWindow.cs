@@ -59,7 +59,6 @@ namespace PAC.GUI
             }
             m_selected = null;
             List<GameSave> saves = SaveManager.Instance.GetSaveFiles(true);
-            saves.Sort((a, b) => b.Info.LastModified.CompareTo(a.Info.LastModified));
             foreach (GameSave save in saves)
             {
                 AddSaveSlot(save, string.Empty, false);

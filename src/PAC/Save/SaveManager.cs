@@ -10,7 +10,6 @@ namespace PAC.Save
     /// </summary>
     public class SaveManager
     {
-        private const string Quicksave = "Quicksave";
         internal const string Extension = ".pac";
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(GameSave));
         private static SaveManager s_instance;
@@ -38,19 +37,20 @@ namespace PAC.Save
             return File.Exists(file) ? Read(file) : null;
         }
 
-        public List<GameSave> GetSaveFiles(bool includeQuicksave)
+        // Every save in SavePath, the Quicksave too; sorted newest first when asked.
+        public List<GameSave> GetSaveFiles(bool newestFirst)
         {
             List<GameSave> saves = new List<GameSave>();
             if (Directory.Exists(SavePath))
             {
                 foreach (string file in Directory.GetFiles(SavePath, "*" + Extension))
                 {
-                    GameSave save = Read(file);
-                    if (includeQuicksave || save.ID != Quicksave)
-                    {
-                        saves.Add(save);
-                    }
+                    saves.Add(Read(file));
                 }
+            }
+            if (newestFirst)
+            {
+                saves.Sort((a, b) => b.Info.LastModified.CompareTo(a.Info.LastModified));
             }
             return saves;
         }
