@@ -54,13 +54,13 @@ public class MainMenuTests : GameTest
         Assert.All(new[] { m_menu.ResumeButton, m_menu.LoadGameButton, m_menu.NewButton, m_menu.OptionsButton, m_menu.CreditsButton, m_menu.QuitButton }, b => Assert.Equal(mode, b.Mode));
     }
 
-    private static void SaveGameIn(string scene, string difficulty, int hoursAgo)
+    private static void SaveGameIn(string id, string scene, string difficulty, int hoursAgo)
     {
         Application.LoadLevel(scene);
         SaveSystem.Instance.NewGame(difficulty, false);
         SaveSystem.Instance.Data.CurrentSceneID = scene;
-        SaveSystem.Instance.Save(new GameSave { ID = scene });
-        File.SetLastWriteTime(Path.Combine(SaveManager.Instance.SavePath, scene + ".pac"), System.DateTime.Now.AddHours(-hoursAgo));
+        SaveSystem.Instance.Save(new GameSave { ID = id });
+        File.SetLastWriteTime(Path.Combine(SaveManager.Instance.SavePath, id + ".pac"), System.DateTime.Now.AddHours(-hoursAgo));
     }
 
     [Fact]
@@ -82,10 +82,10 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void Saves_ShowResumeAndLoad_ResumeLoadsTheNewest()
+    public void Saves_ShowResumeAndLoad_ResumeLoadsTheNewestTheQuicksaveToo()
     {
-        SaveGameIn("Cellar", "Easy", 2);
-        SaveGameIn("Tower", "Hard", 1);
+        SaveGameIn("Cellar", "Cellar", "Easy", 2);
+        SaveGameIn("Quicksave", "Tower", "Hard", 1);
         SaveSystem.Instance.NewGame("Casual", false);
         int loaded = 0, loadDialogs = 0;
         EventManager.Instance.Subscribe<GameLoaded>(e => loaded++);
@@ -109,21 +109,10 @@ public class MainMenuTests : GameTest
     [Fact]
     public void EachDialog_DisablesTheButtonsUntilItCloses()
     {
-        int closing = 0, saved = 0;
-        EventManager.Instance.Subscribe<OptionsWindowClosing>(e => closing++);
-        EventManager.Instance.Subscribe<SettingsSavedEvent>(e => saved++);
         OpenMenu();
         StandIn.Run(1.5f);
         ClickAndExpect(m_menu.NewButton, PacButton.ButtonMode.DISABLED);
         ClickAndExpect(((NewGameDialogController)m_menu.NewGameDialog).type.CancelButton, PacButton.ButtonMode.OUTAWAY);
-
-        OptionsDialog options = (OptionsDialog)m_menu.OptionsDialog;
-        ClickAndExpect(m_menu.OptionsButton, PacButton.ButtonMode.DISABLED);
-        options.GetComponentInChildren<UIScrollBar>().scrollValue = 0.25f;
-        ClickAndExpect(options.CloseButton, PacButton.ButtonMode.OUTAWAY);
-        Assert.Equal(0.25f, SettingsManager.Instance.GetSetting<FloatSetting>("Options.MusicVolume").Value);
-        Assert.Equal(1, saved);
-        Assert.Equal(1, closing);
 
         ShutDownDialog shutDown = (ShutDownDialog)m_menu.ShutDownDialog;
         ClickAndExpect(m_menu.QuitButton, PacButton.ButtonMode.DISABLED);
@@ -133,6 +122,26 @@ public class MainMenuTests : GameTest
         Click(shutDown.ConfirmButton);
         Assert.True(StandIn.QuitRequested);
         Assert.Empty(StandIn.Errors);
+    }
+
+    [Fact]
+    public void Options_CloseSavesTheVolumeThatTheReappliedMenuMusicPlaysAt()
+    {
+        int closing = 0, saved = 0;
+        EventManager.Instance.Subscribe<OptionsWindowClosing>(e => closing++);
+        EventManager.Instance.Subscribe<SettingsSavedEvent>(e => saved++);
+        OpenMenu();
+        StandIn.Run(1.5f);
+        OptionsDialog options = (OptionsDialog)m_menu.OptionsDialog;
+        ClickAndExpect(m_menu.OptionsButton, PacButton.ButtonMode.DISABLED);
+        options.GetComponentInChildren<UIScrollBar>().scrollValue = 0.25f;
+        ClickAndExpect(options.CloseButton, PacButton.ButtonMode.OUTAWAY);
+        Assert.Equal(0.25f, SettingsManager.Instance.GetSetting<FloatSetting>("Options.MusicVolume").Value);
+        Assert.Equal(1, saved);
+        Assert.Equal(1, closing);
+        AudioSource title = SoundManager.Instance.GetLoadedClip("title").Source;
+        Assert.True(title.isPlaying);
+        Assert.Equal(0.25f, title.volume);
     }
 
     [Fact]

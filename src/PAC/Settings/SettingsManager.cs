@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PAC.EventSystem;
 using PAC.Settings.Serializables;
+using PAC.Sound;
 
 namespace PAC.Settings
 {
@@ -45,9 +46,18 @@ namespace PAC.Settings
             return m_settings.Values.OfType<T>();
         }
 
-        // Tells the objects that follow a setting to read it again.
+        // The sounds of each tag take the Options.*Volume setting of that tag, as at start; then the objects
+        // that follow a setting are told to read it again.
         public void Save()
         {
+            foreach (string tag in new string[] { "sfx", "music", "cinematic" })
+            {
+                FloatSetting volume = GetSetting<FloatSetting>("Options." + char.ToUpper(tag[0]) + tag.Substring(1) + "Volume");
+                foreach (ISoundClip sound in SoundManager.Instance.GetAvailableClips(SoundManager.SearchCriteria.ByTag, tag))
+                {
+                    sound.VolumeModifier = volume.Value;
+                }
+            }
             EventManager.Instance.Post(new SettingsSavedEvent());
         }
     }
