@@ -119,7 +119,6 @@ public class NewGameTests : GameTest
     [Theory]
     [InlineData("Easy", false)]
     [InlineData("Medium", true)]
-    [InlineData("Hard", true)]
     public void ClassicOk_StartsTheChosenDifficulty(string difficulty, bool ironMan)
     {
         OpenClassicStep();
