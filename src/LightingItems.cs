@@ -140,10 +140,35 @@ public class StateBasedUpdateLighting : ItemStateChangedListener
 				break;
 			}
 		}
+		base.DoStart();
 	}
 
+	protected override void DoDestroy()
+	{
+		base.DoDestroy();
+		if (LightSourceActive)
+		{
+			LightingManager.Instance.UpdateRoomLighting(-FixedLightingValue, -1f);
+		}
+	}
+
+	/// <summary>
+	/// Entering OnStateName adds the light once; entering OffStateName (any other state when it is
+	/// empty) takes it away once.
+	/// </summary>
 	public override void OnStateChanged(ItemState oldState, ItemState newState)
 	{
+		string state = ((ObjectState)newState).ID;
+		if (state == OnStateName && !LightSourceActive)
+		{
+			LightSourceActive = true;
+			LightingManager.Instance.UpdateRoomLighting(FixedLightingValue, -1f);
+		}
+		else if (state != OnStateName && LightSourceActive && (OffStateName == string.Empty || state == OffStateName))
+		{
+			LightSourceActive = false;
+			LightingManager.Instance.UpdateRoomLighting(-FixedLightingValue, -1f);
+		}
 	}
 }
 public class TemporaryLighting : PacBase

@@ -134,17 +134,25 @@ public class LightingTests : GameTest
         Assert.False(shade.renderer.enabled);
     }
 
+    // A candle lights from its state at start until its off state (only that one), a torch until any other
+    // state; the light still on goes with the component; one with neither type nor value removes itself.
     [Fact]
-    public void AStateBasedLightTakesItsValueAndStatesFromItsTypeOrRemovesItselfWithoutEither()
+    public void StateBasedLightsFollowTheirOnAndOffStatesAndGoWithTheirItem()
     {
-        PacSceneItem candle = Item<PacSceneItem>("candle", "lit", "unlit");
-        StateBasedUpdateLighting light = candle.gameObject.AddComponent<StateBasedUpdateLighting>();
-        light.LightingType = LightingManager.LightingEffectType.Candle;
+        PacSceneItem candle = Item<PacSceneItem>("candle", "lit", "dripping", "unlit");
+        candle.gameObject.AddComponent<StateBasedUpdateLighting>().LightingType = LightingManager.LightingEffectType.Candle;
+        PacSceneItem torch = Item<PacSceneItem>("torch", "unlit", "lit", "burnt");
+        torch.gameObject.AddComponent<StateBasedUpdateLighting>().LightingType = LightingManager.LightingEffectType.Torch;
         StateBasedUpdateLighting none = Item<PacSceneItem>("rock", "still").gameObject.AddComponent<StateBasedUpdateLighting>();
         StandIn.Step(0.1f);
-        Assert.Equal(5, light.FixedLightingValue);
-        Assert.Equal("lit", light.OnStateName);
-        Assert.Equal("unlit", light.OffStateName);
+        candle.ChangeState("dripping", 0f);
+        candle.ChangeState("unlit", 0f);
+        torch.ChangeState("lit", 0f);
+        torch.ChangeState("burnt", 0f);
+        candle.ChangeState("lit", 0f);
+        Object.Destroy(candle.gameObject);
+        StandIn.Run(0.2f);
+        Assert.Equal(new[] { 5, 0, 10, 0, 5, 0 }, Levels);
         Assert.True(none == null);
     }
 }
