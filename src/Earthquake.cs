@@ -137,6 +137,12 @@ public class Earthquake : PacBase
             m_zoomIn = null;
         }
 
+        if ( m_blur != null )
+        {
+            m_blur.Deactivate();
+            m_blur = null;
+        }
+
         if ( m_animation != null )
         {
 	        m_animation.Stop();

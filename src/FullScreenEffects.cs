@@ -25,6 +25,12 @@ class FullScreenEffects : NguiWindow
 		base.AddMessageHandlers ();
 		EventManager.Instance.Subscribe<TurnCountChanged>(onTurnCountUpdated);
 	}
+
+	protected override void RemoveMessageHandlers ()
+	{
+		base.RemoveMessageHandlers ();
+		EventManager.Instance.Unsubscribe<TurnCountChanged>(onTurnCountUpdated);
+	}
 	
 		
 	protected override void DoStart()

@@ -121,5 +121,7 @@ public class Lightning : PacBase
     public void Stop()
     {        
         StopAllCoroutines();
+        m_bcg.Brightness = 0f;
+        m_bcg.Deactivate();
     }
 }

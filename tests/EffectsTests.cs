@@ -82,6 +82,13 @@ public class EffectsTests : GameTest
         Assert.Equal(2, seen.Zip(seen.Skip(1), (a, b) => a != 60f && b == 60f ? 1 : 0).Sum());
         Assert.Equal(-1f, seen.Last());
         Assert.True(lightning == null);
+
+        Lightning stopped = new GameObject("Lightning").AddComponent<Lightning>();
+        stopped.Play(2);
+        StandIn.Run(0.2f);
+        stopped.Stop();
+        StandIn.Step(0.1f);
+        Assert.Null(Effect("BCG"));
     }
 
     [Fact]
@@ -121,6 +128,13 @@ public class EffectsTests : GameTest
         Assert.Equal(1, completed);
         Assert.Null(Effect("Blur"));
         Assert.True(quake == null);
+
+        Earthquake stopped = new GameObject("Quake").AddComponent<Earthquake>();
+        stopped.Play(1f);
+        StandIn.Run(0.3f);
+        stopped.Stop();
+        StandIn.Step(0.1f);
+        Assert.Null(Effect("Blur"));
     }
 
     [Fact]
@@ -138,5 +152,13 @@ public class EffectsTests : GameTest
         StandIn.Run(0.2f);
         Assert.Equal(47f, screen.GetType().GetField("counter").GetValue(screen));
         Assert.Equal(0f, overlay.intensity);
+
+        // Gone with its camera, as in a scene change, it hears no more turns.
+        UnityEngine.Object.Destroy(screen.gameObject);
+        UnityEngine.Object.Destroy(m_camera.gameObject);
+        StandIn.Step(0.1f);
+        SaveSystem.Instance.AddTurns(1);
+        StandIn.Run(0.2f);
+        Assert.Empty(StandIn.Errors);
     }
 }
