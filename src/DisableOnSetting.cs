@@ -32,11 +32,10 @@ public class DisableOnSetting : MonoBehaviour
 
     private void Awake()
     {
-		// Without a setting name the component removes itself at end of frame, but the lines below
-		// still run this frame.
 		if(string.IsNullOrEmpty(SettingName))
 		{
 			Destroy(this);
+			return;
 		}
 		
 		EventManager.Instance.Subscribe<SettingsSavedEvent>(OnSettingsSaved);

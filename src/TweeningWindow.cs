@@ -67,7 +67,7 @@ public class TweeningWindow : GuiWindow
         Vector3 positionDestination = new Vector3( 0f, 0f, 0f );
         // Relative mode adds the offset to the position at the time of the call; otherwise the
         // offset is a world position. Example: window at (2,0,0), offset (0,5,0) gives (2,5,0)
-        // relative, (0,5,0) absolute.
+        // relative, (0,5,0) absolute. Hiding returns to the starting position in both modes.
         if ( TweenRelativeToPosition )
         {
             // set the destination relative to the window's current position if need be
@@ -82,7 +82,7 @@ public class TweeningWindow : GuiWindow
         else
         {
             // destination is whereever the window started
-            positionDestination += m_startingPosition;
+            positionDestination = m_startingPosition;
         }
 
         // Begin reuses or adds the tween on this object, so a new Show or Hide redirects the

@@ -154,6 +154,12 @@ public class CommandTests : GameTest
         GuiManager.Instance.Post<CommandType, bool>(GuiMessages.SettingCommand, CommandType.Use, true);
         StandIn.Run(0.3f);
         Assert.Equal(0f, notice.Alpha);
+
+        // Without a setting name the switch only removes itself.
+        DisableOnSetting unnamed = new GameObject("Plain").AddComponent<DisableOnSetting>();
+        StandIn.Step(0.1f);
+        Assert.True(unnamed == null);
+        Assert.Empty(StandIn.Errors);
     }
 
     // A pop-up with Use and Eat buttons (the UI one for "book"), transparent as its scene holds it,

@@ -38,13 +38,14 @@ public class WindowTests : GameTest
     {
         GameObject go = new GameObject("Window");
         TweeningWindow window = go.AddComponent<TweeningWindow>();
+        window.TweenRelativeToPosition = true;
         window.TweenToPosition = new Vector3(0f, 5f, 0f);
         window.TweenDuration = 0.5f;
         go.transform.position = new Vector3(2f, 0f, 0f);
         StandIn.Step(0.02f);
         window.Show();
         StandIn.Run(0.75f);
-        Assert.Equal(new Vector3(0f, 5f, 0f), go.transform.position);
+        Assert.Equal(new Vector3(2f, 5f, 0f), go.transform.position);
         window.Hide();
         StandIn.Run(1f);
         Assert.Equal(new Vector3(2f, 0f, 0f), go.transform.position);
