@@ -21,6 +21,7 @@ public class AchievementsTests : GameTest
         GameObject root = new GameObject("Achievements");
         SGAchievementsWindow w = root.AddComponent<SGAchievementsWindow>();
         w.grid = Child<UIGrid>(root, "Grid");
+        w.grid.cellWidth = 100f;
         GameObject prefab = new GameObject("SlotPrefab");
         AchievementSlot slot = prefab.AddComponent<AchievementSlot>();
         slot.Title = Child<UILabel>(prefab, "Title");
@@ -36,7 +37,7 @@ public class AchievementsTests : GameTest
         Assert.Equal(checklist.Select(a => a.Title), slots.Select(s => s.Title.text));
         Assert.Equal(checklist.Select(a => a.ImageID), slots.Select(s => s.Icon.spriteName));
         Assert.Equal(checklist.Select(a => a == checklist[0] ? Color.white : Color.gray), slots.Select(s => s.Icon.color));
-        Assert.Equal(w.grid.cellWidth, slots[1].transform.localPosition.x);
+        Assert.Equal(100f, slots[1].transform.localPosition.x);
 
         w.Hide();
         StandIn.Step(0.1f);

@@ -27,7 +27,7 @@ public class UISprite : UIWidget
 
 public class UIFont : MonoBehaviour
 {
-    public enum SymbolStyle { Uncolored = 1 }
+    public enum SymbolStyle { Uncolored }
 
     // Line height and the fixed advance of every printed character, in pixels.
     public int size = 16;
@@ -313,8 +313,8 @@ public class UICheckbox : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
     public int maxPerLine;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
+    public float cellWidth;
+    public float cellHeight;
     public bool sorted;
 
     void Start()
@@ -360,7 +360,7 @@ public class UIScrollBar : MonoBehaviour
 // Drags and scrolls on both axes, restricted within the panel; no scroll bars are tied to it here.
 public class UIDraggablePanel : MonoBehaviour
 {
-    // NGUI's default.
+    // Panel units moved by one unit of the wheel.
     private const float ScrollWheelFactor = 0.25f;
 
     private UIPanel Panel

@@ -3,10 +3,10 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, PingPong = 2 }
+    public enum Style { Once, PingPong }
 
-    public Style style = Style.Once;
-    public float duration = 1f;
+    public Style style;
+    public float duration;
     public GameObject eventReceiver;
     public string callWhenFinished;
 
@@ -106,8 +106,8 @@ public class TweenPosition : UITweener
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
+    public Vector3 from;
+    public Vector3 to;
 
     public Vector3 scale
     {
@@ -132,8 +132,8 @@ public class TweenScale : UITweener
 
 public class TweenAlpha : UITweener
 {
-    public float from = 1f;
-    public float to = 1f;
+    public float from;
+    public float to;
 
     // The alpha of the object's widget, or else of its panel.
     public float alpha

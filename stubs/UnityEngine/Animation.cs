@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum WrapMode { Default = 0, Loop = 2 }
+public enum WrapMode { Default, Loop }
 
 public sealed class AnimationClip : Object
 {

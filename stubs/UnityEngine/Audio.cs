@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum FFTWindow { BlackmanHarris = 5 }
+public enum FFTWindow { BlackmanHarris }
 
 public sealed class AudioClip : Object
 {

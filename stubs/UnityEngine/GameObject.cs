@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum SendMessageOptions { DontRequireReceiver = 1 }
+public enum SendMessageOptions { DontRequireReceiver }
 
 public sealed class GameObject : Object
 {

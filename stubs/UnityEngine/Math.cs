@@ -30,7 +30,7 @@ public struct Vector3
     public float sqrMagnitude => x * x + y * y + z * z;
     public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
-    public void Set(float new_x, float new_y, float new_z) { x = new_x; y = new_y; z = new_z; }
+    public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -38,7 +38,8 @@ public struct Vector3
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-    public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+    // Equal within a hundred-thousandth, so that rounding in the math above does not tell them apart.
+    public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
@@ -188,7 +189,8 @@ public sealed class Random
 
 public struct LayerMask
 {
-    private static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Particles" };
+    // The layers that the callers name.
+    private static readonly string[] s_names = { "Default", "Particles" };
 
     public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(s_names, layerName);
 }

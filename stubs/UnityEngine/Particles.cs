@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's particles (legacy ParticleEmitter, ParticleSystem): counts emitted particles and keeps play state, draws nothing.
 namespace UnityEngine;
 
-// Emits Unity's default 50 particles a second while emit is set, and 50 in a burst.
+// Emits 50 particles a second while emit is set, and 50 in a burst.
 public class ParticleEmitter : Component
 {
     private const float Emission = 50f;
@@ -29,10 +29,10 @@ public sealed class ParticleSystem : Component
 {
     public bool playOnAwake { get; set; } = true;
     public bool enableEmission { get; set; } = true;
-    public float emissionRate { get; set; } = 10f;
-    public float startLifetime { get; set; } = 5f;
-    public float startSize { get; set; } = 1f;
-    public Color startColor { get; set; } = Color.white;
+    public float emissionRate { get; set; }
+    public float startLifetime { get; set; }
+    public float startSize { get; set; }
+    public Color startColor { get; set; }
     public bool isPlaying { get; private set; }
 
     public void Play(bool withChildren = true) => SetPlaying(true, withChildren);

@@ -6,17 +6,17 @@ using System.IO.Compression;
 
 namespace UnityEngine;
 
-public enum CameraClearFlags { Skybox = 1, Color = 2 }
+public enum CameraClearFlags { Skybox, Color }
 
-public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+public enum TextureFormat { RGB24, RGBA32 }
 
 public sealed class Camera : Behaviour
 {
     public bool orthographic { get; set; }
     public float orthographicSize { get; set; } = 5f;
     public int cullingMask { get; set; } = -1;
-    public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-    public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
+    public CameraClearFlags clearFlags { get; set; }
+    public Color backgroundColor { get; set; }
     public RenderTexture targetTexture { get; set; }
 
     // Enabled cameras on active objects.
@@ -98,7 +98,7 @@ public class Renderer : Component
             if (m_materials.Length == 0)
                 m_materials = new[] { new Material(Shader.Find("Diffuse")) };
             if (!m_instanced)
-                m_materials = Array.ConvertAll(m_materials, m => (object)m == null ? null : new Material(m) { name = m.name + " (Instance)" });
+                m_materials = Array.ConvertAll(m_materials, m => (object)m == null ? null : new Material(m));
             m_instanced = true;
             return (Material[])m_materials.Clone();
         }

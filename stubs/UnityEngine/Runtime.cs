@@ -115,7 +115,7 @@ public sealed class Debug
 }
 
 // Only the keys that code or settings name, with Unity's values.
-public enum KeyCode { None = 0, Tab = 9, Space = 32, E = 101, U = 117, F2 = 283, F5 = 286, F9 = 290 }
+public enum KeyCode { None, Tab, Space, E, U, F2, F5, F9 }
 
 public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 public sealed class ExecuteInEditMode : Attribute { }
