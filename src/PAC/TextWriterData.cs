@@ -5,6 +5,16 @@ using System.Collections.Generic;
 /// </summary>
 public class TextWriterData
 {
-    public List<string> CurrentMessage { get; } = new List<string>();
-    public List<string> LinesInBox { get; } = new List<string>();
+    private readonly List<string> m_currentMessage = new List<string>();
+    private readonly List<string> m_linesInBox = new List<string>();
+
+    public List<string> CurrentMessage
+    {
+        get { return m_currentMessage; }
+    }
+
+    public List<string> LinesInBox
+    {
+        get { return m_linesInBox; }
+    }
 }

@@ -100,7 +100,7 @@ namespace PAC.GUI
             }
         }
 
-        private List<D> Handlers<D>(string message) where D : Delegate
+        private List<D> Handlers<D>(string message) where D : class
         {
             List<D> result = new List<D>();
             List<Delegate> handlers;
@@ -108,9 +108,10 @@ namespace PAC.GUI
             {
                 foreach (Delegate handler in handlers)
                 {
-                    if (handler is D)
+                    D typed = handler as D;
+                    if (typed != null)
                     {
-                        result.Add((D)handler);
+                        result.Add(typed);
                     }
                 }
             }

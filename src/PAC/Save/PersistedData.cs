@@ -12,12 +12,20 @@ namespace PAC.Save
         private float m_playTime;
         private float m_since = Time.time;
 
-        public string Difficulty { get; set; } = string.Empty;
-        public string CurrentSceneID { get; set; } = string.Empty;
+        public PersistedData()
+        {
+            Difficulty = string.Empty;
+            CurrentSceneID = string.Empty;
+            GlobalStates = new List<GlobalState>();
+            Items = new List<ItemInstance>();
+        }
+
+        public string Difficulty { get; set; }
+        public string CurrentSceneID { get; set; }
         public bool IronManMode { get; set; }
         public int NumTurns { get; set; }
-        public List<GlobalState> GlobalStates { get; set; } = new List<GlobalState>();
-        public List<ItemInstance> Items { get; set; } = new List<ItemInstance>();
+        public List<GlobalState> GlobalStates { get; set; }
+        public List<ItemInstance> Items { get; set; }
 
         public float TotalPlayTime
         {
