@@ -6,7 +6,7 @@ using PAC.Utility;
 using PAC.TransitionSystem;
 
 /// <summary>
-/// Screen overlay meant to follow the turn count.
+/// Screen overlay that follows the turn count.
 /// </summary>
 [AddComponentMenu("PAC/Gui/Windows/Full Screen Effects")]
 class FullScreenEffects : NguiWindow 
@@ -47,7 +47,8 @@ class FullScreenEffects : NguiWindow
     {
         counter-= theEvent.Difference;
 
-        // The value written here is the stored intensity field, which this code never assigns.
+        // The overlay comes in once the counter falls below startFadeValue and is full at zero.
+        currentIntensityValue = Mathf.Clamp01((startFadeValue - counter) / startFadeValue);
         GameCamera.GetComponent<ScreenOverlay>().intensity = currentIntensityValue;
     }
 

@@ -152,6 +152,9 @@ public class EffectsTests : GameTest
         StandIn.Run(0.2f);
         Assert.Equal(47f, screen.GetType().GetField("counter").GetValue(screen));
         Assert.Equal(0f, overlay.intensity);
+        SaveSystem.Instance.AddTurns(42);
+        StandIn.Run(0.2f);
+        Assert.Equal(0.5f, overlay.intensity);
 
         // Gone with its camera, as in a scene change, it hears no more turns.
         UnityEngine.Object.Destroy(screen.gameObject);
