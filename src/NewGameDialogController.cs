@@ -237,7 +237,7 @@ public class NewGameDialogController : DialogBase
         INewGameCreator newGame = GameController.Instance.GetObject<INewGameCreator>();
         // No game is created if no INewGameCreator is registered.
         if (newGame != null)
-            newGame.CreateGame( new NewGameData(difficulty) {TutorialMode = false, IronManMode = classic.IronMan.IsChecked} );
+            newGame.CreateGame( new NewGameData(difficulty) {TutorialMode = false, IronManMode = type.Classic.IsChecked && classic.IronMan.IsChecked} );
     }
 
     private void OnTypeOk()

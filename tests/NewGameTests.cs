@@ -78,6 +78,12 @@ public class NewGameTests : GameTest
     [Fact]
     public void NormalAndOk_StartsCasualGameInTheFirstScene()
     {
+        // An iron-man box checked on a Classic step that was cancelled does not carry over.
+        OpenClassicStep();
+        Click(m_dialog.classic.IronMan);
+        Click(m_dialog.classic.CancelButton);
+        StandIn.Run(1.5f);
+        Choose(m_dialog.type.Classic, m_dialog.type.Normal);
         Click(m_dialog.type.OkButton);
         StandIn.Run(2f);
 
