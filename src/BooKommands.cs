@@ -93,10 +93,10 @@ public class BooKommands : BaseBooKommands
 			return;
 		}
 		
-		// Listed targets never open this window; it is only hidden if it had not started showing.
+		// Listed targets never open this window, and hide it if it is showing.
 		if(m_ignoreList.Contains(targetID))
 		{
-			if(m_state == WindowState.Hidden)
+			if(m_state != WindowState.Hidden)
 			{
 				Hide();
 				CancelInvoke();

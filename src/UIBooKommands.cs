@@ -32,10 +32,10 @@ public class UIBooKommands : BaseBooKommands
         }
 
         // Checks the target before calling the base, so other targets never reach the base show
-        // logic.
+        // logic; they hide the window if it is showing.
         if(targetID != UiElementName)
         {
-            if(m_state == WindowState.Hidden)
+            if(m_state != WindowState.Hidden)
             {
                 Hide();
                 CancelInvoke();

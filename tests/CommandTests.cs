@@ -267,6 +267,12 @@ public class CommandTests : GameTest
         StandIn.MousePosition = Camera.main.WorldToScreenPoint(popup.transform.position);
         StandIn.Run(0.5f);
         Assert.Equal(1f, popup.GetComponent<UIPanel>().alpha);
+        // Another target hides it.
+        GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "door");
+        StandIn.Run(0.5f);
+        Assert.Equal(0f, popup.GetComponent<UIPanel>().alpha);
+        GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, "book");
+        StandIn.Run(0.5f);
         Click(eat);
         Assert.Equal(new[] { "set Eat True" }, m_posts);
         Assert.Empty(StandIn.Errors);
