@@ -113,8 +113,10 @@ public class Earthquake : PacBase
 	public void Play( float duration )
 	{
         m_duration = duration;
-        // Only one quake sequence runs at a time; Play restarts it from the beginning.
-        StopAllCoroutines();
+        // Only one quake sequence runs at a time; Play stops a running one and restarts from the
+        // beginning. Stop lets go of the camera animation, so it is found again here.
+        Stop();
+        m_animation = AnimationManager.Instance.GetAnimation( "Camera" );
         StartCoroutine( EarthquakeRoutine() );
 	}
 		

@@ -129,12 +129,20 @@ public class EffectsTests : GameTest
         Assert.Null(Effect("Blur"));
         Assert.True(quake == null);
 
+        // Played again it keeps one blur; stopped it leaves none, and it can play once more.
         Earthquake stopped = new GameObject("Quake").AddComponent<Earthquake>();
         stopped.Play(1f);
         StandIn.Run(0.3f);
+        stopped.Play(1f);
+        StandIn.Run(0.3f);
+        Assert.Single(m_camera.GetComponents<ImageEffect>(), e => e.Kind == "Blur");
         stopped.Stop();
         StandIn.Step(0.1f);
         Assert.Null(Effect("Blur"));
+        stopped.Play(1f);
+        StandIn.Run(0.3f);
+        Assert.True(shake.IsPlaying("Quake"));
+        Assert.Empty(StandIn.Errors);
     }
 
     [Fact]
