@@ -54,8 +54,8 @@ public class BlurTheScene : PacBase
         {
             float elapsedTime = Time.time - m_startTime;
             // Lerp clamps its factor, so after the duration the amount holds at the target. A zero
-            // duration makes the factor infinite or NaN on the first frame.
-            m_blur.Amount = Mathf.Lerp( m_startAmount, m_targetAmount, elapsedTime / m_duration );
+            // duration reaches the target at once.
+            m_blur.Amount = Mathf.Lerp( m_startAmount, m_targetAmount, m_duration > 0f ? elapsedTime / m_duration : 1f );
             m_blur.Update();
         }
     }

@@ -16,6 +16,11 @@ public class ParticleRenderer : MonoBehaviour
 		m_compMat = new Material(m_compShader);
 	}
 
+	private void OnDestroy()
+	{
+		Destroy(m_compMat);
+	}
+
 	/// <summary>
 	/// Renders only the Particles layer at reduced size and composites it over the frame. At
 	/// 1920x1080 with factor 10, the texture is 192x108. DownSampleFactor must not be zero.

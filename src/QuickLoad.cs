@@ -54,6 +54,13 @@ public class QuickLoad : PacBase
 	protected override void DoDestroy()
 	{
 		KeyConfig.Instance.RemoveHandler("load");
+		EventManager.Instance.Unsubscribe<EventNewGameStarted>(OnNewGameStarted);
+		EventManager.Instance.Unsubscribe<SceneChangeStartedEvent>(OnSceneChangeStarted);
+		EventManager.Instance.Unsubscribe<SceneChangeCompleteEvent>(OnNewSceneLoaded);
+		EventManager.Instance.Unsubscribe<GameUnloading>(OnGameUnloading);
+		EventManager.Instance.Unsubscribe<DialogLaunched>(OnDialogLaunched);
+		EventManager.Instance.Unsubscribe<DialogClosed>(OnDialogClosed);
+		EventManager.Instance.Unsubscribe<GameLoaded>(OnGameLoaded);
 		m_commander = null;
 	}
 

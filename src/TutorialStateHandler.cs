@@ -183,6 +183,8 @@ public class TutorialStateHandler : PAC.Utility.ItemStateChangedListener
 	/// <param name="newState">New state being assumed</param>
 	public override void OnStateChanged( PAC.GameData.Serializables.ItemState oldState, PAC.GameData.Serializables.ItemState newState )
 	{
+		// A Show still pending from an earlier entry is dropped; entering the state again invokes it anew.
+		this.CancelInvoke("Show");
 		var TutorialActive = PAC.Save.SaveSystem.Instance.GetGlobalState("SG_tutorial_active");
 		if (TutorialActive.Value != "true") return;
 
@@ -298,8 +300,8 @@ public class TutorialStateHandler : PAC.Utility.ItemStateChangedListener
 			}
 
 			this.fader.FadeEnded = null; // the fade-out must not run EnableInteraction again
-			// Only fades out from full opacity, so a fade already in progress is left alone.
-			if (this.fader.Alpha == 1f)
+			// Fades out from any visible alpha, a fade-in still in progress included.
+			if (this.fader.Alpha > 0f)
 			{
 				this.fader.FadeOut(.25f);
 			}
