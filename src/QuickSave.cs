@@ -56,6 +56,13 @@ public class QuickSave : PacBase
 	protected override void DoDestroy()
 	{
 		KeyConfig.Instance.RemoveHandler("save");
+		EventManager.Instance.Unsubscribe<EventNewGameStarted>(OnNewGameStarted);
+		EventManager.Instance.Unsubscribe<SceneChangeStartedEvent>(OnSceneChangeStarted);
+		EventManager.Instance.Unsubscribe<SceneChangeCompleteEvent>(OnNewSceneLoaded);
+		EventManager.Instance.Unsubscribe<GameUnloading>(OnGameUnloading);
+		EventManager.Instance.Unsubscribe<DialogLaunched>(OnDialogLaunched);
+		EventManager.Instance.Unsubscribe<DialogClosed>(OnDialogClosed);
+		EventManager.Instance.Unsubscribe<GameLoaded>(OnGameLoaded);
 		m_commander = null;
 	}
 
